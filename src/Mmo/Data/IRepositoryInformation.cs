@@ -1,0 +1,9 @@
+namespace Mmo.Data
+{
+    /// <summary>
+    /// Empty placeholder type with no members.
+    /// </summary>
+    public class IRepositoryInformation
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mmo
+{
+    /// <summary>
+    /// Holds no state or members.
+    /// </summary>
+    public class DeviceId
+    {
+        public DeviceId()
+        {
+        }
+    }
+}

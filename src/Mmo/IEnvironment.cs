@@ -1,0 +1,9 @@
+namespace Mmo
+{
+    /// <summary>
+    /// 环境
+    /// </summary>
+    public interface IEnvironment : IPropertyResolver
+    {
+    }
+}

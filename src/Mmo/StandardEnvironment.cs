@@ -1,0 +1,9 @@
+namespace Mmo
+{
+    /// <summary>
+    /// 标准环境
+    /// </summary>
+    public class StandardEnvironment : AbstractEnvironment
+    {
+    }
+}

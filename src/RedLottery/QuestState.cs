@@ -1,0 +1,16 @@
+using USTableView;
+using FTPackage;
+
+namespace RedLottery
+{
+    /// <summary>
+    /// Only NotStarted has the same value as in UserQuestState. Casting Finished (2) to
+    /// UserQuestState gives RunningCanJoin.
+    /// </summary>
+    public enum QuestState
+    {
+        NotStarted,
+        Running,
+        Finished
+    }
+}

@@ -1,0 +1,11 @@
+namespace com.bribevex.Context.Game.RedPacket
+{
+	/// <summary>
+	/// Payload of RedPacketMainUIRefreshSignal.
+	/// </summary>
+	public class RedPacketButtonParameter
+	{
+		public bool IsCanPlayRedPacketAnimation;
+		public bool IsRefreshButton;
+	}
+}
