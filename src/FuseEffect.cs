@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.Tool;
 using com.bribevex.ChannelSDK;
 

@@ -7,7 +7,6 @@ using strange.extensions.pool.impl;
 using System;
 using System.Runtime.InteropServices;
 using com.bribevex.Common;
-using FixMath.NET;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.Game;
 using com.bribevex.Context.Common.Ad;

@@ -2,7 +2,6 @@ using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl; // EventView
 using com.bribevex.commonui;
 using UnityEngine;
-using DataPacker;
 using DG.Tweening;
 using com.bribevex.utility;
 using com.bribevex.sound;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Mmo;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using com.bribevex.Common;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 
 /// <summary>
 /// Mediator for the main menu. It wires view and global events to model updates and screen changes,

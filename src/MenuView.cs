@@ -1,5 +1,4 @@
 using System;
-using DataPacker;
 using DG.Tweening;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

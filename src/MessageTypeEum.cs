@@ -1,4 +1,3 @@
-using DataPacker;
 
     /// <summary>
     /// Message names exchanged with the server; only the string values go over the wire, so change

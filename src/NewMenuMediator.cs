@@ -1,8 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
-using Caltalor2;
 using Mmo;
-using Mmo.Eat;
 using strange.extensions.mediation.impl;
 
 /// <summary>

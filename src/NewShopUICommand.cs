@@ -1,4 +1,3 @@
-using Caltalor2;
 using Mmo;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher;

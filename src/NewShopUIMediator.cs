@@ -1,9 +1,7 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
 using DG.Tweening;
-using Caltalor2;
 using Mmo;
-using Mmo.Eat;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

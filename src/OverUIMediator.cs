@@ -5,7 +5,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.Common;
 using com.bribevex.Context.Game.Tower.Defs;
 using UnityEngine.EventSystems;
-using DormeVik;
 
 /// <summary>
 /// Connects the game-over view's button events to screen changes, restarting or continuing, and

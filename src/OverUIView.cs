@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using DG.Tweening;
-using I18N;
 using Mmo;
 using Mmo.Extension;
 

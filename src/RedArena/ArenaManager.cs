@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DataPacker;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataPacker;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataPacker;
 using Mmo;
 
 namespace RedArena {

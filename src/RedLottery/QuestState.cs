@@ -1,5 +1,4 @@
 using USTableView;
-using FTPackage;
 
 namespace RedLottery
 {

@@ -6,14 +6,17 @@ namespace Game.Tests
     public class ShellTests
     {
         [Fact]
-        public void ParseKeepsQuotedArgumentWholeAndDropsOptions()
+        public void LexerKeepsQuotedWordWholeAndRejectsOpenQuote()
         {
-            Cmd cmd = new CmdParser().Parse("give \"red packet\" -v 5");
+            CmdLexer lexer = new CmdLexer("give \"red packet\"\u30005");
 
-            Assert.Equal("give", cmd.Name);
-            Assert.Equal("red packet", cmd.Arguments.Get(0));
-            Assert.Equal("5", cmd.Arguments.Get(1));
-            Assert.False(cmd.Arguments.Has(2));
+            Assert.Equal("give", lexer.NextIdent());
+            Assert.Equal("red packet", lexer.NextIdent());
+            Assert.Equal("5", lexer.NextIdent());
+            Assert.Null(lexer.NextIdent());
+            CmdLexer open = new CmdLexer("say \"hi");
+            open.NextIdent();
+            Assert.Throws<ShellException>(() => open.NextIdent());
         }
     }
 }

@@ -2,10 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
-using com.bribevex.System.Network.Proto.Inner;
-using com.bribevex.System.Network.Protocol;
 
 namespace com.bribevex.Activity
 {

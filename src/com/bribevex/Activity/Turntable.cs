@@ -3,7 +3,7 @@ using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.UI.OpenUICommand;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
 
 namespace com.bribevex.Activity

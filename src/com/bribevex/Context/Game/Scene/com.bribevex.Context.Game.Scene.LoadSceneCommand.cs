@@ -30,6 +30,7 @@ namespace com.bribevex.Context.Game.Scene
 			Model.LoadSceneTaskQueue = null;
 			SignalManager.CommandSignalManager.OnLoadSceneFinishStep1Signal.Dispatch();
 			SignalManager.CommandSignalManager.OnLoadSceneFinishStep2Signal.Dispatch();
+			SignalManager.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(false);
 			// Clearing this lets ChangeSceneCommand run any scene change that is waiting.
 			Model.IsChangeScene = false;
 			ContextEntranceUtils.CanShellDestory = true;

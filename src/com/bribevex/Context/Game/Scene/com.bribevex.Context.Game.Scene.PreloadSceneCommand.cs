@@ -1,10 +1,6 @@
 using com.bribevex.Common;
-using com.bribevex.Context.Game.Dynamic;
-using com.bribevex.Context.Game.Equip;
-using com.bribevex.Context.Game.General;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
-using com.bribevex.ShowProtocol;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,6 +23,8 @@ namespace com.bribevex.Context.Game.Scene
 			// Runs asynchronously; IsPreloadSceneComplete becomes true only after the scene
 			// preload ends.
 			ContextEntranceUtils.StaticStartCoroutine(PreloadSceneAsync());
+			// The login, hall and combat preloads have nothing to load, so only the scene one is awaited.
+			Model.IsPreloadOtherComplete = true;
 
 			Model.PreloadedPrefabPools.Clear();   //清除缓存表
 		}

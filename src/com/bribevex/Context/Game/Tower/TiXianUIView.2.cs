@@ -1,11 +1,8 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Context.Net;
-using com.bribevex.Context.Net.Request;
-using com.bribevex.Context.Net.Response;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.UI.OpenUICommand;
-using com.bribevex.Context.UI.UIDefine;
+using static com.bribevex.Context.UI.UIDefine;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using DG.Tweening;

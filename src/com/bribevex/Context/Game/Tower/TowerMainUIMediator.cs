@@ -5,7 +5,7 @@ using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.UI.OpenUICommand;
-using com.bribevex.Context.UI.UIDefine;
+using static com.bribevex.Context.UI.UIDefine;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK.UI.UIAnimation;
 using strange.extensions.mediation.impl;

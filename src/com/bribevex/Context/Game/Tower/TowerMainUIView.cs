@@ -2,7 +2,7 @@ using System.Collections;
 using com.bribevex.Activity;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Common.ConfigManager;
+using static com.bribevex.Common.ConfigManager;
 using com.bribevex.Common.network;
 using com.bribevex.Context.Game.BigEvent;
 using com.bribevex.Context.Game.RedPacket;
