@@ -4,7 +4,7 @@ using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.Mail;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 
 public class AllIOSSDKCallBack : MonoBehaviour
 {

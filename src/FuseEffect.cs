@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;
 using static com.bribevex.ManagerMediator;
-using com.bribevex.Tool;
 using com.bribevex.ChannelSDK;
 
 /// <summary>

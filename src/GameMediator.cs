@@ -9,9 +9,8 @@ using System.Runtime.InteropServices;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.Game;
-using com.bribevex.Context.Common.Ad;
 using com.bribevex.ChannelSDK;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Context.UI;
 using DG.Tweening;
 

@@ -1,13 +1,8 @@
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl; // EventView
-using com.bribevex.commonui;
 using UnityEngine;
 using DG.Tweening;
-using com.bribevex.utility;
-using com.bribevex.sound;
-using com.bribevex.ads;
 using com.bribevex.Common;
-using com.bribevex.logger.console;
 
     /// <summary>
     /// App-wide holder of ad and reward switches, each next to the option id string it belongs to,

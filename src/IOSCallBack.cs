@@ -6,7 +6,7 @@ using System.IO;
 using System.Net;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Context.UI;
 using com.bribevex.Context;
 

@@ -33,7 +33,7 @@ public class MenuMediator : strange.extensions.mediation.impl.EventMediator
         view.UpdateLevelShow(model.GetLevel());
         // If curLevelMaxExp is 0 this divides by zero. The Clamp result is not assigned, so val is
         // passed on unclamped.
-        float val = (float)model.GetCurExp() / model.curLevelMaxExp;
+        float val = (float)model.GetCurExp() / (float)model.curLevelMaxExp;
         Mathf.Clamp(val, 0, 1);
         view.UpdateExpValue(val);
 
@@ -385,7 +385,7 @@ public class MenuMediator : strange.extensions.mediation.impl.EventMediator
 
     private void CheckNewCoin(){
         bool isActive = view.ReturnRedGiftActiveState();
-        if(isActive){
+        if(isActive && model.myEat != null){
             ResetNowCoinText();
         }
     }

@@ -191,7 +191,7 @@ public class Model
     {
         skinData = new SkinData();
 
-        List<ShopItemDef> shopDefs = GameDefManager.INSTANCE.GetShopItemDefs();
+        var shopDefs = GameDefManager.INSTANCE.GetShopItemDefs();
         foreach (ShopItemDef shopDef in shopDefs)
         {
             if (shopDef.Type == 1)
@@ -217,7 +217,7 @@ public class Model
     /// </summary>
     private void CheckNewSkin()
     {
-        List<ShopItemDef> shopDefs = GameDefManager.INSTANCE.GetShopItemDefs();
+        var shopDefs = GameDefManager.INSTANCE.GetShopItemDefs();
         foreach (ShopItemDef shopDef in shopDefs)
         {
             List<ShopItemDef> ballShopDefs = new List<ShopItemDef>();

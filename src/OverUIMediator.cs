@@ -2,8 +2,6 @@ using UnityEngine;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using com.bribevex.Common;
-using com.bribevex.Context.Common;
-using com.bribevex.Context.Game.Tower.Defs;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -46,7 +44,7 @@ public class OverUIMediator : EventMediator
         // amount.
         if (model.myEat != null&&model.myEat.wallet != null)
         {
-            view.ShowcurNum(model.GetScore(""), model.GetHighestScore(""), model.myEat.wallet.moreXWithdrawalAmount);
+            view.ShowcurNum(model.GetScore(""), model.GetHighestScore(""), (float)model.myEat.wallet.moreXWithdrawalAmount);
         }
         else
         {

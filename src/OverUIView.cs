@@ -4,7 +4,6 @@ using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using DG.Tweening;
 using Mmo;
-using Mmo.Extension;
 
 /// <summary>
 /// Round-end panel. Buttons only raise events on the view's dispatcher; the listening mediator

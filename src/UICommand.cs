@@ -428,10 +428,10 @@ public class UIName
     public static int FullLevelNowCoinUI = 9;
     public static int TipsUI = 10;
     /// <summary>
-    /// KeyBoxUI and NewShopUI share 11, so both names open the same dictionary entry.
+    /// KeyBoxUI and NewShopUI are two screens, so each has its own key.
     /// </summary>
     public static int KeyBoxUI = 11;
-    public static int NewShopUI = 11;
+    public static int NewShopUI = 12;
 }
 
 /// <summary>

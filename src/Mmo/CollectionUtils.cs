@@ -54,7 +54,7 @@ namespace Mmo
             return true;
         }
 
-        public static void AddAll<T, P>(ICollection<P> collection, IEnumerable<T> other) where T : P
+        public static void AddAll<T, P>(this ICollection<P> collection, IEnumerable<T> other) where T : P
         {
             if (collection == null || other == null)
             {

@@ -51,7 +51,7 @@ namespace Mmo
                    && paramDateTime.Day == today.Day;
         }
 
-        public static DateTime AddTimePart(DateTime datePart, string timePart,string timePartFormat)
+        public static DateTime AddTimePart(this DateTime datePart, string timePart, string timePartFormat = "HH:mm")
         {
             // The date part is formatted yyyy-MM-dd and joined with the time text; for example
             // "08:30" with format "HH:mm" gives that day at 08:30. Invalid input throws

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Mmo.UI;
 
 namespace RedArena {
 	public class TargetListItemView : MonoBehaviour, Mmo.Mui.IItemRenderer {

@@ -1,4 +1,3 @@
-using USTableView;
 
 namespace RedLottery
 {

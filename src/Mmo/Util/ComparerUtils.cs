@@ -9,7 +9,7 @@ namespace Mmo.Util
             /// <summary>
             /// Chains two comparers; the second runs only when the first returns zero.
             /// </summary>
-            public static IComparer ThenComparing(IComparer first, IComparer other)
+            public static IComparer ThenComparing(this IComparer first, IComparer other)
             {
                 return (new ThenComparer(first, other));
             }

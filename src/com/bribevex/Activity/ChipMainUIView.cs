@@ -4,7 +4,7 @@ namespace com.bribevex.Activity
     using com.bribevex.Context.Game.Activity.Model;
     using com.bribevex.Context.Game.Tower;
     using com.bribevex.Context.UI;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.SDK;
     using com.bribevex.SDK.UI;
     using com.bribevex.UI.RedHot;

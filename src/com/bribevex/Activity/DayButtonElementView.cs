@@ -9,6 +9,7 @@ namespace com.bribevex.Activity
     using com.bribevex.Context.Game.Activity;
     using com.bribevex.SDK;
     using com.bribevex.Context.Game.Activity.Model;
+    using com.bribevex.Context.UI;
 
     /// <summary>
     /// DayButton Element View Implementation

@@ -4,7 +4,7 @@ using com.bribevex.Activity;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Context;
 using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
@@ -106,7 +106,7 @@ namespace com.bribevex.Activity
         private List<TableTemplateDailyTask> GetServerGiftTask()
         {
             var targetTasks = new List<TableTemplateDailyTask>();
-            DataManager.TableTemplatesForeach((TableTemplateDailyTask data) =>
+            ManagerMediator.DataManager.TableTemplatesForeach((TableTemplateDailyTask data) =>
             {
                 if (data.ItemDayIndex <= Singleton<ActivityModel>.Instance.localActivityData.serverGiftState.playerEnteredDay)
                 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
 

@@ -260,6 +260,7 @@ namespace com.bribevex.Common
 	            return;
             }
             Message msg = NetworkManager.GetBufferedMessage();
+            Singleton<UIModel>.Instance.UIBlockRaycastShow = false; // a reply came: the input blocker of the request goes
             // Encoding.Default depends on the platform; payloads are expected to decode as the
             // server's text encoding, and the MD5 helper below uses UTF8 explicitly.
             string _encodeString = Encoding.Default.GetString(msg.Payload);

@@ -1,7 +1,7 @@
 using com.bribevex.Context.Game.Activity.Model;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using DG.Tweening;

@@ -149,6 +149,7 @@ namespace com.bribevex.Context.UI
             GetRedPacket,
 
             EditorBuilder,
+            RectangleJewel, TankReplace, StairJourney, Boss, GuideTitle, MingJiang, NvShen, // screens of the older game, named by UIView.CanBackOpenTo only
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using com.bribevex.SDK.UI;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using UnityEngine.UI;
 
 namespace com.bribevex.Context.Game.RedPacket

@@ -1,7 +1,7 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using static com.bribevex.Context.UI.UIDefine;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;

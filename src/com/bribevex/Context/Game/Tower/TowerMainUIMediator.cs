@@ -4,7 +4,7 @@ using com.bribevex.Activity;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using static com.bribevex.Context.UI.UIDefine;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK.UI.UIAnimation;

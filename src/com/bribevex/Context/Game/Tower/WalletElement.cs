@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using Common;
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
 using com.bribevex.Context.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using Common;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;

@@ -1,0 +1,9 @@
+namespace Mmo.Data
+{
+    /// <summary>
+    /// One page of a query result (Page&lt;T&gt; holds the content and the paging facts).
+    /// </summary>
+    public interface IPage<T>
+    {
+    }
+}

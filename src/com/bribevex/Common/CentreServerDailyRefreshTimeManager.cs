@@ -1,0 +1,11 @@
+namespace com.bribevex.Common
+{
+    // The daily refresh by the centre server's clock.
+    public class CentreServerDailyRefreshTimeManager : DailyRefreshTimeManager
+    {
+        public CentreServerDailyRefreshTimeManager(SystemTimeManager centreServerTimeManager)
+            : base(centreServerTimeManager)
+        {
+        }
+    }
+}

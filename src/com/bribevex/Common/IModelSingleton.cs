@@ -1,0 +1,17 @@
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// Lifecycle of a model singleton; ModelManager calls each step on every model.
+    /// </summary>
+    public interface IModelSingleton
+    {
+        void Init();
+        void Clear();
+        void OnLoadData();
+        void OnHumanLoginBefore();
+        void OnHumanLogin();
+        void OnHumanLoginAfter();
+        void AfterEnterHallScene();
+        void Tick(float deltaTimeInSecond);
+    }
+}

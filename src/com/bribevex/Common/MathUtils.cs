@@ -1,0 +1,12 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    public static class MathUtils
+    {
+        public static bool IsEqual(float a, float b)
+        {
+            return Math.Abs(a - b) < 1e-5f;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// Keys of Config/TextDict; the member name is the key in the file.
+    /// </summary>
+    public enum TextDictType
+    {
+        Insufficient,
+        DayEach,
+        DayOpenTitle,
+        PhoneProgressExchangeDes,
+        PhoneReceivedTitle,
+        Percent,
+        PhoneNotLuckNumDes,
+        PhoneResidueDegreeTitle,
+        PhoneVideoLuckTitle,
+        PhoneVideoTaskDes,
+        PhoneOpenRedPacketNumTaskDes,
+        RedPacketShenHeZhong,
+        CashAdvanceRecordSuccess,
+        ClaimGold,
+        ClaimFreeTank,
+        ClaimRedpacketChip,
+        ClaimPhoneChip,
+        ResidueDegreeDes,
+        TheGoldCoinUpperLimit,
+        TurnTableClaimTip,
+        CanReceiveTitle,
+        ReachMaxReceiveCount,
+        WaitRedPacket,
+        AntiAddictionTip,
+        Yuan,
+        RedPacketCashTip1,
+        RedPacketCashTip2,
+        RedPacketCashTip3,
+        RedPacketCashTip4,
+        RedPacketCashTip6,
+        RedPacketCashTip7,
+        RedPacketCashTip8,
+        RedPacketCashTip9,
+        RedPacketGetPath,
+        RedPacketBalance,
+        RedPacketRecordId,
+        RedPacketRecordDate,
+        RedPacketRecordMoney,
+        MyRedPacketHuoDeOpportunity,
+        MyRedPacketDaLiangJinBi,
+        MyRedPacketThankEnjoy,
+        MyRedPacketOneYuanTiXian,
+    }
+}

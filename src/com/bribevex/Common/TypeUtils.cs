@@ -1,0 +1,23 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    public static class TypeUtils
+    {
+        // The first value below -1 that the enum does not define: the "not set" marker.
+        public static T GetEnumInvalid<T>() where T : struct, Enum
+        {
+            long value = -1;
+            while (Enum.IsDefined(typeof(T), Enum.ToObject(typeof(T), value)))
+            {
+                value--;
+            }
+            return (T)Enum.ToObject(typeof(T), value);
+        }
+
+        public static bool IsEnumDefined<T>(this T value) where T : struct, Enum
+        {
+            return Enum.IsDefined(typeof(T), value);
+        }
+    }
+}

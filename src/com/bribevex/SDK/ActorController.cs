@@ -1,0 +1,50 @@
+using System.Collections;
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.SDK
+{
+    // An actor made from a prefab path, placed under a camera at a given local placement.
+    public class ActorController : IActorController
+    {
+        private readonly string _prefabPath;
+        private readonly Camera _camera;
+        private readonly TransformHelper.TransformData _placement;
+        private bool _destroyed;
+
+        public GameObject GameObject { get; private set; }
+
+        public ActorController(string prefabPath, Camera camera, TransformHelper.TransformData placement)
+        {
+            _prefabPath = prefabPath;
+            _camera = camera;
+            _placement = placement;
+        }
+
+        // Spawns the model on the next frame; nothing if the actor was destroyed meanwhile.
+        public IEnumerator InstantiateAsync(bool active, PrefabPoolManager poolManager, PrefabPoolManager.PrefabPriority priority)
+        {
+            yield return null;
+            if (_destroyed)
+            {
+                yield break;
+            }
+            GameObject = poolManager.Spawn(_prefabPath, _camera != null ? _camera.transform : null);
+            if (GameObject != null)
+            {
+                if (_placement != null)
+                {
+                    _placement.ApplyTo(GameObject.transform);
+                }
+                GameObject.SetActive(active);
+            }
+        }
+
+        public void DestroyObject()
+        {
+            _destroyed = true;
+            GameObjectHelper.DestroyImmediate(GameObject);
+            GameObject = null;
+        }
+    }
+}

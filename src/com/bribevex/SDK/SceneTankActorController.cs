@@ -1,0 +1,14 @@
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.SDK
+{
+    // A tank actor in the scene (not a UI preview); UIView leaves such actors alone.
+    public class SceneTankActorController : ActorController
+    {
+        public SceneTankActorController(string prefabPath, Camera camera, TransformHelper.TransformData placement)
+            : base(prefabPath, camera, placement)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK
+{
+    // The screen's device settings; the game reads nothing from it yet.
+    public class ScreenDevice
+    {
+    }
+}

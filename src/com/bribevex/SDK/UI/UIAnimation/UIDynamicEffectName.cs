@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK.UI.UIAnimation
+{
+    public enum UIDynamicEffectName
+    {
+        TxtClaimGold,
+    }
+}

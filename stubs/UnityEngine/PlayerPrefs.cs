@@ -1,0 +1,52 @@
+// Stand-in for Unity's UnityEngine.PlayerPrefs: int/float/string keys kept in playerprefs.json in the data folder
+// (Application.persistentDataPath), written on every change.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        sealed class Store
+        {
+            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+            public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+        }
+
+        static Store store;
+        static string loadedFrom;
+
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
+
+        static Store S
+        {
+            get
+            {
+                string path = FilePath;
+                if (store == null || loadedFrom != path)
+                {
+                    store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : new Store();
+                    loadedFrom = path;
+                }
+                return store;
+            }
+        }
+
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S)); }
+
+        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
+        public static void DeleteKey(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); Save(); }
+        public static void DeleteAll() { store = new Store(); Save(); }
+
+        public static int GetInt(string key, int defaultValue = 0) { return S.ints.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0f) { return S.floats.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { return S.strings.TryGetValue(key, out var v) ? v : defaultValue; }
+
+        public static void SetInt(string key, int value) { DeleteOthers(key); S.ints[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { DeleteOthers(key); S.floats[key] = value; Save(); }
+        public static void SetString(string key, string value) { DeleteOthers(key); S.strings[key] = value; Save(); }
+        static void DeleteOthers(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
+    }
+}
