@@ -81,7 +81,7 @@ public class GameView : View
             int meshCount = 0;
             foreach (BallDef def in defs)
             {
-                meshCount = Mathf.Max(meshCount, def.meshImg);
+                meshCount = System.Math.Max(meshCount, def.meshImg);
             }
             ballColorMeshSkins = new Texture[meshCount];
             for (int i = 0; i < meshCount; i++)

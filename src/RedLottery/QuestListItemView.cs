@@ -96,7 +96,7 @@ namespace RedLottery
             string process = "";
             // States not matched below keep the defaults: join disabled, sprite index 0 and empty
             // texts.
-            if (_data.questState == QuestState.BeforeStart)
+            if (_data.questState == QuestState.NotStarted)
             {
                 isJoinEnable = false;
                 statetext = "可参与";

@@ -81,6 +81,20 @@ namespace UnityEngine
             Input.fedPressed = pressed;
         }
 
+        // A physics contact the host reports: OnTriggerEnter(other collider) when either collider is a trigger,
+        // else OnCollisionEnter(Collision), on both objects' live behaviours.
+        public static void Collide(GameObject a, GameObject b)
+        {
+            Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+            bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
+            foreach (var pair in new[] { (a, cb), (b, ca) })
+            {
+                object arg = trigger ? (object)pair.Item2 : new Collision(pair.Item2);
+                foreach (var m in pair.Item1.GetComponents<MonoBehaviour>())
+                    if (m.live) Messages(m, trigger ? "OnTriggerEnter" : "OnCollisionEnter", arg);
+            }
+        }
+
         public static void SendApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
         public static void SendApplicationFocus(bool focused) { Broadcast("OnApplicationFocus", focused); }
         static void Broadcast(string method, object arg)

@@ -1,0 +1,11 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    // Reply of the game server: errorCode 0 is success, any other code names a row of the wrong-text table.
+    [Serializable]
+    public class GCBase
+    {
+        public int errorCode;
+    }
+}

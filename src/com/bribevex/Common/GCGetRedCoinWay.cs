@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to RED_PACK_COIN: the red-packet coin records with the new one.
+    [Serializable]
+    public class GCGetRedCoinWay : GCBase
+    {
+        public List<BallPlayerInfo.RedCoinRecord> redPackCoinRecord;
+    }
+}

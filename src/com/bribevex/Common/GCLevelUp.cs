@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to UPGRADE: the tasks after a level was passed.
+    [Serializable]
+    public class GCLevelUp : GCBase
+    {
+        public List<BallPlayerInfo.Work> taskList;
+    }
+}

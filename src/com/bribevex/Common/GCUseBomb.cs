@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to USE_WELFARE: the tasks after a prop was used.
+    [Serializable]
+    public class GCUseBomb : GCBase
+    {
+        public List<BallPlayerInfo.Work> taskList;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to PAPER_MONEY_FREE: the wallet after a free collect; paperMoneyFree is what it gave.
+    [Serializable]
+    public class GCWalletFreeReward : GCBase
+    {
+        public int paperMoneyLevel;
+        public int paperMoneyFreeCount;
+        public long paperMoney;
+        public long paperMoneyFreeTime;
+        public long paperMoneyFree;
+    }
+}

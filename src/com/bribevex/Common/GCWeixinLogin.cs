@@ -1,0 +1,18 @@
+using System;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to juniorWeixinLogin: the WeChat profile and the game's player id for the login code.
+    [Serializable]
+    public class GCWeixinLogin : GCBase
+    {
+        public bool success;
+        public bool userInfoReqSuccess;
+        public string openid;
+        public string access_token;
+        public string avatar;
+        public string nickName;
+        public string playerId;
+    }
+}

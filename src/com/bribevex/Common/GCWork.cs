@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Context.Game.Tower;
+
+namespace com.bribevex.Common
+{
+    // Reply to TASK_WORK: the tasks with the started job.
+    [Serializable]
+    public class GCWork : GCBase
+    {
+        public List<BallPlayerInfo.Work> taskList;
+    }
+}
