@@ -29,7 +29,15 @@ public class Ball2kMessageHandler
     [PostConstruct]
     public void Initialize()
     {
-        
+        MessageDispatcher.AddListener(MessageTypeEum.account_sign_in_social, account_sign_in_social);
+        MessageDispatcher.AddListener(MessageTypeEum.system_keep_alive, system_keep_alive);
+        MessageDispatcher.AddListener(MessageTypeEum.system_error, system_error);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_getMyEat, Ball_getMyEat);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_getBallState, Ball_getBallState);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_openBall, Ball_openBall);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_Fieldscak, Ball_Fieldscak);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_getKnapsackOrders, ScKnapsackOrdersHistory);
+        MessageDispatcher.AddListener(MessageTypeEum.system_getGameOptionValue, ScSystem_VersionController);
     }
 
 

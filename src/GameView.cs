@@ -52,11 +52,7 @@ public class GameView : View
             ballColors = new Color[defs.Count + 1];
             for (int i = 0; i < defs.Count; i++)
             {
-                string html = defs[i].MeshColor ?? "";
-                if (!ColorUtility.TryParseHtmlString(html.StartsWith("#") ? html : "#" + html, out ballColors[i]))
-                {
-                    ballColors[i] = Color.white;
-                }
+                ballColors[i] = ParseBallColor(defs[i].MeshColor, i);
             }
             ballColors[defs.Count] = defs.Count > 0 ? ballColors[defs.Count - 1] : Color.white;
         }
@@ -90,6 +86,33 @@ public class GameView : View
             }
         }
     }
+
+    /// <summary>
+    /// meshColor is an html colour ("#FF8800") or a 1-based index into the default palette; with
+    /// neither, the palette entry of the power is used.
+    /// </summary>
+    private static Color ParseBallColor(string meshColor, int index)
+    {
+        Color color;
+        int paletteIndex;
+        if (!string.IsNullOrEmpty(meshColor) && meshColor.StartsWith("#") && ColorUtility.TryParseHtmlString(meshColor, out color))
+        {
+            return color;
+        }
+        if (int.TryParse(meshColor, out paletteIndex) && paletteIndex >= 1)
+        {
+            index = paletteIndex - 1;
+        }
+        return DefaultPalette[index % DefaultPalette.Length];
+    }
+
+    private static readonly Color[] DefaultPalette =
+    {
+        new Color(0.93f, 0.89f, 0.85f), new Color(0.93f, 0.88f, 0.78f), new Color(0.95f, 0.69f, 0.47f),
+        new Color(0.96f, 0.58f, 0.39f), new Color(0.96f, 0.49f, 0.37f), new Color(0.96f, 0.37f, 0.23f),
+        new Color(0.93f, 0.81f, 0.45f), new Color(0.93f, 0.80f, 0.38f), new Color(0.93f, 0.78f, 0.31f),
+        new Color(0.93f, 0.77f, 0.25f), new Color(0.93f, 0.76f, 0.18f), new Color(0.24f, 0.23f, 0.20f),
+    };
 
     /// <summary>
     /// Shows the mission's goal ball (its value and colour) on CanvasBg/Target, which the

@@ -24,8 +24,8 @@ public class NetworkConfiguration
 		// A separate named dispatcher keeps server messages apart from the context's own events.
 		context.InjectionBinder.Bind<IEventDispatcher>().To<EventDispatcher>().ToSingleton().ToName(Ball2kContextKeys.MESSAGE_DISPATCHER);
 
-		// The cast in InstantiateBeans depends on this binding being GameHttpService.
-		context.InjectionBinder.Bind<IGameHttpService> ().To<GameHttpService> ().ToSingleton ();
+		// The cast in InstantiateBeans depends on this binding being GameHttpService2.
+		context.InjectionBinder.Bind<IGameHttpService> ().To<GameHttpService2> ().ToSingleton ();
 		context.InjectionBinder.Bind<Ball2kMessageHandler> ().ToSingleton ();
 		context.InjectionBinder.Bind<Ball2kMessageSender> ().ToSingleton ();
 
@@ -42,8 +42,9 @@ public class NetworkConfiguration
 		else {
 			url = ProdUrl;
 		}
+		url = com.bribevex.Common.ConfigManager.AppInfoConfig.ServerBaseURL + "api/messages"; // the server setting (GAME_SERVER_URL) wins over the fixed addresses
 
-		((GameHttpService)context.InjectionBinder.GetInstance<IGameHttpService>()).ServiceUrl = url;
+		((GameHttpService2)context.InjectionBinder.GetInstance<IGameHttpService>()).ServiceUrl = url;
 		// Requested only to force creation, so the handler exists before any response is
 		// dispatched.
 		context.InjectionBinder.GetInstance<Ball2kMessageHandler>();

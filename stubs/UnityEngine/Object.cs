@@ -79,6 +79,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         static Object[] FindObjectsOfType(Type type)
         {
             var all = GameObject.All.Where(g => g.activeInHierarchy);

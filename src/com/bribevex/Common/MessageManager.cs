@@ -127,6 +127,7 @@ namespace com.bribevex.Common
             AddListener("redPackDraw",ReceiveSubResult);
             
             Url = ConfigManager.AppInfoConfig.ServerBaseURL;
+            RedPacketModel.Instance.Init(listener, _successRedPacketInterval, _failedRedPacketInterval); // the red-packet SDK starts with what it is given
         }
 
         public void SendWeChatLogin(string code)

@@ -34,6 +34,7 @@ namespace com.bribevex.Context.UI
 
         private readonly Dictionary<UIDefine.Name, UIView.ShowParam> _stateKeepParams = new Dictionary<UIDefine.Name, UIView.ShowParam>();
         private readonly Dictionary<SortingLayerType, Canvas> _canvases = new Dictionary<SortingLayerType, Canvas>();
+        private readonly Dictionary<string, GameObject> _layerObjects = new Dictionary<string, GameObject>();
         private readonly Dictionary<UIDefine.Name, Camera> _ui3DActorCameras = new Dictionary<UIDefine.Name, Camera>();
         private GameObject _root;
         private GameObject _guangBoColumn;
@@ -114,14 +115,13 @@ namespace com.bribevex.Context.UI
         /// </summary>
         public GameObject GetLayerObject(SortingLayerType sortingLayerType, string name)
         {
-            Transform found = Root.transform.Find(name);
-            if (null != found)
+            GameObject go;
+            if (!_layerObjects.TryGetValue(name, out go) || null == go)
             {
-                return found.gameObject;
+                Canvas template = GetCanvas(sortingLayerType);
+                _layerObjects[name] = go = UnityEngine.Object.Instantiate(template.gameObject, Root.transform);
+                go.name = name;
             }
-            Canvas template = GetCanvas(sortingLayerType);
-            GameObject go = UnityEngine.Object.Instantiate(template.gameObject, Root.transform);
-            go.name = name;
             return go;
         }
 

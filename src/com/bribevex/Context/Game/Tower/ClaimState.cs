@@ -1,0 +1,14 @@
+namespace com.bribevex.Context.Game.Tower
+{
+    // Which claim buttons the ClaimItem pop-up offers. HasClaimed (0) shows only the "claimed"
+    // button; every other state also shows the single claim.
+    public enum ClaimState
+    {
+        HasClaimed,
+        OnlySingleRate,
+        DoubleRate,
+        AirDropDouble,
+        FiveRate,
+        TenRate,
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.bribevex.SDK.RedPacket
+{
+    public class CGRedPackDrawRecord : CGRedPackBase
+    {
+        public CGRedPackDrawRecord() : base("redPackDrawRecord")
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.bribevex.SDK.RedPacket
+{
+    public class CGRedPackRand : CGRedPackBase
+    {
+        public CGRedPackRand() : base("redPackRand")
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using com.bribevex.Common;
+
+namespace com.bribevex.SDK.RedPacket
+{
+    // Reply to redPackGain: the packet's amount and the balance, in cents, and whether another waits.
+    [Serializable]
+    public class GCRedPackGain : GCBase
+    {
+        public int amount;
+        public int redPackTotal;
+        public bool redPackExist;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using com.bribevex.Common;
+
+namespace com.bribevex.SDK.RedPacket
+{
+    // Reply to redPackInfo: the SDK's player id, the balance in cents and whether a packet waits.
+    [Serializable]
+    public class GCRedPackInfo : GCBase
+    {
+        public string id;
+        public int redPackTotal;
+        public bool redPackExist;
+    }
+}

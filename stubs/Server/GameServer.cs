@@ -1,0 +1,207 @@
+// Stands in for the game's server (DESIGN section 5): a small HTTP server on 127.0.0.1 that keeps
+// each player's state in memory and answers every request the client sends, computed from the
+// request and that state: platform.htm / junior.htm / commonTool.htm actions (errorCode 0 or a
+// row of the game's wrong-text table), the red-packet SDK's redPack.htm actions, and the Ball2k
+// [{type,data}] envelopes on api/messages (system_error where a request is refused).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+
+namespace GameServerStandIn
+{
+    public partial class GameServer
+    {
+        // Error codes of junior/platform/commonTool replies: rows of Table/WrongTextDict.
+        public const int ErrWorking = 1, ErrBalance = 2, ErrBadRequest = 3, ErrNoChance = 4, ErrNotLoggedIn = 5;
+
+        private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { IncludeFields = true };
+        private readonly object _lock = new object();
+        private readonly Random _random = new Random();
+        private HttpListener _listener;
+
+        public int Port { get; private set; }
+
+        // The port of the GAME_SERVER_URL setting (the address the game is given), else 8765.
+        public static int ConfiguredPort()
+        {
+            string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            Uri uri;
+            return !string.IsNullOrEmpty(url) && Uri.TryCreate(url, UriKind.Absolute, out uri) ? uri.Port : 8765;
+        }
+
+        public void Start(int port)
+        {
+            Port = port;
+            _listener = new HttpListener();
+            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            _listener.Start();
+            Log("listening on 127.0.0.1:" + port);
+            Task.Run(Loop);
+        }
+
+        public void Stop()
+        {
+            if (_listener == null)
+            {
+                return;
+            }
+            _listener.Close();
+            _listener = null;
+            Log("stopped");
+        }
+
+        private async Task Loop()
+        {
+            HttpListener listener = _listener;
+            while (listener != null && listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try
+                {
+                    ctx = await listener.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Serve(ctx));
+            }
+        }
+
+        private void Serve(HttpListenerContext ctx)
+        {
+            int status = 200;
+            string reply;
+            try
+            {
+                string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                string page = ctx.Request.Url.AbsolutePath;
+                page = page.Substring(page.LastIndexOf('/') + 1);
+                string action = ctx.Request.QueryString["action"];
+                lock (_lock)
+                {
+                    switch (page)
+                    {
+                        case "messages":
+                            reply = Ball2k(ctx.Request.QueryString["accessToken"], body);
+                            break;
+                        case "platform.htm":
+                        case "junior.htm":
+                        case "commonTool.htm":
+                        case "redPack.htm":
+                            reply = Serialize(Action(page, action, Parse(body), "http://" + ctx.Request.Url.Authority + "/"));
+                            Log(action + " " + body + " -> " + reply);
+                            break;
+                        default:
+                            status = 404;
+                            reply = "";
+                            break;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                status = 500;
+                reply = e.Message;
+                Log("error: " + e);
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(reply);
+            ctx.Response.StatusCode = status;
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            ctx.Response.ContentLength64 = bytes.Length;
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+
+        private object Action(string page, string action, JsonObject req, string baseUrl)
+        {
+            switch (page)
+            {
+                case "platform.htm":
+                    return Platform(action, req, baseUrl);
+                case "junior.htm":
+                    return Junior(action, req);
+                case "commonTool.htm":
+                    return CommonTool(action, req);
+                default:
+                    return RedPack(action, req);
+            }
+        }
+
+        // ---- helpers
+        private static void Log(string line)
+        {
+            Console.WriteLine("[server] " + line);
+        }
+
+        private static string Serialize(object o)
+        {
+            return JsonSerializer.Serialize(o, JsonOptions);
+        }
+
+        private static JsonObject Parse(string body)
+        {
+            try
+            {
+                return JsonNode.Parse(body) as JsonObject ?? new JsonObject();
+            }
+            catch (JsonException)
+            {
+                return new JsonObject();
+            }
+        }
+
+        private static Dictionary<string, object> Err(int code)
+        {
+            return new Dictionary<string, object> { { "errorCode", code } };
+        }
+
+        // A reply with errorCode 0 and the given fields (name, value, name, value...).
+        private static Dictionary<string, object> Ok(params object[] fields)
+        {
+            var d = Err(0);
+            for (int i = 0; i + 1 < fields.Length; i += 2)
+            {
+                d[(string)fields[i]] = fields[i + 1];
+            }
+            return d;
+        }
+
+        private static string Str(JsonObject o, string key)
+        {
+            JsonNode n = o?[key];
+            return n == null ? "" : n.GetValueKind() == JsonValueKind.String ? n.GetValue<string>() : n.ToJsonString();
+        }
+
+        private static double Num(JsonObject o, string key)
+        {
+            double d;
+            return double.TryParse(Str(o, key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        private static long NowMs()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        private static string Today()
+        {
+            return DateTime.Now.ToString("yyyyMMdd");
+        }
+
+        private static bool IsToday(long ms)
+        {
+            return ms > 0 && DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime.Date == DateTime.Now.Date;
+        }
+
+        private static string TimeText(DateTime t)
+        {
+            return t.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+    }
+}
