@@ -3,7 +3,6 @@ using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
-using com.bribevex.Context.Game.Mail;
 using static com.bribevex.Context.UI.OpenUICommand;
 
 public class AllIOSSDKCallBack : MonoBehaviour

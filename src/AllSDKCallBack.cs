@@ -4,7 +4,6 @@ using com.bribevex.ChannelSDK;
 using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
 using UnityEngine.UI;
-using com.bribevex.Configs.Csv;
 
 public class AllSDKCallBack : MonoBehaviour
 {

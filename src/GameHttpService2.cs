@@ -81,7 +81,7 @@ public class GameHttpService2 : IGameHttpService
 		var url = string.Format("{0}?accessToken={1}", _serviceUrl, accessToken);
 		var request = (HttpWebRequest)WebRequest.Create(url);
 		request.Method = "POST"; 
-		request.BeginGetRequestStream(new AsyncCallback(GetRequestStreamCallback), request);
+		GetRequestStreamCallback(request.BeginGetRequestStream(null, request)); // the body is written now: another send in the same frame replaces _sendBuff
 	}
 
 	private void GetRequestStreamCallback(IAsyncResult asyncResult)

@@ -1,4 +1,3 @@
-using com.bribevex.network.message;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

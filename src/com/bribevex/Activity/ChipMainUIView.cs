@@ -1,13 +1,12 @@
 namespace com.bribevex.Activity
 {
     using com.bribevex.Common;
-    using com.bribevex.Context.Game.Activity.Model;
+    using com.bribevex.Context.Game.Activity;
     using com.bribevex.Context.Game.Tower;
     using com.bribevex.Context.UI;
     using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.SDK;
     using com.bribevex.SDK.UI;
-    using com.bribevex.UI.RedHot;
     using DG.Tweening;
     using System;
     using UnityEngine;

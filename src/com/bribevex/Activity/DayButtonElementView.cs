@@ -8,7 +8,6 @@ namespace com.bribevex.Activity
     using com.bribevex.Context.Game.Tower;
     using com.bribevex.Context.Game.Activity;
     using com.bribevex.SDK;
-    using com.bribevex.Context.Game.Activity.Model;
     using com.bribevex.Context.UI;
 
     /// <summary>

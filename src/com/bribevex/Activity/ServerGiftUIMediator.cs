@@ -4,10 +4,8 @@ namespace com.bribevex.Activity
     using strange.extensions.mediation.impl;
     using com.bribevex.Common;
     using com.bribevex.Context.Game.Activity;
-    using com.bribevex.Context.Game.Activity.Model;
     using com.bribevex.Context.Game.Tower;
     using com.bribevex.Context.UI;
-    using com.bribevex.Platform;
     using com.bribevex.SDK.UI;
 
     public class ServerGiftUIMediator : ActivityBaseUIMediator

@@ -48,6 +48,12 @@ namespace com.bribevex.Common
             }
         }
 
+        // A copy of the object under the parent, keeping its local position, rotation and scale.
+        public static GameObject Instantiate(this GameObject go, Transform parent)
+        {
+            return go == null ? null : Object.Instantiate(go, parent, false);
+        }
+
         // Greys the image out (tinted grey) or gives it back its plain colour.
         public static void MakeGrey(this Image image, bool grey)
         {

@@ -10,7 +10,6 @@ using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.Scripts.Data;
 using com.bribevex.SDK.Http;
 using com.bribevex.SDK.RedPacket;
 

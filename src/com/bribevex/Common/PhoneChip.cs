@@ -1,4 +1,4 @@
-using com.bribevex.Context.Game.Activity.Model;
+using com.bribevex.Context.Game.Activity;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
 using static com.bribevex.Context.UI.OpenUICommand;

@@ -7,7 +7,6 @@ using com.bribevex.Context.Game.GuangBo;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using com.bribevex.Context.Game.Client;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

@@ -27,7 +27,7 @@ namespace com.bribevex.Context.Game.RedPacket
 		public void onOpen()
 		{
 			// The time is recorded before any ad plays, so a failed ad still updates it.
-			Singleton<RedPacketModel>.Instance.LastGetRedPacketTime = ManagerMediator.SystemTimeManager.ServerTime;
+			Singleton<RedPacketModel>.Instance.LastClickRedOpenTime = Singleton<RedPacketModel>.Instance.LastGetRedPacketTime = ManagerMediator.SystemTimeManager.ServerTime;
 			// The first packet skips the ad and is saved as taken at once, so it is free only
 			// once.
 			if (!Singleton<RedPacketModel>.Instance.FirstRedPacketIsGet)

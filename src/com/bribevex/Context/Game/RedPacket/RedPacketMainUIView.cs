@@ -119,7 +119,7 @@ namespace com.bribevex.Context.Game.RedPacket
             // Parameter 0 picks the starting panel and falls back to WaitOpenPanel when absent;
             // parameter 1 is the amount used by HaveOpenPanel and TipPanel.
             _panelType = ShowParams.GetParam<OpenRedPacketPanelType>(0,OpenRedPacketPanelType.WaitOpenPanel);
-            _money = ShowParams.GetParam<float>(1);
+            _money = ShowParams.GetParam<float>(1, 0f);
             // Every sub-panel and mask is hidden first so that OpenPanel only has to switch on the
             // one it needs, even when the view is shown again.
             WaitOpenPanel.SetActive(false);
@@ -329,7 +329,7 @@ namespace com.bribevex.Context.Game.RedPacket
                 //  提交失败
             }
             // Refresh runs on both success and failure.
-            Model.RefreshState(true, showRedPackOpen:true);
+            Model.RefreshState(true, true);
         }
 
         #endregion

@@ -254,6 +254,14 @@ namespace com.bribevex.Context.Game.Shoot
             if (Model.ShootDataDictionary.ContainsKey(xIndex)) //看上下的
             {
                 List<ShootData> verDatas = Model.ShootDataDictionary[xIndex].Datas;
+                // Checked before the upper tile is removed, so yIndex + 1 still names the tile below.
+                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
+                {
+                    count++;
+                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
+                    // The tile below is moved into the target's row position.
+                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
+                }
                 if (yIndex > 0 && verDatas.Count > yIndex - 1 && verDatas[yIndex - 1].Num == targetNum)
                 {
                     count++;
@@ -274,14 +282,6 @@ namespace com.bribevex.Context.Game.Shoot
                     ShootElements[xIndex].RemoveAt(yIndex - 1);
                     Model.ShootDataDictionary[xIndex].Datas.RemoveAt(yIndex - 1);
                     Model.SaveData();
-                }
-                // Because of the removal above, yIndex + 1 is read against the shortened list.
-                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
-                {
-                    count++;
-                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
-                    // The tile below is moved into the target's row position.
-                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
                 }
             }
             //延时 让需要合的数字都合完再合新的数字

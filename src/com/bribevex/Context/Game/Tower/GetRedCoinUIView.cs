@@ -96,7 +96,7 @@ namespace com.bribevex.Context.Game.Tower
                         Singleton<TowerSignalManager>.Instance.ViewSignalManager.RefreshVideoRecRedSignal.Dispatch(this.Model.GetVideoRecRedNum());
                         this.Model.AddVideoRecCount(-2);
                         Singleton<TowerSignalManager>.Instance.ViewSignalManager.TowerMainRedPacketMoneySignal.Dispatch(this.Model.playerInfo.longData.redPackCoin);
-                        OpenRedCoinReward(1,true);
+                        OpenRedCoinReward(3,true);
                     }
                     else
                     {
@@ -106,7 +106,7 @@ namespace com.bribevex.Context.Game.Tower
                         this.Model.AddVideoRecRedNum(-1);
                         Singleton<TowerSignalManager>.Instance.ViewSignalManager.RefreshVideoRecRedSignal.Dispatch(this.Model.GetVideoRecRedNum());
                         Singleton<TowerSignalManager>.Instance.ViewSignalManager.TowerMainRedPacketMoneySignal.Dispatch(this.Model.playerInfo.longData.redPackCoin);
-                        OpenRedCoinReward(1);
+                        OpenRedCoinReward(3);
                     }
                 }, () => {
                     //失败

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
-using com.bribevex.Common.network;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;

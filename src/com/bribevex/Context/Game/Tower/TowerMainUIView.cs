@@ -3,8 +3,6 @@ using com.bribevex.Activity;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using static com.bribevex.Common.ConfigManager;
-using com.bribevex.Common.network;
-using com.bribevex.Context.Game.BigEvent;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
@@ -160,7 +158,7 @@ namespace com.bribevex.Context.Game.Tower
             RefreshWalletRedDot();
             RefreshTiXianRedDot();
 
-            float expValue = (float)Model.GetCurExp() / (float)Model.GetCurExp();
+            float expValue = (float)Model.GetCurExp() / (float)global::Model.instance.curLevelMaxExp;
             Mathf.Clamp(expValue, 0f, 1f);
             UpdateExpValue(expValue);
             UpdateLevelShow(Model.GetLevel());

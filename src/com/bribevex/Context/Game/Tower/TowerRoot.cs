@@ -1,5 +1,3 @@
-using com.bribevex.Context.Image;
-using com.bribevex.Context.Resource;
 using UnityEngine;
 
 namespace com.bribevex.Context.Game.Tower

@@ -11,7 +11,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using com.bribevex.Activity;
 using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.ActiveDegree;
 
 namespace com.bribevex.Context.Game.Tower
 {
@@ -385,8 +384,8 @@ namespace com.bribevex.Context.Game.Tower
 
         public static ItemType GetTypeByID(int id)
         {
-            // Returns EMPTY for every id, which matches no case in the switch.
-            return ItemType.EMPTY;
+            // The table's itemId is the ItemType number (1 gold, 2 red packet, 3 free tank).
+            return (ItemType)id;
         }
 
         #endregion

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Activity
+{
+    // The bubble over the activity buttons of the main screen.
+    public class ActivityTip : MonoBehaviour
+    {
+        [SerializeField] private Text tipText;
+
+        public void Reset(ActivityTipInfo tipInfo)
+        {
+            bool show = tipInfo != null && !string.IsNullOrEmpty(tipInfo.text);
+            if (show)
+            {
+                tipText.text = tipInfo.text;
+            }
+            gameObject.SetActive(show);
+        }
+    }
+}

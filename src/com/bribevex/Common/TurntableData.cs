@@ -1,0 +1,16 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    // The lucky wheel: spins today, spins toward the bonus, all spins, and a red packet being won
+    // through the wheel (its amount in hundredths).
+    [Serializable]
+    public class TurntableData
+    {
+        public int dailyCount;
+        public int drawTimes;
+        public int totalCount;
+        public bool isTurntableRedpacket;
+        public int redpacketNum;
+    }
+}

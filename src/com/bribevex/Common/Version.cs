@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace com.bribevex.Common
+{
+    // The app's version as shown to the player (Unity gives Android's version name here).
+    public static class Version
+    {
+        public static string GetAndroidAppVersion()
+        {
+            return Application.version;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace com.bribevex.Context.Game.Shoot
+{
+    // One tile of the number board: its number and its row in the column (0 at the top).
+    [Serializable]
+    public class ShootData
+    {
+        public int Num;
+        public int Index;
+    }
+}
