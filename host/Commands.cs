@@ -61,7 +61,7 @@ namespace Host
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
-            GameObject root = Object.FindObjectsOfType<Transform>()
+            GameObject root = UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Where(t => t.parent == null && t.name == parts[0]).Select(t => t.gameObject).FirstOrDefault();
             if (root == null || parts.Length == 1)
             {
@@ -97,7 +97,7 @@ namespace Host
                 Print(target.transform, path.Contains('/') ? path.Substring(0, path.LastIndexOf('/') + 1) : "", output);
                 return output.ToString();
             }
-            foreach (Transform root in Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+            foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
             {
                 Print(root, "", output);
             }

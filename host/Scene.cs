@@ -2,6 +2,7 @@
 // for the content the missing scene file holds. Components are named, so a part not in the build is left out.
 using System;
 using System.Reflection;
+using GameServerStandIn;
 using UnityEngine;
 
 namespace Host
@@ -48,8 +49,16 @@ namespace Host
             new[] { "ContextView/CanvasUI/ArenaView", null, "RedArena.ArenaView" },
         };
 
+        // The stand-in game server, on the port of the GAME_SERVER_URL setting.
+        public static GameServer Server { get; private set; }
+
         public static void Load()
         {
+            if (Server == null)
+            {
+                Server = new GameServer();
+                Server.Start(GameServer.ConfiguredPort());
+            }
             foreach (string[] item in Objects)
             {
                 GameObject go = Make(item[0]);
@@ -75,6 +84,8 @@ namespace Host
         public static void Unload()
         {
             EngineLoop.Reset();
+            Server.Stop();
+            Server = null;
         }
 
         static GameObject Make(string path)
