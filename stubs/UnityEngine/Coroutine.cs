@@ -27,7 +27,8 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
-        internal void Finish() { isDone = true; }
+        public event Action<AsyncOperation> completed;
+        internal void Finish() { isDone = true; completed?.Invoke(this); }
     }
 
     public sealed class Coroutine : YieldInstruction

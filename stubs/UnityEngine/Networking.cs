@@ -93,13 +93,15 @@ namespace UnityEngine.Networking
 
         static readonly HttpClient client = new HttpClient();
 
-        // Sends on a worker; done is called on the player loop once the answer is in.
+        // Sends on a worker; done is called on the player loop once the answer is in. The loop waits for the
+        // answer in the next frame (the request's time-out bounds the wait), so a run does not depend on how
+        // fast the machine is: the servers here are all on this machine.
         internal static void Start(string method, string url, byte[] body, int timeoutSeconds, Action<Result> done)
         {
             var task = Task.Run(() => Send(method, url, body, timeoutSeconds));
             EngineLoop.Poll(() =>
             {
-                if (!task.IsCompleted) return false;
+                task.Wait();
                 done(task.Result);
                 return true;
             });

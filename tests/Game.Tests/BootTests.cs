@@ -1,5 +1,6 @@
-using com.bribevex.Context.UI;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.Scene;
+using com.bribevex.Context.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -7,16 +8,19 @@ namespace Game.Tests
     public class BootTests
     {
         [Fact]
-        public void BootStartsBothContextWorldsAndMediatesTheirViews()
+        public void BootStartsBothContextWorldsSignsInAndOpensTowerMain()
         {
             Booted.Start();
 
-            // StartCommand ran on START: the relays exist and saving is on.
+            // Ball2k: StartCommand ran on START (relays, saving on, sign-in), views got their mediators.
             Assert.True(ApplicationCmd.ifDisPatchSaveData);
+            Assert.False(string.IsNullOrEmpty(AccessTokenHolder.AccessToken));
             Assert.Single(Host.Commands.Find("ContextView/CanvasUI/Menu").GetComponents<MenuMediator>());
             Assert.Single(Host.Commands.Find("ContextView/ScriptsController").GetComponents<GameMediator>());
-            // The com.bribevex side: the UI root made its canvases.
-            Assert.NotNull(Singleton<UIModel>.Instance.GetCanvas(SortingLayerType.Begin));
+            // com.bribevex: WeChat sign-in -> LOGIN -> GotoLogin -> hall scene with TowerMain, loading closed.
+            Assert.True(Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
+            Assert.False(Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.SceneLoading));
+            Assert.Equal(SceneId.Hall, Singleton<SceneModel>.Instance.CurrentSceneId);
         }
     }
 }

@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -24,7 +28,9 @@ namespace Game.Tests
             Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
             Scene.Load();
-            EngineLoop.Run(3f);
+            // Both sign-ins: the WeChat one ends on TowerMain, the Ball2k one gives the token.
+            Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain)
+                && !string.IsNullOrEmpty(AccessTokenHolder.AccessToken), 20f);
         }
 
         // Runs a host command line and gives what it printed.
@@ -32,6 +38,23 @@ namespace Game.Tests
         {
             Start();
             return Commands.Run(line);
+        }
+
+        // Runs frames until the condition holds (replies of the Ball2k server come on a worker thread),
+        // at most for the given real seconds; false if it never held.
+        public static bool Until(Func<bool> condition, float seconds = 10f)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed.TotalSeconds > seconds)
+                {
+                    return false;
+                }
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+            return true;
         }
     }
 }

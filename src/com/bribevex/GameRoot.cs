@@ -1,5 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
+using com.bribevex.Context.Game.GuangBo;
 using com.bribevex.Context.Game.Player;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Scene;
@@ -34,6 +35,7 @@ namespace com.bribevex
             new GameObject("TowerRoot").AddComponent<TowerRoot>();
             new GameObject("RedPacketRoot").AddComponent<RedPacketRoot>();
             new GameObject("ActivityRoot").AddComponent<ActivityRoot>();
+            new GameObject("GuangBoRoot").AddComponent<GuangBoRoot>();
             gameObject.AddComponent<MessageManager>();
             GameObject callBack = new GameObject("AllSDKCallBack");
             DontDestroyOnLoad(callBack);
