@@ -57,7 +57,8 @@ namespace Host
             return words.Length > index ? float.Parse(words[index], CultureInfo.InvariantCulture) : 0f;
         }
 
-        // A path from a root object: "CanvasUI/Menu/StartBtn".
+        // A path from a root object: "CanvasUI/Menu/StartBtn". Where names repeat, the first path that
+        // leads to an active object wins; else the engine's own Find (which makes missing placeholder content).
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
@@ -67,8 +68,25 @@ namespace Host
             {
                 return root;
             }
-            Transform child = root.transform.Find(parts[1]);
+            Transform child = Walk(root.transform, parts[1].Split('/'), 0) ?? root.transform.Find(parts[1]);
             return child == null ? null : child.gameObject;
+        }
+
+        static Transform Walk(Transform node, string[] names, int index)
+        {
+            if (index == names.Length)
+            {
+                return node.gameObject.activeInHierarchy ? node : null;
+            }
+            foreach (Transform child in node)
+            {
+                Transform found = child.name == names[index] ? Walk(child, names, index + 1) : null;
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         static string Click(string path)
@@ -78,8 +96,18 @@ namespace Host
             {
                 return "no active object " + path + "\n";
             }
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-            EngineLoop.Step();
+            try
+            {
+                ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            }
+            catch (Exception e)
+            {
+                return "click " + path + " failed: " + e + "\n";
+            }
+            finally
+            {
+                EngineLoop.Step();
+            }
             return "";
         }
 

@@ -76,11 +76,14 @@ public class BoxTxUIMediator : EventMediator {
         // choiceNumInt indexes withdrawalOpts with no range check, and myEat must not be null
         // here.
         double getCoinNum = model.myEat.wallet.withdrawalOpts[view.choiceNumInt].amount;
-        // Only the low-balance case gives a notice; enough balance brings no action from this
-        // handler.
+        // A low balance gives a notice; enough balance opens the account form.
         if (model.myEat.wallet.balance < getCoinNum)
         {
             view.Tips("TopUI_TipsNoNowCoin");
+        }
+        else
+        {
+            view.ShowInputCon(model);
         }
     }
 

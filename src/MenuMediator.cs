@@ -337,6 +337,7 @@ public class MenuMediator : strange.extensions.mediation.impl.EventMediator
     }
     
     void OnClickRedGiftAdBtn(){
+        dispatcher.Dispatch("Menu_MoveToOtherScreen", new UICommandData(UIName.RedGiftAdUI, true, RedGiftState.StayTime));
     }
 
     /// <summary>

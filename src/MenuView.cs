@@ -552,6 +552,7 @@ public class MenuView : View
                 }
 
                 armatureCircle.transform.parent.localPosition = vec;
+                armatureCircle.SetActive(true);
             }
         }
         else
@@ -782,7 +783,7 @@ public class MenuView : View
             musicImage.sprite = this.musicSkins[musicflog];
         }
         Image shockImage = this.shockBtn.GetComponent<Image>();
-        if (shockImage && this.shockBtn != null)
+        if (shockImage && shockSkins != null)
         {
             shockImage.sprite = this.shockSkins[shockflag];
         }

@@ -43,10 +43,6 @@ namespace RedLottery
             }); 
             _historyButton.onClick.AddListener(() => { contextDispatcher.Dispatch(LotteryEventType.HistoryOpenReq); });
             _ruleButton.onClick.AddListener(() => { contextDispatcher.Dispatch(LotteryEventType.RuleOpenReq); });
-
-            // HideAndShowNextNotice is looked up by name, now and every 5 seconds, so renaming it
-            // silently stops the rotation.
-            InvokeRepeating("HideAndShowNextNotice", 0, 5);
         }
 
 

@@ -7,14 +7,15 @@ namespace RedLottery
 {
     public class QuestListItemView : MonoBehaviour, IItemRenderer
     {
+        // One per state; the prefab sets them, a row without its art keeps these blanks.
         [SerializeField, FormerlySerializedAs("questStateSprites")]
-        private Sprite[] _questStateSprites;
+        private Sprite[] _questStateSprites = new Sprite[3];
 
         [SerializeField, FormerlySerializedAs("buttonStateSprites")]
-        private Sprite[] _buttonStateSprites;
+        private Sprite[] _buttonStateSprites = new Sprite[3];
 
         [SerializeField, FormerlySerializedAs("textStateColors")]
-        private Color[] _textStateColors;
+        private Color[] _textStateColors = new Color[3];
 
         //组件.
         [SerializeField, FormerlySerializedAs("joinButton")]

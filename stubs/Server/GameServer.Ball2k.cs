@@ -173,12 +173,12 @@ namespace GameServerStandIn
                     return new { redArena = Arena(u) };
                 case "redArena_addTicket":
                     Arena(u);
-                    if (u.Tickets >= ArenaTickets || DateTime.Now < u.TicketReady)
+                    if (u.Tickets >= ArenaTickets || Clock() < u.TicketReady)
                     {
                         return Refuse(ErrArena, "no ticket to add yet");
                     }
                     u.Tickets++;
-                    u.TicketReady = DateTime.Now.AddMinutes(ArenaTicketMinutes);
+                    u.TicketReady = Clock().AddMinutes(ArenaTicketMinutes);
                     return new { redArena = Arena(u) };
                 case "redArena_getTargetUsers":
                     if (Num(data, "refreshFlag") == 1)
@@ -212,7 +212,7 @@ namespace GameServerStandIn
             }
             u.NewUserOptUsed |= opt[1] == 1;
             u.Balance = Math.Round(u.Balance - amount, 2);
-            string now = TimeText(DateTime.Now);
+            string now = TimeText(Clock());
             var order = new Dictionary<string, object>
             {
                 { "id", "W" + u.UserId + "-" + (u.Orders.Count + 1) }, { "createdAt", now }, { "updatedAt", now }, { "dataVersion", 1 },
@@ -237,15 +237,10 @@ namespace GameServerStandIn
             };
         }
 
-        // Tickets come back one per ArenaTicketMinutes up to ArenaTickets; the targets are the
-        // other Ball2k users, filled up with stand-in opponents.
+        // Tickets come back by redArena_addTicket, one per ArenaTicketMinutes up to ArenaTickets;
+        // the targets are the other Ball2k users, filled up with stand-in opponents.
         private object Arena(Ball2kUser u)
         {
-            while (u.Tickets < ArenaTickets && DateTime.Now >= u.TicketReady)
-            {
-                u.Tickets++;
-                u.TicketReady = u.Tickets < ArenaTickets ? u.TicketReady.AddMinutes(ArenaTicketMinutes) : default(DateTime);
-            }
             if (u.Targets.Count == 0)
             {
                 foreach (Ball2kUser other in _ball2kUsers.Values.Where(x => x != u).Take(3))
@@ -282,23 +277,20 @@ namespace GameServerStandIn
             {
                 return Refuse(ErrInvalid, "no such record");
             }
-            if (u.Tickets-- == ArenaTickets)
-            {
-                u.TicketReady = DateTime.Now.AddMinutes(ArenaTicketMinutes);
-            }
-            u.TotalAttacks++;
+            u.Tickets--;
             Ball2kUser other;
             _ball2kUsers.TryGetValue(target.userId, out other);
             double balance = other != null ? other.Balance : target.balance;
             bool win = _random.Next(2) == 0;
             double bonus = win ? Math.Round(Math.Min(balance * 0.1, 1), 2) : 0;
             u.Balance = Math.Round(u.Balance + bonus, 2);
+            u.TotalAttacks += win ? 1 : 0; // the successful robberies (the client's 抢夺成功总次数)
             if (other != null && bonus > 0)
             {
                 other.Balance = Math.Round(other.Balance - bonus, 2);
                 other.Defense.Add(new ArenaRecord { id = "A" + ++_recordSeq, userId = u.UserId, state = 2, balance = other.Balance, loss = bonus });
             }
-            if (recordType == 1)
+            if (recordType != 2)
             {
                 u.Targets.Remove(target);
             }

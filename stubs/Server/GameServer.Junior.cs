@@ -257,7 +257,7 @@ namespace GameServerStandIn
                     {
                         return Err(ErrWorking);
                     }
-                    p.Tasks[id - 1].time = TimeText(DateTime.Now);
+                    p.Tasks[id - 1].time = TimeText(Clock());
                     return Ok("taskList", p.Tasks);
                 }
                 case "TASK_REWARD":
@@ -489,7 +489,7 @@ namespace GameServerStandIn
 
         private static void AddRecord(Player p, long coin, string reason)
         {
-            p.Records.Insert(0, new CoinRecord { coin = coin, time = TimeText(DateTime.Now), reason = reason });
+            p.Records.Insert(0, new CoinRecord { coin = coin, time = TimeText(Clock()), reason = reason });
             if (p.Records.Count > 30)
             {
                 p.Records.RemoveAt(30);

@@ -184,19 +184,22 @@ namespace GameServerStandIn
             return double.TryParse(Str(o, key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
         }
 
+        // The server's clock; the host ties it to the game's clock, so both agree on days and cool-downs.
+        public static Func<DateTime> Clock = () => DateTime.Now;
+
         private static long NowMs()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return new DateTimeOffset(Clock()).ToUnixTimeMilliseconds();
         }
 
         private static string Today()
         {
-            return DateTime.Now.ToString("yyyyMMdd");
+            return Clock().ToString("yyyyMMdd");
         }
 
         private static bool IsToday(long ms)
         {
-            return ms > 0 && DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime.Date == DateTime.Now.Date;
+            return ms > 0 && DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime.Date == Clock().Date;
         }
 
         private static string TimeText(DateTime t)

@@ -41,6 +41,13 @@ namespace UnityEngine
 
         Material() { }
         public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            mainTexture = source.mainTexture;
+            name = source.name;
+            foreach (var p in source.properties) properties[p.Key] = p.Value;
+        }
         public Shader shader { get; set; }
         public Color color { get { return properties.TryGetValue("_Color", out var c) ? (Color)c : Color.white; } set { properties["_Color"] = value; } }
         public Texture mainTexture { get; set; }

@@ -6,18 +6,27 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] mats = new Material[0];
+        object own; // the array of this renderer's own copies: as in Unity, shared materials are copied on first use
 
         public bool enabled { get; set; } = true;
-        public Material[] materials { get { return mats; } set { mats = value ?? new Material[0]; } }
+        public Material[] materials
+        {
+            get
+            {
+                if (own != mats) own = mats = System.Array.ConvertAll(mats, m => m == null ? null : new Material(m));
+                return mats;
+            }
+            set { own = mats = value ?? new Material[0]; }
+        }
         // A renderer on a placeholder object stands for the prefab's one and so has a (blank) material.
         public Material material
         {
             get
             {
-                if (mats.Length == 0 && gameObject.placeholder) mats = new[] { new Material((Shader)null) { name = name } };
-                return mats.Length > 0 ? mats[0] : null;
+                if (mats.Length == 0 && gameObject.placeholder) own = mats = new[] { new Material((Shader)null) { name = name } };
+                return mats.Length > 0 ? materials[0] : null;
             }
-            set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
+            set { if (mats.Length == 0) own = mats = new Material[1]; materials[0] = value; }
         }
     }
 

@@ -70,6 +70,8 @@ namespace UnityEngine
                     var v = f.GetValue(from);
                     if (f.FieldType.IsValueType || v is string || v is Object || v == null && typeof(Object).IsAssignableFrom(f.FieldType))
                         f.SetValue(to, Remap(v, map));
+                    else if (v is Object[] links) // e.g. a renderer's materials
+                        f.SetValue(to, CopyValue(links, map, 0));
                 }
                 else if (IsSerialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
             }

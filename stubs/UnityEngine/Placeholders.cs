@@ -17,6 +17,8 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!Component.IsSerialized(f) || !typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                    // a field the game fills itself through an attribute of its own (UI injection) is no prefab content
+                    if (f.GetCustomAttributes(true).Any(a => !(a.GetType().Namespace ?? "").StartsWith("UnityEngine") && !(a.GetType().Namespace ?? "").StartsWith("System"))) continue;
                     if (f.GetValue(b) is Object o && o) continue;
                     var v = Make(f.FieldType, f.Name, b.gameObject);
                     if (v != null) f.SetValue(b, v);
@@ -26,6 +28,9 @@ namespace UnityEngine
 
         internal static Object Make(Type type, string name, GameObject owner)
         {
+            // a field named for a prefab (_itemPrefab) holds a prefab asset, not a child of the scene
+            if (type == typeof(GameObject) && name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase))
+                return Asset(type, name);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 var go = Child(owner, name);

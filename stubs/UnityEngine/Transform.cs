@@ -17,7 +17,12 @@ namespace UnityEngine
         public Transform parent { get { return parentT; } set { SetParent(value); } }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return Children.Count; } }
-        public Transform GetChild(int index) { return Children[index]; }
+        // On a placeholder a missing child (index past the last) is created, as Find does.
+        public Transform GetChild(int index)
+        {
+            while (index >= Children.Count && go != null && go.placeholder) new GameObject("Child" + Children.Count, true, true).transform.SetParent(this, false);
+            return Children[index];
+        }
         public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 
         public Vector3 position

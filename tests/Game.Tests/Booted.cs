@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
 using Host;
 using UnityEngine;
@@ -30,6 +31,7 @@ namespace Game.Tests
             Scene.Load();
             // Both sign-ins: the WeChat one ends on TowerMain, the Ball2k one gives the token.
             Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain)
+                && UnityEngine.Object.FindObjectOfType<TowerMainUIMediator>() != null
                 && !string.IsNullOrEmpty(AccessTokenHolder.AccessToken), 20f);
         }
 

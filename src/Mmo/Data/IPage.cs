@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Mmo.Data
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace Mmo.Data
     /// </summary>
     public interface IPage<T>
     {
+        IList<T> content { get; }
+
+        long totalElements { get; }
     }
 }

@@ -140,7 +140,8 @@ namespace Mmo.Data
 
         public IPage<T> findAll(IPageable pageable)
         {
-            return new Page<T>(FindAll(pageable.sort).ToList(), pageable, operations.Count(entityInformation.GetJavaType()));
+            // The page holds only its slice of the sorted entities.
+            return new Page<T>(FindAll(pageable.sort).Skip((int)pageable.offset).Take(pageable.pageSize).ToList(), pageable, operations.Count(entityInformation.GetJavaType()));
         }
     }
 }

@@ -126,5 +126,9 @@ namespace Mmo.Data
                     .Map(it => it.offset + content.Count)
                     .OrElse(total);
         }
+
+        public IList<T> content => _content;
+
+        public long totalElements => _totalElements;
     }
 }

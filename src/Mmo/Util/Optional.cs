@@ -19,8 +19,8 @@ namespace Mmo.Util
     }
 
     /// <summary>
-    /// Holds a value or nothing; null is used as the marker for empty, so a present value is never
-    /// null.
+    /// Holds a value or nothing; a present value is never null, and an empty one of a value type
+    /// (long) is told apart by the present flag, not by its default value.
     /// </summary>
     public class Optional<T>
     {
@@ -30,6 +30,7 @@ namespace Mmo.Util
         private static readonly Optional<T> EMPTY = new Optional<T>();
 
         private readonly T value;
+        private readonly bool present;
 
         public static Optional<T> Empty()
         {
@@ -57,11 +58,12 @@ namespace Mmo.Util
         private Optional(T value)
         {
             this.value = Objects.RequireNonNull(value);
+            this.present = true;
         }
 
         public bool IsPresent()
         {
-            return value != null;
+            return present;
         }
 
         public Optional<U> Map<U>(Func<T, U> mapper)
@@ -76,7 +78,7 @@ namespace Mmo.Util
 
         public T Get()
         {
-            if (value == null)
+            if (!present)
             {
                 // An empty optional throws ArgumentException here, so check IsPresent first.
                 throw new ArgumentException("No value present");
@@ -86,12 +88,12 @@ namespace Mmo.Util
 
         public T OrElse(T other)
         {
-            return value != null ? value : other;
+            return present ? value : other;
         }
 
         public T OrElseThrow<X>(Func<X> exceptionSupplier) where X : Exception
         {
-            if (value != null)
+            if (present)
             {
                 return value;
             }

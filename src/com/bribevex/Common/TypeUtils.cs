@@ -4,7 +4,7 @@ namespace com.bribevex.Common
 {
     public static class TypeUtils
     {
-        // The first value below -1 that the enum does not define: the "not set" marker.
+        // The first value from -1 downwards that the enum does not define: the "not set" marker.
         public static T GetEnumInvalid<T>() where T : struct, Enum
         {
             long value = -1;

@@ -51,6 +51,8 @@ namespace com.bribevex.Context.UI
             }
             UIModel.ActiveUIViews.Add(loadState);
             loadState.UIView.Show(true, Param.ShowParams, Param.IsBackOpen);
+            // Show may move the view to a copy of another layer's canvas: that copy keeps the screen's name too.
+            loadState.UIView.Canvas.gameObject.name = uiName.ToString();
         }
 
         private UILoadState TakeCachedUIView(UIDefine.Name uiName)

@@ -32,6 +32,9 @@ namespace com.bribevex.Context.Game.Tower
         {
             View.OnClickSignal.AddListener(OnClick);
             Singleton<RedPacketSignalManager>.Instance.ViewSignalManager.RedPacketMainUIRefreshSignal.AddListener(View.RefreshRedPacket);
+            // The red-packet button is wired once, then drawn with what the red-packet SDK said before the screen opened.
+            View.RedPacketInit();
+            Singleton<RedPacketModel>.Instance.RefreshState();
             //领取红包
             SignalManager.ViewSignalManager.TowerMainRedPacketMoneySignal.AddListener(View.SetRedPacketMoney);
             SignalManager.ViewSignalManager.ShowActivityTipSignal.AddListener(View.ShowActivityTip);
@@ -51,6 +54,8 @@ namespace com.bribevex.Context.Game.Tower
             });
             SignalManager.ViewSignalManager.ExpBarValueRefreshSignal.AddListener(View.UpdateExpValue);
             SignalManager.ViewSignalManager.LevelRefreshSignal.AddListener(View.UpdateLevelShow);
+            SignalManager.ViewSignalManager.ChangeCoinSignal.AddListener(AddCoin);
+            SignalManager.ViewSignalManager.GetCoinShowSignal.AddListener(AddCoin);
             // This table is built before base.OnRegister runs. RedPacket and btnCash both open the
             // cash-out screen.
             ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
@@ -89,7 +94,20 @@ namespace com.bribevex.Context.Game.Tower
             SignalManager.ViewSignalManager.RefreshVideoRecRedSignal.RemoveListener(View.RefreshVideoRecRedNum);
             SignalManager.ViewSignalManager.ExpBarValueRefreshSignal.RemoveListener(View.UpdateExpValue);
             SignalManager.ViewSignalManager.LevelRefreshSignal.RemoveListener(View.UpdateLevelShow);
+            SignalManager.ViewSignalManager.ChangeCoinSignal.RemoveListener(AddCoin);
+            SignalManager.ViewSignalManager.GetCoinShowSignal.RemoveListener(AddCoin);
             ViewEventTriggerActions = null;
+        }
+
+        // Gold won on these screens (wheel, claim pop-up, more gold) goes to the board's coins.
+        private void AddCoin(double coin)
+        {
+            global::Model.instance.AddCoin((int)coin);
+        }
+
+        private void AddCoin(double coin, UnityEngine.Vector3 from)
+        {
+            AddCoin(coin);
         }
     }
 }

@@ -237,7 +237,6 @@ namespace com.bribevex.Context.Game.Tower
 
         public void RefreshMusicState()
         {
-            ManagerMediator.GameRecord.System.IsMusicOn = true;
             if (ManagerMediator.GameRecord.System.IsMusicOn)
             {
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Bgm);

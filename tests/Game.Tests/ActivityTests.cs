@@ -1,0 +1,188 @@
+using System;
+using com.bribevex;
+using com.bribevex.Activity;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Activity;
+using com.bribevex.Context.Game.GuangBo;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.RedPacketTests;
+
+namespace Game.Tests
+{
+    // The activities (phone chips, server gift, wheel icon), the anti-addiction notice and the marquee.
+    public class ActivityTests
+    {
+        // Where the main screen's prefab would hold the activity icons (no asset here: the test puts them there).
+        const string Icons = "UIRoot/TowerMain/TowerMain/ActivityButtons/";
+        const string Chip = "UIRoot/ChipMain/ChipMain/Panel/Activity/Viewport/Content/";
+        const string Gift = "UIRoot/ServerGift/ServerGift/Panel/";
+
+        static PhoneChipLocalData Local { get { return Singleton<ActivityModel>.Instance.localActivityData.phoneChipLocalData; } }
+        static PhoneChipServerData Server { get { return Singleton<ActivityModel>.Instance.serverActivityData.phoneChipServerData; } }
+        static bool SignedToday { get { return ManagerMediator.SystemTimeManager.IsToday(Server.phoneSignMs); } }
+
+        static void Icon<T>(string name) where T : Component
+        {
+            Booted.Start();
+            if (Find(Icons + name).GetComponents<T>().Length == 0)
+            {
+                Find(Icons + name).AddComponent<T>();
+            }
+        }
+
+        // A spin: the server's draw turns the wheel; its prize is paid and shown on ClaimItem.
+        static void Spin()
+        {
+            GCPhoneDraw draw = null;
+            Singleton<ActivitySignalManager>.Instance.ViewSignalManager.StartChipTurnSignal.AddOnce(gc => draw = gc);
+            int chips = Server.phoneChip + Server.redChip, coins = global::Model.instance.baseInfo.Coin;
+            Click(Chip + "Lottery/StartTurn");
+            Assert.True(Booted.Until(() => IsOpen(UIDefine.Name.ClaimItem), 8f));
+            Booted.Do("wait 0.1");
+            // The table's slots 2, 4, 6, 8 hold chips, the others coins (PHONE_COIN 100 each).
+            int chip = draw.pos % 2 == 0 ? draw.rewardNum : 0;
+            Assert.Equal(chips + chip, Server.phoneChip + Server.redChip);
+            Assert.Equal(coins + (draw.rewardNum - chip) * 100, global::Model.instance.baseInfo.Coin);
+            Click("UIRoot/ClaimItem/ClaimItem/ContentPanel/TitlePanel/CloseBtn");
+            Assert.True(Booted.Until(() => !IsOpen(UIDefine.Name.ClaimItem)));
+        }
+
+        [Fact]
+        public void PhoneChipSignsByVideoSpinsFreeThenByVideoAndTheIconCountsWhatIsLeft()
+        {
+            Icon<PhoneChip>("PhoneChip");
+            Func<string> count = () => (Local.haveChouJiangTimes + (SignedToday ? 0 : 1)).ToString();
+            Assert.Equal(count(), Text(Icons + "PhoneChip/numTxt"));
+            Click(Icons + "PhoneChip");
+
+            // Today's sign-in by video marks the first day taken.
+            Assert.False(SignedToday);
+            int videos = Videos;
+            Click(Chip + "DailySign/QianDao");
+            Assert.True(Booted.Until(() => Server.phoneSignDay == 1, 5f));
+            Assert.Equal(videos + 1, Videos);
+            Assert.Equal("已领取", Text(Chip + "DailySign/Matters/Matter0/Name/Value"));
+            Assert.False(Find(Chip + "DailySign/QianDao").activeSelf);
+            Assert.Equal(count(), Text(Icons + "PhoneChip/numTxt"));
+
+            // The free spins, then one by video.
+            while (Local.haveChouJiangTimes > 0)
+            {
+                Spin();
+            }
+            Assert.Equal("看视频抽奖", Text(Chip + "Lottery/StartTurn/Value"));
+            videos = Videos;
+            Spin();
+            Assert.Equal(videos + 1, Videos);
+            Assert.Equal("0", Text(Icons + "PhoneChip/numTxt"));
+            Assert.False(Find(Icons + "PhoneChip/redDot").activeSelf);
+            Click("UIRoot/ChipMain/ChipMain/Panel/Close");
+        }
+
+        [Fact]
+        public void ServerGiftOpensFromFloorFiveWithTodaysTasksAndTheWheelIconOpensTheWheel()
+        {
+            Icon<Turntable>("Turntable");
+            Click(Icons + "Turntable");
+            Assert.True(IsOpen(UIDefine.Name.TurnTable));
+            Click("UIRoot/TurnTable/TurnTable/ContentPanel/TitlePanel/CloseBtn");
+            Assert.True(Booted.Until(() => !IsOpen(UIDefine.Name.TurnTable)));
+
+            BaseInfo info = global::Model.instance.baseInfo;
+            int level = info.Level;
+            info.Level = ActivityModel.SERVER_GIFT_OPEN_LEVEL;
+            try
+            {
+                Icon<ServerGift>("ServerGift");
+                Assert.True(Find(Icons + "ServerGift/redDot").activeSelf);
+                Click(Icons + "ServerGift");
+                // The first day entered: its two tasks, each claimed once; later days are locked.
+                Assert.Equal("第1天", Text(Gift + "Tasks/Task1"));
+                Assert.False(Find(Gift + "Tasks/Task2").activeSelf);
+                Click(Gift + "Days/Day2");
+                Assert.Equal("第2天开启", Text("UIRoot/Prompt"));
+                Click(Gift + "Tasks/Task0/Claim");
+                Assert.Equal("第1天 已领取", Text(Gift + "Tasks/Task0"));
+                Assert.False(Find(Gift + "Tasks/Task0/Claim").activeSelf);
+                Assert.Equal("1/8", Text(Gift + "Progress/Text"));
+                Click(Gift + "Tasks/Task1/Claim");
+                Click(Gift + "Back");
+                Assert.False(IsOpen(UIDefine.Name.ServerGift));
+                Assert.False(Find(Icons + "ServerGift/redDot").activeSelf);
+            }
+            finally
+            {
+                info.Level = level;
+            }
+            Click(Icons + "ServerGift");
+            Assert.Equal("到达5层解锁", Text("UIRoot/Prompt"));
+        }
+
+        [Fact]
+        public void AntiAddictionNoticeShowsItsEndCountsDownAndItsButtonQuits()
+        {
+            Booted.Start();
+            // A minor, at 07:59:50 today by the server's clock: play may go on at 08:00.
+            SystemTimeManager clock = ManagerMediator.SystemTimeManager;
+            long now = clock.ServerTime;
+            float start = Time.realtimeSinceStartup;
+            DateTime local = SystemTimeManager.ToLocal(now);
+            long early = now + (long)(local.Date.AddHours(8).AddSeconds(-10) - local).TotalMilliseconds;
+            string notice = "UIRoot/AntiAddiction/AntiAddiction/Panel/";
+            Assert.True(AntiAddictionManager.Instance.Authenticate("李四", "110101201501011234"));
+            try
+            {
+                clock.ServerTime = early;
+                Assert.True(AntiAddictionManager.Instance.Check());
+                Booted.Do("wait 0.1");
+                Assert.Equal("您已进入防沉迷时段，" + local.Date.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss") + "后可继续游戏", Text(notice + "Tip"));
+                Booted.Do("wait 5");
+                Assert.True(IsOpen(UIDefine.Name.AntiAddiction));
+                Booted.Do("wait 6");
+                Assert.False(IsOpen(UIDefine.Name.AntiAddiction));
+
+                clock.ServerTime = early;
+                Assert.True(AntiAddictionManager.Instance.Check());
+                Booted.Do("wait 0.1");
+                Click(notice + "Sure");
+                Assert.False(IsOpen(UIDefine.Name.AntiAddiction));
+                Assert.True(EngineLoop.QuitRequested);
+            }
+            finally
+            {
+                clock.ServerTime = now + (long)((Time.realtimeSinceStartup - start) * 1000);
+                PlayerPrefs.DeleteKey("RealNameBirthday");
+            }
+        }
+
+        [Fact]
+        public void BroadcastPlaysTheTableNoticesInTurnAndAScreenShownStopsIt()
+        {
+            Icon<PhoneChip>("PhoneChip");
+            Text column = Singleton<UIModel>.Instance.GuangBoColumn.TouchComponent<Text>();
+            // A screen shown stops the notice that plays, else starts the marquee 5 s later: two shows start it.
+            // (The main screen's red-coin popup, a screen shown every 15 s of play, is held off meanwhile.)
+            Singleton<TowerModel>.Instance.curTime = 0;
+            Singleton<GuangBoModel>.Instance.DefaultGuangBoInfoIndex = 0;
+            Click(Icons + "PhoneChip");
+            Click(Icons + "PhoneChip");
+            Booted.Do("wait 5.5");
+            Assert.True(column.gameObject.activeSelf);
+            Assert.Equal("欢迎来到游戏，合成大球领红包！", column.text);
+            // Shown 5 s, hidden 3 s, then the next row; the place is saved.
+            Booted.Do("wait 5");
+            Assert.False(column.gameObject.activeSelf);
+            Booted.Do("wait 3");
+            Assert.Equal("每天签到可领取手机碎片", column.text);
+            Assert.Equal(2, UnitySingletonPersistent<UnitySDKManager>.Instance.GameRecord.Role.DefaultGuangBoInfoIndex);
+            Click(Icons + "PhoneChip");
+            Assert.False(column.gameObject.activeSelf);
+            Click("UIRoot/ChipMain/ChipMain/Panel/Close");
+        }
+    }
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
+using Host;
+using RedArena;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The arena ("world robbery") against the stand-in server's redArena_* state.
+    public class ArenaTests
+    {
+        const string A = "ContextView/CanvasUI/ArenaView/", Home = A + "_homeView/";
+
+        static string Name(JsonNode user)
+        {
+            return "用户" + Convert.ToString((long)user["userId"], 16);
+        }
+
+        // Opens the home page and waits for the server's arena on it.
+        static JsonNode OpenHome()
+        {
+            Booted.Do("click ContextView/CanvasUI/Menu/ScreenAdaption_Menu_RightUp/ArenaButton");
+            JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
+            Assert.True(Booted.Until(() => Play.Text(Home + "_ticketText") == arena["tickets"].ToString()
+                && Play.Children(Home + "_targetUserList").Length == arena["targetUsers"].AsArray().Count
+                && Play.Text(Play.Children(Home + "_targetUserList")[0], "_usernameText") == Name(arena["targetUsers"][0])));
+            return arena;
+        }
+
+        static void AttackFirstTarget()
+        {
+            Play.Click(Play.Find(Play.Children(Home + "_targetUserList")[0], "_attackButton"));
+        }
+
+        [Fact]
+        public void HomeShowsTheServersArenaAndRefreshGivesNewTargets()
+        {
+            JsonNode arena = OpenHome();
+
+            Assert.Equal(((double)arena["targetUsers"][0]["balance"]).ToString("F") + "元", Play.Text(Play.Children(Home + "_targetUserList")[0], "_balanceText"));
+            Assert.Equal(arena["defenseRecords"].AsArray().Count, Play.Children(Home + "_defenseRecordList").Length);
+            Booted.Do("click " + Home + "_refreshTargetButton");
+            JsonNode fresh = Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0];
+            Assert.NotEqual(arena["targetUsers"][0]["id"].ToString(), fresh["id"].ToString());
+            Assert.True(Booted.Until(() => Play.Text(Play.Children(Home + "_targetUserList")[0], "_usernameText") == Name(fresh)));
+            Booted.Do("click " + Home + "_closeButton");
+        }
+
+        [Fact]
+        public void AttackPlaysRockPaperScissorsToTheServersResultThenShowsTheBattleAndHistory()
+        {
+            OpenHome();
+            AttackFirstTarget();
+            Assert.True(Booted.Until(() => Play.Find(A + "_guessingGameView").activeSelf));
+            ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
+
+            // a draw replays the round; then the hands show the server's result
+            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+            Booted.Do("wait 1");
+            while (Play.Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            {
+                Booted.Do("wait 1.5");
+                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+                Booted.Do("wait 1");
+            }
+            Assert.Equal(result.source.state == 1 ? "Scissors" : "Paper", Play.Find(A + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
+            Booted.Do("wait 1.5");
+
+            Assert.Equal(result.source.state == 1, Play.Find(A + "_battleResultView/_winGroup").activeSelf);
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Play.Text(A + "_battleResultView/_amountText"));
+            double balance = (double)Play.Post("redHong_m103001")["wallet"]["balance"];
+            Assert.True(Booted.Until(() => StrangeIocUtils.GetInstance<Model>().myEat.wallet.balance == balance));
+            Booted.Do("click " + A + "_battleResultView/_closeButton");
+
+            // the history lists my attacks with the count of the successful ones
+            JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
+            Booted.Do("click " + Home + "_historyButton");
+            Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Play.Text(A + "_attackHistoryView/_noticeText"));
+            Assert.Equal(arena["attackRecords"].AsArray().Count, Play.Children(A + "_attackHistoryView/_attackRecordList").Length);
+            Booted.Do("click " + A + "_attackHistoryView/_closeButton");
+            Booted.Do("click " + Home + "_closeButton");
+        }
+
+        [Fact]
+        public void NoTicketsGiveANoticeAndAddTicketGivesOneWithItsCooldown()
+        {
+            for (int i = (int)OpenHome()["tickets"]; i > 0; i--) // the tickets are used up elsewhere
+            {
+                Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0]["id"] + "\"}");
+            }
+            OpenHome();
+
+            AttackFirstTarget();
+            Assert.Contains("抢夺次数已用尽", Play.Tips());
+            Booted.Do("click " + Home + "_addTicketButton");
+            Assert.True(Booted.Until(() => Play.Text(Home + "_ticketText") == "1"));
+            Booted.Do("wait 1");
+            // the next add waits for the cool-down: the button counts it down (mm:ss)
+            Assert.False(Play.Find(Home + "_addTicketButton").GetComponents<Button>()[0].interactable);
+            Assert.Matches(@"^\d\d:\d\d$", Play.Text(Home + "_addTicketButton/Timer"));
+            Booted.Do("click " + Home + "_closeButton");
+        }
+
+        [Fact]
+        public void RobberyByAnotherPlayerIsNoticedAfterAHeartbeat()
+        {
+            Play.CollectRedEnvelope(); // something to rob
+            JsonNode rival = null, won = null;
+            for (int i = 0; won == null && i < 30; i++) // a rival (3 tickets each) attacks until a robbery succeeds
+            {
+                rival = i % 3 == 0 ? Play.Post("account_sign_in_social", "{\"providerUserId\":\"rival" + i + "\"}", "") : rival;
+                string token = (string)rival["accessToken"], me = StrangeIocUtils.GetInstance<Model>().UserId;
+                JsonNode target = Play.Post("redArena_getTargetUsers", "{\"refreshFlag\":1}", token)["redArena"]["targetUsers"].AsArray().First(u => u["userId"].ToString() == me);
+                JsonNode attack = Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + target["id"] + "\"}", token)["attackTarget"];
+                won = (double)attack["bonus"] > 0 ? attack : null;
+            }
+            GameSignalManager.getInstance().isIosShowBox = true; // the notice shows where the box switch (option 7001, iOS) is on
+            Booted.Do("wait 2.1"); // it waits while a lottery page is open: close them (the welcome's close shows after 2 s)
+            for (int i = 0; i < 4 && Play.Children("ContextView/CanvasUI/LotteryView").Length > 0; i++)
+            {
+                Play.Click(Play.Find(Play.Children("ContextView/CanvasUI/LotteryView")[0], "_closeButton"));
+            }
+
+            Booted.Do("wait 610");
+
+            Assert.True(Booted.Until(() => Play.Text(A + "_defenseNoticeView/_noticeText") == "您在世界抢夺中被" + Name(rival) + "抢走了" + ((double)won["bonus"]).ToString("F") + "元"));
+            Booted.Do("click " + A + "_defenseNoticeView/_closeButton");
+            GameSignalManager.getInstance().isIosShowBox = false;
+        }
+    }
+
+    // A player's hands on the booted game: texts on screen, clicks, and the Ball2k server's replies.
+    internal static class Play
+    {
+        public static GameObject Find(string path) => Commands.Find(path);
+
+        public static GameObject Find(GameObject parent, string name) => parent.transform.Find(name).gameObject;
+
+        public static GameObject[] Children(string path) => Find(path).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
+
+        public static string Text(string path) => Find(path).GetComponents<Text>()[0].text;
+
+        public static string Text(GameObject parent, string name) => Find(parent, name).GetComponents<Text>()[0].text;
+
+        public static string Tips() => string.Join("\n", Find("ContextView/CanvasUI/TipsUI").GetComponentsInChildren<Text>().Select(t => t.text));
+
+        // A click on an object no path names alone (list rows share their names).
+        public static void Click(GameObject target)
+        {
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            EngineLoop.Step();
+        }
+
+        // One Ball2k message to the stand-in server as this player (or another's token); the reply's data.
+        public static JsonNode Post(string type, string data = "{}", string token = null)
+        {
+            Booted.Start();
+            using var client = new HttpClient();
+            var body = new StringContent("[{\"type\":\"" + type + "\",\"data\":" + data + "}]", Encoding.UTF8);
+            string url = "http://127.0.0.1:" + Scene.Server.Port + "/api/messages?accessToken=" + (token ?? AccessTokenHolder.AccessToken);
+            return JsonNode.Parse(client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result)[0]["data"];
+        }
+
+        // A red envelope the server gives for staying in the game, opened through the game's sender.
+        public static void CollectRedEnvelope()
+        {
+            string token = (string)Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
+            int times = Player.getTimes;
+            StrangeIocUtils.GetInstance<Ball2kMessageSender>().SengBall_openBall(token);
+            Assert.True(Booted.Until(() => Player.getTimes > times));
+        }
+    }
+}

@@ -1,0 +1,265 @@
+using System.Linq;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The merge-ball board, driven as a player: press/release to aim and drop, collide for contacts.
+    public class BoardTests
+    {
+        const string Menu = "ContextView/CanvasUI/Menu/", Props = Menu + "ScreenAdaption_Menu_";
+        static Model Model => Model.instance;
+        static GameMediator Game => Commands.Find("ContextView/ScriptsController").GetComponent<GameMediator>();
+        internal static Ball[] Balls => GameObject.FindGameObjectWithTag("GameSpart").GetComponentsInChildren<Ball>().Where(b => b && b.powerNum > 0).ToArray();
+        static Ball Aimed => Balls.Single(b => !b.isFire);
+        static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
+        static string Text(string path) => Commands.Find(path).GetComponents<Text>().Single().text;
+
+        // Closes the Tower popups over the board (the first-login sign-in, the timed red coin...).
+        static void CloseScreens()
+        {
+            UIModel ui = Singleton<UIModel>.Instance;
+            while (ui.GetTopActiveUI().UIName != UIDefine.Name.TowerMain)
+            {
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(ui.GetTopActiveUI().UIName);
+                Booted.Do("wait 0.1");
+            }
+        }
+
+        // The board after a restart, with no screen over it.
+        internal static void FreshBoard()
+        {
+            Booted.Start();
+            CloseScreens();
+            Singleton<TowerSignalManager>.Instance.ViewSignalManager.RestartResetGameSignal.Dispatch();
+            Booted.Do("wait 0.1");
+        }
+
+        // Aims from the middle to screen x and drops (again if a timed popup came in between).
+        static Ball Fire(float x)
+        {
+            Ball ball = Aimed;
+            for (int i = 0; i < 3 && !ball.isFire; i++)
+            {
+                CloseScreens();
+                Booted.Do("press 360 900");
+                Booted.Do("press " + x + " 900");
+                Booted.Do("release");
+            }
+            Assert.True(ball.isFire);
+            return ball;
+        }
+
+        // A drop; the next ball comes 2 s later.
+        static Ball Drop(float x)
+        {
+            Ball ball = Fire(x);
+            Booted.Do("wait 2.1");
+            return ball;
+        }
+
+        // Two balls dropped, the second landing on the first (merging when their powers match).
+        internal static Ball[] LandTwo()
+        {
+            Ball first = Drop(0), second = Drop(700);
+            EngineLoop.Collide(second.gameObject, first.gameObject);
+            Booted.Do("wait 2.5");
+            return Balls.Where(b => b.isFire).ToArray();
+        }
+
+        // A ball of the given power resting on the board, as a saved board restores it.
+        static Ball Place(int power, float x)
+        {
+            Game.CreatSaveBall(x, 330, 0, power, 0, 0, 0);
+            Booted.Do("wait 0.6");
+            return Balls.Last(b => b.isFire && b.powerNum == power);
+        }
+
+        // The random-ball prop dropped onto a resting ball: it takes that ball's power and they merge.
+        static void MergeInto(Ball resting)
+        {
+            Model.SetPropBall_Fuse(1);
+            Booted.Do("click " + Props + "DownLeft/RandomBallBtn");
+            Assert.Equal(BuffTypeEnum.randomBuffType, Aimed.buffType);
+            EngineLoop.Collide(Fire(360).gameObject, resting.gameObject);
+            Booted.Do("wait 1");
+        }
+
+        [Fact]
+        public void DroppedBallLeavesSpawnAndTwoOfEqualPowerMergeIntoScoreExpAndBest()
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                FreshBoard();
+                Ball first = Drop(0);
+                // Aimed to the left wall and dropped under gravity; a new ball waits at the spawn.
+                Assert.Equal(-1.9f, first.transform.position.x, 3);
+                Assert.True(first.GetComponent<Rigidbody>().useGravity);
+                Assert.Equal(new Vector3(0, 330, 0), Aimed.transform.parent.localPosition);
+                Ball second = Drop(700);
+                if (first.powerNum != second.powerNum)
+                {
+                    Assert.True(attempt < 30);
+                    continue;
+                }
+                BallDef def = GameDefManager.INSTANCE.GetBallDef(first.powerNum);
+                Model.SetHighestScore(0);
+                EngineLoop.Collide(second.gameObject, first.gameObject);
+                Booted.Do("wait 1.5");
+                Assert.Equal(def.Id + 1, Balls.Single(b => b.isFire).powerNum);
+                Assert.Equal(def.RewardScore, Model.GetScore());
+                Assert.Equal(def.RewardExp, Model.GetCurExp());
+                Assert.Equal(def.RewardScore, Model.GetHighestScore());
+                // The menu follows: score, best, and the exp bar (which moves there in steps).
+                Assert.Equal(def.RewardScore.ToString(), Text(Menu + "curScoreText"));
+                Assert.Equal(def.RewardScore.ToString(), Text(Menu + "bestScoreText"));
+                Image bar = Commands.Find(Props + "Up/ExpProBar/ExpBarValue").GetComponent<Image>();
+                Assert.Equal(def.RewardExp / (float)Model.curLevelMaxExp, bar.fillAmount, 4);
+                return;
+            }
+        }
+
+        [Fact]
+        public void ExpPastTheLevelNeedRaisesTheLevelAndOpensEnd()
+        {
+            FreshBoard();
+            int level = Model.GetLevel();
+            Model.SetCurExp(Model.curLevelMaxExp);
+            MergeInto(Place(1, 0.6f));
+            Assert.Equal(level + 1, Model.GetLevel());
+            Assert.Equal(0, Model.GetCurExp());
+            Assert.Equal(GameDefManager.INSTANCE.GetPlayerLevelDef(level + 1).LevelUpExp, Model.curLevelMaxExp);
+            Assert.True(IsOpen(UIDefine.Name.End));
+            Assert.Equal((level + 1).ToString(), Text(Props + "Up/LastLevel/LastLevelText"));
+            CloseScreens();
+        }
+
+        [Fact]
+        public void GoalBallAdvancesTheMissionTellsTheServerCountsAKeyBoxLevelAndTheLastWraps()
+        {
+            FreshBoard();
+            int missions = GameDefManager.INSTANCE.GetAllMissionDefList().Count;
+            for (int mission = 1; mission <= missions; mission++)
+            {
+                int grade = Singleton<TowerModel>.Instance.playerInfo.intData.grade, keyLevels = Model.GetKeyBoxLevelNumCount();
+                int next = mission % missions + 1;
+                MergeInto(Place(GameDefManager.INSTANCE.GetMissionDef(mission).GoalBallId - 1, 0.6f));
+                Assert.Equal(next, Model.GetMission());
+                Assert.Equal(keyLevels + 1, Model.GetKeyBoxLevelNumCount());
+                // The server hears of each new mission; the wrap to the first clears score and exp.
+                Assert.True(Booted.Until(() => Singleton<TowerModel>.Instance.playerInfo.intData.grade == grade + (next == 1 ? 0 : 1)));
+                Assert.Equal(next == 1 ? 0 : 1, System.Math.Sign(Model.GetScore()));
+                // The level-clear fall ends with a new ball to aim on the new board, the old one gone.
+                Booted.Do("wait 6");
+                Assert.True(Game.isCanVictoryFall);
+                Assert.Same(GameObject.FindGameObjectWithTag("CanvasGame").transform.Find("GameSpart"), Aimed.transform.parent.parent);
+                Assert.Null(GameObject.FindGameObjectWithTag("CanvasGameOld"));
+                Assert.Equal("第" + next + "关", Text("ContextView/CanvasBg/Mission/Text"));
+            }
+            CloseScreens();
+        }
+
+        // Every check point reports the resting ball in it, then a ball lands on it: game over.
+        static void FillCheckPoints(Ball ball)
+        {
+            foreach (Transform point in Commands.Find("ContextView/CheckLayer").transform)
+            {
+                EngineLoop.Collide(point.gameObject, ball.gameObject);
+            }
+            EngineLoop.Collide(Drop(0).gameObject, ball.gameObject);
+            Booted.Do("wait 0.2");
+            Assert.True(IsOpen(UIDefine.Name.ReStart));
+        }
+
+        [Fact]
+        public void FullCheckPointsOpenReStartWhereContinueRemovesSmallBallsAndRestartClears()
+        {
+            try
+            {
+                FreshBoard();
+                Ball big = Place(GameDefManager.INSTANCE.GetMissionDef(1).GetMaxCreatBall() + 1, 1.5f);
+                FillCheckPoints(big);
+                // Continue (after a video): the fired balls of start powers go, the bigger one stays.
+                Booted.Do("click UIRoot/ReStart/ReStart/ContinueBtn");
+                Assert.True(Booted.Until(() => !IsOpen(UIDefine.Name.ReStart)));
+                Booted.Do("wait 1");
+                Assert.Equal(new[] { big }, Balls.Where(b => b.isFire));
+
+                // Restart: the board, its save and the score are cleared, the best is kept.
+                int best = Model.GetHighestScore();
+                FillCheckPoints(big);
+                Booted.Do("click UIRoot/ReStart/ReStart/CloseBtn");
+                Assert.Equal(0, Model.GetScore());
+                Assert.Equal(best, Model.GetHighestScore());
+                Assert.Equal("", Model.GetCurBallsInfo());
+                Booted.Do("wait 0.1");
+                Assert.False(Aimed.isFire);
+                Assert.Single(Balls);
+            }
+            finally
+            {
+                // Nothing reports the balls leaving the check points.
+                foreach (CheckPointScript point in Commands.Find("ContextView/CheckLayer").GetComponentsInChildren<CheckPointScript>())
+                {
+                    point.isInCheck = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void BombAndRandomBallButtonsSpendAPropOrGrantOneByVideo()
+        {
+            FreshBoard();
+            Ball resting = Place(3, 0.6f);
+            // Bomb: the aimed ball becomes a bomb; dropped it spends one and clears itself on contact.
+            Model.SetPropBall_Bomb(2);
+            Booted.Do("click " + Props + "DownRight/BombBtn");
+            Ball bomb = Aimed;
+            Assert.Equal(BuffTypeEnum.weightBuffType, bomb.buffType);
+            Drop(360);
+            Assert.Equal("X1", Text(Props + "DownRight/BombBtn/BombBtnTipsBg/BombBtnTipsText"));
+            EngineLoop.Collide(bomb.gameObject, resting.gameObject);
+            Booted.Do("wait 0.5");
+            Assert.False(bomb);
+            Assert.Equal(3, resting.powerNum);
+
+            // Random ball: it takes the power of the ball it hits and merges with it.
+            MergeInto(resting);
+            Assert.Equal(0, Model.GetPropBall_Fuse());
+            Assert.Equal(4, Balls.Single(b => b.isFire).powerNum);
+
+            // Without props the buttons play a video that grants one.
+            Model.SetPropBall_Bomb(0);
+            Booted.Do("click " + Props + "DownRight/BombBtn");
+            Assert.Equal(BuffTypeEnum.noBuff, Aimed.buffType);
+            Assert.True(Booted.Until(() => Model.GetPropBall_Bomb() == 1));
+            Booted.Do("click " + Props + "DownLeft/RandomBallBtn");
+            Assert.True(Booted.Until(() => Model.GetPropBall_Fuse() == 1));
+            Assert.Equal("X1", Text(Props + "DownLeft/RandomBallBtn/RandomBallTipsBg/RandomBallTipsText"));
+            CloseScreens();
+        }
+
+        [Fact]
+        public void ShopBackgroundChoiceDressesEveryPartOfTheBoard()
+        {
+            FreshBoard();
+            foreach (int id in new[] { 2002, 2001 })
+            {
+                // What the shop does when a background is chosen.
+                PlayerPrefs.SetInt("NewShopUIView_Item_totalSelect_Type2", id);
+                Game.dispatcher.Dispatch("MainGame_ReplaceBgSkin");
+                // Parts by tag (a level clear brings new ones) and path, with the sprite they take.
+                foreach (string part in new[] { "CanvasBg BgImage/RightBgDown rightMask", "UnderLeft WoodLeft/UnderLeftImg leftWood", "CanvasBg UpPassBg title" })
+                {
+                    string[] p = part.Split(' ');
+                    Assert.Same(Resources.Load("NewSkin/skin/" + id + "/" + p[2], typeof(Sprite)), GameObject.FindGameObjectWithTag(p[0]).transform.Find(p[1]).GetComponent<Image>().sprite);
+                }
+            }
+        }
+    }
+}

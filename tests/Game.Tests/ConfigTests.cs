@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using com.bribevex;
+using com.bribevex.Common;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ConfigTests
+    {
+        [Fact]
+        public void TableRowIsReadByIdWithItsCellsTypedAndAMissingIdHasNoRow()
+        {
+            Booted.Start();
+            // The wallet's next piggy-bank level: int, float and long cells.
+            TableTemplatePiggyBankLevel level = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(2);
+            Assert.Equal(2, level.level);
+            Assert.Equal(0.3f, level.money);
+            Assert.Equal(3000L, level.targetNum);
+            Assert.Null(ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(99));
+        }
+
+        [Fact]
+        public void TextDictFormatsWithArgsAndLeavesPlacesForCallersWithout()
+        {
+            Booted.Start();
+            Assert.Equal("第3天开启", ManagerMediator.TextDict.GetString(TextDictType.DayOpenTitle, 3));
+            // ClaimItemUIView and TurnTableUIView format the raw text themselves.
+            Assert.Equal("金币x{0}", ManagerMediator.TextDict.GetString(TextDictType.ClaimGold));
+        }
+
+        [Fact]
+        public void MissionLookupAndStartBallFollowTheMetadataWeights()
+        {
+            MissionDef mission = GameDefManager.INSTANCE.GetMissionDef(1);
+            Assert.Equal(6, mission.GoalBallId);
+            // An id past the table gets the default mission; 0 is refused.
+            Assert.Equal(10, GameDefManager.INSTANCE.GetMissionDef(999).GoalBallId);
+            Assert.Throws<ArgumentException>(() => GameDefManager.INSTANCE.GetMissionDef(0));
+
+            // Mission 1: balls 1..4 at weights 40/30/20/10.
+            int[] counts = new int[5];
+            for (int i = 0; i < 4000; i++)
+            {
+                counts[GameDefManager.INSTANCE.RandomMissionStartBall(1)]++;
+            }
+            Assert.Equal(0, counts[0]);
+            foreach (MissionStartBall ball in mission.StartBalls)
+            {
+                Assert.InRange(counts[ball.BallId], ball.Weight * 40 - 200, ball.Weight * 40 + 200);
+            }
+            Assert.Equal(4000, mission.StartBalls.Sum(b => counts[b.BallId]));
+        }
+    }
+}

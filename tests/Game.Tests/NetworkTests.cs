@@ -1,0 +1,181 @@
+using System.Net;
+using System.Net.Sockets;
+using com.bribevex;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK.Http;
+using Host;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The game-server messages: the com.bribevex requests (MessageManager -> NetworkManager -> reply
+    // handlers) and the Ball2k ones (Ball2kMessageSender -> GameHttpService2 -> Ball2kMessageHandler).
+    public class NetworkTests
+    {
+        static TowerModel Tower => Singleton<TowerModel>.Instance;
+        static UIModel Ui => Singleton<UIModel>.Instance;
+
+        static string Prompt()
+        {
+            var prompt = Commands.Find("UIRoot/Prompt");
+            return prompt != null && prompt.activeSelf ? prompt.GetComponent<Text>().text : null;
+        }
+
+        static T Ball2k<T>(object name = null)
+        {
+            var context = (MVCSContext)Commands.Find("ContextView").GetComponent<SignalsRoot>().context;
+            return name == null ? context.InjectionBinder.GetInstance<T>() : context.InjectionBinder.GetInstance<T>(name);
+        }
+
+        [Fact]
+        public void RewardedVideoRunsOkAfterTheServersVideoReplyAndFailWhenClosedEarly()
+        {
+            Booted.Start();
+            int videos = Tower.playerInfo.intData.videoCount;
+            bool ok = false, fail = false;
+            Tower.ShowVideNormal(() => ok = Tower.playerInfo.intData.videoCount == videos + 1, () => fail = true, "test");
+            Booted.Do("wait 0.5");
+            Assert.False(ok);
+            Booted.Do("wait 1");
+            Assert.True(ok);
+            Assert.False(fail);
+
+            // Closed early: fail runs, nothing is granted and the server is not asked.
+            ok = false;
+            NativeSdk.FailNextVideo = true;
+            Tower.ShowVideNormal(() => ok = true, () => fail = true, "test");
+            Booted.Do("wait 1.5");
+            Assert.True(fail);
+            Assert.False(ok);
+            Assert.Equal(videos + 1, Tower.playerInfo.intData.videoCount);
+        }
+
+        [Fact]
+        public void WeChatSignInCodeLeadsToLoginAndFillsPlayerInfoFromTheReply()
+        {
+            Booted.Start();
+            string player = Tower.GetPlayerID();
+            MessageManager.Instance.code = "";
+            Tower.playerInfo = new BallPlayerInfo();
+
+            SDKInteractionManager.weixinLogin();
+            Booted.Do("wait 1");
+
+            Assert.StartsWith("wx", MessageManager.Instance.code);
+            Assert.Equal(player, Tower.GetPlayerID());
+            Assert.Equal(9, Tower.playerInfo.taskList.Count);
+            Assert.True(Tower.playerInfo.intData.loginDays >= 1);
+            Assert.True(Tower.playerInfo.serverTime > 0);
+            Assert.True(Ui.IsUIActive(UIDefine.Name.TowerMain));
+        }
+
+        [Fact]
+        public void CashOutOverTheServersBalanceShowsTheWrongTextOfItsErrorCode()
+        {
+            Booted.Start();
+            // chargeId 19: the smallest pocket-money tier; this player has no pocket money.
+            MessageManager.Instance.SendWeChatCash(19);
+            Assert.True(Ui.UIBlockRaycastShow);
+            Booted.Do("wait 0.5");
+
+            Assert.Equal(2, MessageManager.Instance.errorCode);
+            Assert.Equal("余额不足", Prompt());
+            Assert.False(Ui.UIBlockRaycastShow);
+        }
+
+        [Fact]
+        public void RefusedAndTimedOutRequestsReachTheErrorHandler()
+        {
+            Booted.Start();
+            int errors = 0;
+            System.Action count = () => errors++;
+            NetworkManager.errorHandlerAction += count;
+            int port = Scene.Server.Port;
+            string url = MessageManager.Instance.Url;
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            bool down = false;
+            try
+            {
+                Scene.Server.Stop();
+                down = true;
+                MessageManager.Instance.SendLegalMoney();
+                Booted.Do("wait 0.2");
+                Scene.Server.Start(port);
+                down = false;
+                Assert.True(errors >= 1);
+                Assert.Equal("网络连接失败!", Prompt());
+                Assert.False(Ui.UIBlockRaycastShow);
+
+                // A server that takes the connection and never answers: the request's time-out ends it.
+                int refused = errors;
+                silent.Start();
+                MessageManager.Instance.Url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+                new CGPlayerLogin().SendMessage(1000);
+                MessageManager.Instance.Url = url;
+                Booted.Do("wait 0.2");
+                Assert.Equal(refused + 1, errors);
+            }
+            finally
+            {
+                NetworkManager.errorHandlerAction -= count;
+                MessageManager.Instance.Url = url;
+                silent.Stop();
+                if (down)
+                {
+                    Scene.Server.Start(port);
+                }
+            }
+        }
+
+        [Fact]
+        public void Ball2kWalletAndOptionSwitchesLandInModel()
+        {
+            Booted.Start();
+            Model model = Ball2k<Model>();
+            GameSignalManager switches = GameSignalManager.getInstance();
+            Assert.True(Booted.Until(() => model.myEat != null && switches.Level_Insert_Controller_Times != 99999));
+            Assert.Equal(5, model.myEat.wallet.withdrawalOpts.Count);
+            Assert.Equal(3, switches.Level_Insert_Controller_Times);
+            Assert.True(switches.isCanShow_Level_InsertAd_android);
+
+            string id = switches.Box_GiveUp_Controller_Times_ID;
+            string old = Scene.Server.Options[id];
+            Scene.Server.Options[id] = "7";
+            Ball2k<Ball2kMessageSender>().CsSystem_VersionController("default", id);
+            bool landed = Booted.Until(() => switches.Box_GiveUp_Controller_Times == 7);
+            Scene.Server.Options[id] = old;
+            Ball2k<Ball2kMessageSender>().CsSystem_VersionController("default", id);
+            Assert.True(landed);
+            Assert.True(Booted.Until(() => switches.Box_GiveUp_Controller_Times.ToString() == old));
+        }
+
+        [Fact]
+        public void Ball2kWithdrawalOverTheBalanceComesBackAsSystemError()
+        {
+            Booted.Start();
+            ScSystemError error = null;
+            EventCallback seen = e => error = (ScSystemError)e.data;
+            IEventDispatcher dispatcher = Ball2k<IEventDispatcher>(ContextKeys.CONTEXT_DISPATCHER);
+            dispatcher.AddListener("Server_SystemError", seen);
+            try
+            {
+                Ball2k<Ball2kMessageSender>().Cs_Ball_Fieldscak(new CsBallFieldscak
+                {
+                    amount = 100, alipayAccount = "a@b.cn", realName = "Li", mobilePhone = "13800000000"
+                });
+                Assert.True(Booted.Until(() => error != null));
+            }
+            finally
+            {
+                dispatcher.RemoveListener("Server_SystemError", seen);
+            }
+            Assert.Equal("1002", error.code);
+        }
+    }
+}

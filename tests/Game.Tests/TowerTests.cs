@@ -1,0 +1,294 @@
+using System.Linq;
+using com.bribevex;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.RedPacket;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK;
+using Host;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using N = com.bribevex.Context.UI.UIDefine.Name;
+
+namespace Game.Tests
+{
+    // The Tower screens, clicked through the host against the stand-in server.
+    public class TowerTests
+    {
+        internal const string Main = "UIRoot/TowerMain/TowerMain/Top/", Act = Main + "Activity/", Red = "UIRoot/GetRedCoin/GetRedCoin/Bg/",
+            Reward = "UIRoot/GetCoinReward/GetCoinReward/Bg/", Wallet = "UIRoot/Wallet/Wallet/", Paper = "UIRoot/GetPaperCoin/GetPaperCoin/Bg/",
+            Wheel = "UIRoot/TurnTable/TurnTable/ContentPanel/";
+        internal static TowerModel M => Singleton<TowerModel>.Instance;
+        internal static long Coins => M.playerInfo.longData.redPackCoin;
+        static int Gold => global::Model.instance.GetCoin();
+
+        // Booted once TowerMain has its mediator (a screen joins its context on Start, a frame on).
+        internal static void Start()
+        {
+            Booted.Start();
+            Assert.True(Booted.Until(() => View(N.TowerMain).GetComponents<TowerMainUIMediator>().Length > 0));
+        }
+
+        internal static UIView View(N name) => Singleton<UIModel>.Instance.ActiveUIViews.Find(s => s.UIName == name).UIView;
+        internal static bool IsOpen(N name) => Singleton<UIModel>.Instance.IsUIActive(name);
+        internal static string Text(string path) => Commands.Find(path).GetComponents<Text>().First().text;
+        internal static void Click(string path) => Assert.Equal("", Booted.Do("click " + path));
+
+        internal static void Opened(N name)
+        {
+            Assert.True(Booted.Until(() => IsOpen(name)));
+            Booted.Do("wait 0.1");
+        }
+
+        static void Open(N name, params object[] showParams)
+        {
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = showParams });
+            Booted.Do("wait 0.1");
+        }
+
+        internal static string PromptOf(string path)
+        {
+            Singleton<UIModel>.Instance.GetLayerObject(SortingLayerType.End, "Prompt").TouchComponent<Text>().text = "";
+            Click(path);
+            return Text("UIRoot/Prompt");
+        }
+
+        [Fact]
+        public void MainScreenShowsTheLoginStateAndItsSettingsPersist()
+        {
+            Start();
+            bool music = ManagerMediator.GameRecord.System.IsMusicOn;
+            int shake = M.GetIsShake();
+            Click(Main + "SettingBtn");
+            Click(Main + "Setting/MusicBtn");
+            Click(Main + "Setting/ShakeBtn");
+            Open(N.TowerMain);
+            Assert.Equal(!music, ManagerMediator.GameRecord.System.IsMusicOn);
+            Assert.Equal(!music, new GameRecord().System.IsMusicOn);
+            Assert.Contains("\"Isshoc\":" + (1 - shake), PlayerPrefs.GetString("BASE_INFO"));
+            Click(Main + "Setting/MusicBtn");
+            Click(Main + "Setting/ShakeBtn");
+            Click(Main + "SettingBtn");
+
+            var view = (TowerMainUIView)View(N.TowerMain);
+            Assert.Equal(Coins.ToString(), Text(Main + "MoneyNum/Value"));
+            Assert.Equal((float)(M.GetCurExp() / global::Model.instance.curLevelMaxExp), view.ExpBarValue.fillAmount);
+            // Shown again with a sign-in to do, the sign-in screen comes up by itself.
+            Assert.Equal(M.GetSignRedDotState(), view.SignRedDot.activeSelf);
+            Assert.Equal(M.GetSignRedDotState(), IsOpen(N.SevenDaySign));
+            Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(N.SevenDaySign);
+
+            Click(Main + "ShopBtn/ShopBtnIcon");
+            Assert.True(Commands.Find("ContextView/CanvasUI/NewShopUI").activeSelf);
+            Click("ContextView/CanvasUI/NewShopUI/Bg/title/exit");
+        }
+
+        [Fact]
+        public void EveryFifteenSecondsAVideoRedCoinIsOfferedThatTheVideoTriples()
+        {
+            Start();
+            int packets = M.GetVideoRecRedNum();
+            long coins = Coins;
+            Booted.Do("wait 15");
+            Assert.Equal("x" + (packets + 1), Text(Act + "RedPackBtn/Text"));
+            int amount = int.Parse(Text(Red + "Reward/Num"));
+            Assert.InRange(amount, 3000, 4000);
+            NativeSdk.FailNextVideo = true;
+            Click(Red + "ThreeRecBtn");
+            Booted.Do("wait 2");
+            Assert.Equal(coins, Coins);
+            Click(Red + "ThreeRecBtn");
+            Opened(N.GetCoinReward);
+            Assert.Equal(coins + 3 * amount, Coins);
+            Assert.Equal("获取<color=#FB4445>" + 3 * amount + "</color>", Text(Reward + "Text1"));
+            Assert.Equal("x" + packets, Text(Act + "RedPackBtn/Text"));
+            Click(Reward + "RecBtn");
+        }
+
+        [Fact]
+        public void FreeRedCoinIsOneOfFiveADayAndTheServerRecordsIt()
+        {
+            Start();
+            int free = M.GetFreeRecRedNum();
+            long coins = Coins;
+            Click(Act + "RecRedBtn");
+            int amount = int.Parse(Text(Red + "Reward/Num"));
+            Assert.InRange(amount, 8000, 10000);
+            Click(Red + "RecBtn");
+            Assert.Equal((coins + amount).ToString(), Text(Main + "MoneyNum/Value"));
+            Assert.Equal("剩余" + (free - 1) + "次", Text(Act + "RecRedBtn/RemainNum/Text"));
+            Assert.True(Booted.Until(() => M.redCoinRecrodArray.Count > 0 && M.redCoinRecrodArray[0].coin == amount));
+            Click(Reward + "RecBtn");
+            M.SetFreeRecRedNum(0);
+            Assert.Equal("今天次数已用完", PromptOf(Act + "RecRedBtn"));
+            M.SetFreeRecRedNum(free - 1);
+        }
+
+        [Fact]
+        public void SevenDaySignPaysItsDayAndTheServerRefusesASecondSign()
+        {
+            Start();
+            const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
+            int day = M.playerInfo.intData.redPackCoinSignDays + 1;
+            long coins = Coins;
+            Click(Act + "SignBtn");
+            Click(Sign + "SignBtn");
+            Opened(N.GetCoinReward);
+            int reward = M.playerInfo.intListData.redPackCoinSignReward[day - 1];
+            Assert.Equal(coins + reward, Coins);
+            Assert.Equal("获取<color=#FB4445>" + reward + "</color>", Text(Reward + "Text1"));
+            Assert.True(Commands.Find(Sign + "Day" + day + "/Gou").activeSelf);
+            Click(Reward + "RecBtn");
+            Assert.Equal("已签到", PromptOf(Sign + "SignBtn"));
+            MessageManager.Instance.SendSevenDaySign();
+            Assert.True(Booted.Until(() => Text("UIRoot/Prompt") == "今日次数已用完"));
+            Assert.Equal(day, M.playerInfo.intData.redPackCoinSignDays);
+            Click("UIRoot/SevenDaySign/SevenDaySign/Bg/Content/CloseBtn");
+        }
+
+        [Fact]
+        public void ClaimItemRateButtonPaysTheTableRateAfterTheVideo()
+        {
+            Start();
+            const string Ten = "UIRoot/ClaimItem/ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/TenClaimBtn";
+            int gold = Gold;
+            Open(N.ClaimItem, ItemType.GOLD, 100.0, ClaimState.TenRate);
+            Assert.Equal("金币x100", Text("UIRoot/ClaimItem/ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt"));
+            Click(Ten);
+            Assert.True(IsOpen(N.ClaimItem));
+            Assert.True(Booted.Until(() => !IsOpen(N.ClaimItem)));
+            Assert.Equal(gold + 1000, Gold);
+        }
+
+        [Fact]
+        public void WalletFreeCollectIsTwentyfoldWithTheVideoAndVideosRaiseWealth()
+        {
+            Start();
+            Click(Act + "WalletBtn");
+            int free = M.playerInfo.intData.paperMoneyFreeCount;
+            long money = M.playerInfo.longData.paperMoney;
+            Click(Wallet + "Bottom/FreeBtn");
+            Opened(N.GetPaperCoin);
+            long got = M.playerInfo.longData.paperMoney - money;
+            Assert.Equal("领取 " + got * 20, Text(Paper + "RecBtn/Text"));
+            Click(Paper + "RecBtn");
+            Assert.True(Booted.Until(() => !IsOpen(N.GetPaperCoin)));
+            Assert.Equal(money + 20 * got, M.playerInfo.longData.paperMoney);
+            Assert.Equal("今日剩余" + (2 - free) + "次", Text(Wallet + "Bottom/FreeBtn/Bg/Num"));
+
+            money = M.playerInfo.longData.paperMoney;
+            Click(Wallet + "Bottom/VideoBtn");
+            Assert.True(Booted.Until(() => M.playerInfo.longData.paperMoney > money));
+            var next = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(M.playerInfo.intData.paperMoneyLevel + 1);
+            Assert.Equal("财富：" + M.playerInfo.longData.paperMoney + "/" + next.targetNum, Text(Wallet + "Bg/TopContent/Progress/Money"));
+            Click(Wallet + "Bg/CloseBtn");
+        }
+
+        [Fact]
+        public void WorkCountsDownOnlineTimeAndItsPayCompletesThePlanTask()
+        {
+            Start();
+            const string Job = "UIRoot/Work/Work/Bg/ScrollRect/Viewport/Content/WorkElement";
+            Click(Act + "WalletBtn");
+            Click(Wallet + "Bg/TopContent/WorkBtn");
+            long money = M.playerInfo.longData.paperMoney;
+            Click(Job + "0/WorkBtn");
+            Assert.True(Booted.Until(() => M.playerInfo.taskList[4].time != ""));
+            Booted.Do("wait 2");
+            Assert.Equal("发传单 (00:00:58)", Text(Job + "0/Con"));
+            Assert.Equal("正在打工中", PromptOf(Job + "1/WorkBtn"));
+            Booted.Do("wait 58");
+            Click(Job + "0/WorkBtn");
+            Opened(N.GetPaperCoin);
+            Booted.Do("wait 3");
+            Click(Paper + "CloseBtn");
+            Assert.True(Booted.Until(() => M.playerInfo.taskList[4].time == ""));
+            Assert.Equal(money + 50, M.playerInfo.longData.paperMoney);
+            Click("UIRoot/Work/Work/Bg/CloseBtn");
+            Click(Wallet + "Bg/TopContent/PlanBtn");
+            Booted.Do("wait 0.1");
+            Assert.Equal("1/1", Text("UIRoot/Plan/Plan/Bg/ScrollRect/Viewport/Content/PlanElement1/WorkBtn/Text"));
+            Click("UIRoot/Plan/Plan/Bg/CloseBtn");
+            Click(Wallet + "Bg/CloseBtn");
+        }
+
+        // One spin after its video, until the wheel stops: the prize of the slice it shows.
+        static TableTemplateTurntable Spin(TurntableData data)
+        {
+            int daily = data.dailyCount;
+            Click(Wheel + "BottomPanel/DrawBtn");
+            Assert.True(Booted.Until(() => data.dailyCount > daily));
+            Booted.Do("wait 0.5");
+            Assert.Equal(daily + 1, data.dailyCount);
+            float angle = Commands.Find(Wheel + "TurnTablePanel/CenterPoint").transform.eulerAngles.z;
+            return ManagerMediator.DataManager.GetTableData<TableTemplateTurntable>(Mathf.RoundToInt(angle / 45) % 8 + 1);
+        }
+
+        [Fact]
+        public void WheelPaysTheSliceItStopsOnAndEveryThirdSpinIsARedPacketUntilTheDailyLimit()
+        {
+            Start();
+            TurntableData data = Singleton<ActivityModel>.Instance.localActivityData.turntableData;
+            Open(N.TurnTable);
+            data.totalCount = 1;
+            int gold = Gold;
+            TableTemplateTurntable prize = Spin(data);
+            Assert.NotEqual(2, prize.itemId);
+            Assert.Equal(gold + (prize.itemId == 1 ? prize.count * M.ctx : 0), Gold);
+            Assert.Equal("今日剩余" + (10 - data.dailyCount) + "次", Text(Wheel + "BottomPanel/TipText"));
+            Click("UIRoot/ClaimItem/ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/HasClaimedBtn");
+
+            // Every third spin, while the red-packet server holds one, lands on a red packet.
+            RedPacketModel packets = Singleton<RedPacketModel>.Instance;
+            Assert.True(Booted.Until(() => packets.IsHaveRedCash, 20));
+            data.totalCount = 3;
+            float money = packets.PlayerMoney;
+            Assert.Equal(2, Spin(data).itemId);
+            Assert.True(packets.PlayerMoney > money);
+            Click("UIRoot/RedPacketMain/RedPacketMain/Panel/OpenedPanel/CloseBtn");
+
+            int spins = data.dailyCount;
+            data.dailyCount = 10;
+            Assert.Equal("今日次数已达上限", PromptOf(Wheel + "BottomPanel/DrawBtn"));
+            data.dailyCount = spins;
+            Click(Wheel + "TitlePanel/CloseBtn");
+        }
+
+        [Fact]
+        public void EndAndReStartShowTheBoardAndTheGuideWalksItsSteps()
+        {
+            Start();
+            // UIRoot/End is also the End layer's template canvas: the screen is clicked from its view.
+            Open(N.End);
+            var end = (EndUIView)View(N.End);
+            Assert.Equal(M.GetLevel() + "", end.Num.text);
+            ExecuteEvents.Execute(end.ContinueBtn.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            Open(N.ReStart);
+            Assert.Equal(M.getMission() + "", Text("UIRoot/ReStart/ReStart/Bg/Level/Num"));
+            NativeSdk.FailNextVideo = true;
+            Click("UIRoot/ReStart/ReStart/ContinueBtn");
+            Booted.Do("wait 2");
+            Assert.True(IsOpen(N.ReStart));
+            Click("UIRoot/ReStart/ReStart/CloseBtn");
+            Open(N.ChangeSkin);
+            Click("UIRoot/ChangeSkin/ChangeSkin/Bg/CloseBtn");
+            Assert.False(IsOpen(N.End) || IsOpen(N.ReStart) || IsOpen(N.ChangeSkin));
+
+            GuideManager guide = Singleton<GuideManager>.Instance;
+            int group = guide.curGroupIndex;
+            bool clicked = false;
+            guide.AddGuideStep(new GuideStep(group, 1, 1) { tip = "a", obj = Commands.Find(Act + "SignBtn").transform, callBack = () => clicked = true });
+            guide.AddGuideStep(new GuideStep(group, 2, 1) { tip = "b" });
+            guide.DoGuide();
+            Booted.Do("wait 0.1");
+            Click("UIRoot/Guide/Guide/Click");
+            Assert.True(clicked);
+            Assert.Equal("b", Text("UIRoot/Guide/Guide/Tip/TipText"));
+            Singleton<TowerSignalManager>.Instance.ViewSignalManager.GuideClickEventSignal.Dispatch();
+            Assert.False(IsOpen(N.Guide));
+            Assert.Equal(group + 1, PlayerPrefs.GetInt("guideGroupIndex"));
+        }
+    }
+}

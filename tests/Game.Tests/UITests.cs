@@ -1,0 +1,123 @@
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using com.bribevex;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class UITests
+    {
+        static UIModel UI => Singleton<UIModel>.Instance;
+
+        static UIView View(UIDefine.Name name)
+        {
+            return UI.ActiveUIViews.Find(state => state.UIName == name).UIView;
+        }
+
+        static void Open(UIDefine.Name name)
+        {
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name });
+            Booted.Do("wait 0.1");
+        }
+
+        static void Close(UIDefine.Name name)
+        {
+            Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(name);
+            Booted.Do("wait 0.1");
+        }
+
+        [Fact]
+        public void OpenedScreenGetsItsMediatorRunsClicksAndReopensFromTheCache()
+        {
+            Booted.Start();
+            bool music = ManagerMediator.GameRecord.System.IsMusicOn;
+
+            Open(UIDefine.Name.Setting);
+            Assert.True(UI.IsUIActive(UIDefine.Name.Setting));
+            Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
+            SettingUIView view = (SettingUIView)View(UIDefine.Name.Setting);
+            Assert.Single(view.GetComponents<SettingUIMediator>());
+
+            // The music switch: the mediator maps its listener to MusicEvent.
+            Assert.Equal("", Booted.Do("click UIRoot/Setting/Setting/Bg/Content/Music/Btn"));
+            Assert.Equal(!music, ManagerMediator.GameRecord.System.IsMusicOn);
+            Assert.Equal(!music, view.MusicRight.activeSelf);
+
+            // The close button closes it; the view waits in the cache and comes back from there.
+            Booted.Do("click UIRoot/Setting/Setting/Bg/CloseBtn");
+            Assert.False(UI.IsUIActive(UIDefine.Name.Setting));
+            Assert.True(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Setting));
+            Open(UIDefine.Name.Setting);
+            Assert.Same(view, View(UIDefine.Name.Setting));
+            Assert.False(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Setting));
+            Assert.Single(view.GetComponents<SettingUIMediator>());
+            Booted.Do("click UIRoot/Setting/Setting/Bg/Content/Music/Btn");
+            Assert.Equal(music, ManagerMediator.GameRecord.System.IsMusicOn);
+            Close(UIDefine.Name.Setting);
+
+            // A screen with no config row opens nothing.
+            int active = UI.ActiveUIViews.Count;
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.EditorBuilder });
+            Assert.Equal(active, UI.ActiveUIViews.Count);
+        }
+
+        [Fact]
+        public void FullScreenCoversTheFormerOneAndClosingItBringsItBackWithItsPopups()
+        {
+            Booted.Start();
+            Open(UIDefine.Name.Setting);
+
+            Open(UIDefine.Name.Login);
+            Assert.True(UI.IsUIActive(UIDefine.Name.Login));
+            Assert.False(UI.IsUIActive(UIDefine.Name.TowerMain));
+            Assert.False(UI.IsUIActive(UIDefine.Name.Setting));
+            Assert.Contains(UIDefine.Name.Setting, UI.PopupUINames[UIDefine.Name.TowerMain]);
+
+            Close(UIDefine.Name.Login);
+            Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
+            Assert.True(UI.IsUIActive(UIDefine.Name.Setting));
+            Assert.Equal(UIDefine.Name.TowerMain, UI.FullScreenUINames[UI.FullScreenUINames.Count - 1]);
+            // TowerMain's own show opens the sign-in popup while a sign-in is unclaimed.
+            Close(UIDefine.Name.SevenDaySign);
+            Close(UIDefine.Name.Setting);
+            Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
+        }
+
+        [Fact]
+        public void MessageBoxConfirmRunsItsActionCancelOnlyClosesAndPromptShowsForAWhile()
+        {
+            Booted.Start();
+            int confirmed = 0;
+
+            // The signal's form (IOSCallBack.onExit): the texts come on screen; cancel just closes.
+            Singleton<UISignalManager>.Instance.OpenMessageBoxSignal.Dispatch(new OpenMessageBoxCommand.CommandParam(
+                MessageBoxDictType.ExitTishi, () => confirmed++, title: "T", content: "C", cancelText: "No"));
+            Booted.Do("wait 0.1");
+            string screen = Booted.Do("show UIRoot/MessageBox");
+            Assert.Contains("Panel/Title \"T\"", screen);
+            Assert.Contains("Panel/Content \"C\"", screen);
+            Assert.Contains("Panel/Cancel/Text \"No\"", screen);
+            Booted.Do("click UIRoot/MessageBox/MessageBox/Panel/Cancel");
+            Assert.False(UI.IsUIActive(UIDefine.Name.MessageBox));
+            Assert.Equal(0, confirmed);
+
+            // The open form of MessageManager's retry box: confirm closes it and runs the action.
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam
+            {
+                UIName = UIDefine.Name.MessageBox1,
+                ShowParams = new[] { new OpenMessageBoxCommand.CommandParam { ConfirmAction = () => confirmed++ } }
+            });
+            Booted.Do("wait 0.1");
+            Booted.Do("click UIRoot/MessageBox1/MessageBox1/Panel/Confirm");
+            Assert.False(UI.IsUIActive(UIDefine.Name.MessageBox1));
+            Assert.Equal(1, confirmed);
+
+            // A prompt shows its text on the top layer, then goes by itself.
+            Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch("hello");
+            Assert.Equal("UIRoot/Prompt \"hello\"\n", Booted.Do("show UIRoot/Prompt"));
+            Booted.Do("wait 2.5");
+            Assert.Equal("", Booted.Do("show UIRoot/Prompt"));
+        }
+    }
+}
