@@ -81,15 +81,14 @@ public class GameHttpService2 : IGameHttpService
 		var url = string.Format("{0}?accessToken={1}", _serviceUrl, accessToken);
 		var request = (HttpWebRequest)WebRequest.Create(url);
 		request.Method = "POST"; 
-		GetRequestStreamCallback(request.BeginGetRequestStream(null, request)); // the body is written now: another send in the same frame replaces _sendBuff
+		GetRequestStreamCallback(request.BeginGetRequestStream(null, request));
 	}
 
 	private void GetRequestStreamCallback(IAsyncResult asyncResult)
 	{
 		var request = (HttpWebRequest)asyncResult.AsyncState;
 
-		// The body is encoded when the stream is ready, not when the send was requested, so it
-		// reflects _sendBuff at that moment.
+		// The body is encoded as the send is requested, before another send replaces _sendBuff.
 		var encoded = EncodeMessages(this._sendBuff);
 		var jsonString = encoded[0];
 		var data = (byte[]) encoded[1];
