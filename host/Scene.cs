@@ -9,7 +9,7 @@ namespace Host
 {
     public static class Scene
     {
-        // path, tag, component of the game on it
+        // path, tag, component on it (the game's, else the engine's)
         static readonly string[][] Objects =
         {
             new[] { "Main Camera", "MainCamera", "UnityEngine.Camera" },

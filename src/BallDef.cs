@@ -9,6 +9,6 @@ public class BallDef : BasedDef
     public int RewardScore { get; set; }
     /// <summary>1-based index into GameView.ballColorMeshSkins.</summary>
     public int meshImg { get; set; }
-    /// <summary>Html colour ("#FF8800") or an index into GameView's default palette.</summary>
+    /// <summary>1-based index into GameView's default palette.</summary>
     public string MeshColor { get; set; }
 }

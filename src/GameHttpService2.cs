@@ -20,8 +20,7 @@ public class GameHttpService2 : IGameHttpService
 {
 	private string _serviceUrl;
 	/// <summary>
-	/// Holds only the most recent message; a second send before the stream callback runs replaces
-	/// the first one's body.
+	/// Holds only the most recent message.
 	/// </summary>
 	private MessageObj _sendBuff;
 

@@ -107,17 +107,12 @@ public class GameView : View
     }
 
     /// <summary>
-    /// meshColor is an html colour ("#FF8800") or a 1-based index into the default palette; with
-    /// neither, the palette entry of the power is used.
+    /// meshColor is a 1-based index into the default palette; without one, the palette entry of
+    /// the power is used.
     /// </summary>
     private static Color ParseBallColor(string meshColor, int index)
     {
-        Color color;
         int paletteIndex;
-        if (!string.IsNullOrEmpty(meshColor) && meshColor.StartsWith("#") && ColorUtility.TryParseHtmlString(meshColor, out color))
-        {
-            return color;
-        }
         if (int.TryParse(meshColor, out paletteIndex) && paletteIndex >= 1)
         {
             index = paletteIndex - 1;

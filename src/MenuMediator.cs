@@ -337,7 +337,9 @@ public class MenuMediator : strange.extensions.mediation.impl.EventMediator
     }
     
     void OnClickRedGiftAdBtn(){
-        dispatcher.Dispatch("Menu_MoveToOtherScreen", new UICommandData(UIName.RedGiftAdUI, true, RedGiftState.StayTime));
+        model.redGiftState = RedGiftState.StayTime;
+        model.redGiftUI_OpenState = RedGiftState.OpenState;
+        dispatcher.Dispatch("Menu_MoveToOtherScreen", new UICommandData(UIName.RedGiftAdUI, true));
     }
 
     /// <summary>

@@ -1,12 +1,10 @@
 /// <summary>
-/// A message named by one of the MessageTypeEum values, sent on the context dispatcher or a signal.
+/// The data of a message named by one of the MessageTypeEum values, sent on the context
+/// dispatcher or a signal; nothing reads the message type from it yet.
 /// </summary>
 public class MessageData
 {
-    public string msgType;
-
     public MessageData(string msgType)
     {
-        this.msgType = msgType;
     }
 }

@@ -4,7 +4,8 @@
 public static class Player
 {
     /// <summary>
-    /// Red packets opened in this session (UICommand counts them; the gift panel reads them).
+    /// Red packets opened in this session (UICommand counts them; the new menu offers the daily
+    /// lottery welcome from the second on).
     /// </summary>
     public static int getTimes;
 }

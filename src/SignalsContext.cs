@@ -59,7 +59,7 @@ public class SignalsContext : MVCSContext
 
 		MediationBinder.Bind<SystemUIView>().To<SystemUIMediator>();
 		
-		CommandBinder.Bind("Meun_Command").To<MenuCommand>().Once();
+		CommandBinder.Bind("Meun_Command").To<MenuCommand>();
 		MediationBinder.Bind<MenuView>().To<MenuMediator>();//主界面 开始游戏 选关按钮界面
 
 		MediationBinder.Bind<NewMenuView>().To<NewMenuMediator>();//8月3更新的主界面

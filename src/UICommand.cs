@@ -63,12 +63,6 @@ public class UICommand : EventCommand
     void UIController_ToOtherScreen(IEvent evt)
     {
         View viewPage;
-        // A red gift opened with its kind (RemoveBall or StayTime) starts at the open step.
-        if ((evt.data as UICommandData).UIname == UIName.RedGiftAdUI && (evt.data as UICommandData).UIState != 0)
-        {
-            model.redGiftState = (evt.data as UICommandData).UIState;
-            model.redGiftUI_OpenState = RedGiftState.OpenState;
-        }
         // The looked-up view is used without checking that the name was registered, so every name
         // sent here must be in UI_View_Dic.
         model.UI_View_Dic.TryGetValue((evt.data as UICommandData).UIname, out viewPage);

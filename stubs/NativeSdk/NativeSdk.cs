@@ -12,21 +12,18 @@ using UnityEngine;
 
 public static class NativeSdk
 {
-    // Objects and methods the native side sends to (the game's AllSDKCallBack and ad SDK receivers).
-    public const string CallBackObject = "AllSDKCallBack";
-    public const string AdCallBackObject = "AndroidADSDKManager";
+    // Objects the native side sends to (the game's AllSDKCallBack and ad SDK receivers).
+    const string CallBackObject = "AllSDKCallBack";
+    const string AdCallBackObject = "AndroidADSDKManager";
 
-    public static float VideoSeconds = 1f;
-    public static float AnswerSeconds = 0.2f;
+    const float VideoSeconds = 1f;
+    const float AnswerSeconds = 0.2f;
     // Makes the next rewarded video fail (the player closes it early); cleared when used.
     public static bool FailNextVideo;
-    public static bool IsDebug;
 
-    // Installed when the stand-in assembly loads, as the phone always has its SDKs; Install is idempotent.
+    // Installed when the stand-in assembly loads, as the phone always has its SDKs.
     [ModuleInitializer]
-    internal static void AutoInstall() { Install(); }
-
-    public static void Install() { AndroidJavaObject.Handler = Handle; }
+    internal static void Install() { AndroidJavaObject.Handler = Handle; }
 
     static object Handle(string className, string member, object[] args)
     {
@@ -55,7 +52,7 @@ public static class NativeSdk
             case "getRedPackageName":
                 return Application.identifier;
             case "isDebug":
-                return IsDebug ? "true" : "false";
+                return "false";
             case "vibrate":
                 Debug.Log("[NativeSdk] vibrate " + json);
                 return "ok";

@@ -123,7 +123,6 @@ namespace DG.Tweening
         }
 
         readonly List<Item> items = new List<Item>();
-        float lastAt;
 
         internal Sequence() { DOTween.Register(this); }
 
@@ -137,14 +136,12 @@ namespace DG.Tweening
                 duration = Math.Max(duration, at + t.FullDuration);
             }
             else duration = Math.Max(duration, at);
-            lastAt = at;
             int i = items.FindLastIndex(x => x.at <= at) + 1;
             items.Insert(i, new Item { at = at, tween = t, callback = callback });
             return this;
         }
 
         public Sequence Append(Tween t) { return Add(duration, t, null); }
-        public Sequence Join(Tween t) { return Add(lastAt, t, null); }
         public Sequence Insert(float atPosition, Tween t) { return Add(atPosition, t, null); }
         public Sequence AppendInterval(float interval) { duration += interval; return this; }
         public Sequence AppendCallback(TweenCallback callback) { return Add(duration, null, callback); }
@@ -211,13 +208,15 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return new TweenerCore<float>(null, getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);
+            return On(null, getter, setter, endValue, duration, LerpF);
         }
 
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            return new TweenerCore<Vector3>(null, getter, setter, endValue, duration, LerpV3);
+            return On(null, getter, setter, endValue, duration, LerpV3);
         }
+
+        internal static float LerpF(float a, float b, float t) { return a + (b - a) * t; }
 
         internal static Vector3 LerpV3(Vector3 a, Vector3 b, float t)
         {
@@ -262,7 +261,7 @@ namespace DG.Tweening
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return DOTween.On(target, () => target.localPosition.y, y => { var p = target.localPosition; p.y = y; target.localPosition = p; },
-                endValue, duration, (a, b, t) => a + (b - a) * t);
+                endValue, duration, DOTween.LerpF);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
@@ -297,13 +296,13 @@ namespace DG.Tweening
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
             return DOTween.On(target, () => target.anchoredPosition.y, y => { var p = target.anchoredPosition; p.y = y; target.anchoredPosition = p; },
-                endValue, duration, (a, b, t) => a + (b - a) * t);
+                endValue, duration, DOTween.LerpF);
         }
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
             return DOTween.On(target, () => target.color.a, a => { var c = target.color; c.a = a; target.color = c; },
-                endValue, duration, (a, b, t) => a + (b - a) * t);
+                endValue, duration, DOTween.LerpF);
         }
 
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
@@ -313,7 +312,7 @@ namespace DG.Tweening
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
         {
-            return DOTween.On(target, () => target.alpha, a => target.alpha = a, endValue, duration, (a, b, t) => a + (b - a) * t);
+            return DOTween.On(target, () => target.alpha, a => target.alpha = a, endValue, duration, DOTween.LerpF);
         }
     }
 }

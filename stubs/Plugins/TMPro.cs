@@ -1,12 +1,7 @@
-// Stand-in for the TextMesh Pro plug-in (TMPro): text components holding their text; nothing is drawn.
-using UnityEngine.UI;
-
+// Stand-in for the TextMesh Pro plug-in's TMPro namespace: src only imports it, so it holds one empty type.
 namespace TMPro
 {
-    public class TMP_Text : MaskableGraphic
+    internal class TMProNamespace
     {
-        public string text { get; set; } = "";
     }
-
-    public class TextMeshProUGUI : TMP_Text { }
 }

@@ -13,7 +13,7 @@ namespace GameServerStandIn
     public partial class GameServer
     {
         // system_error codes; 1001 is CodeDifinition.KnapsackNum_Limited on the client.
-        public const string ErrLimited = "1001", ErrNoMoney = "1002", ErrInvalid = "1003", ErrNoToken = "1004", ErrArena = "1005";
+        private const string ErrLimited = "1001", ErrNoMoney = "1002", ErrInvalid = "1003", ErrNoToken = "1004", ErrArena = "1005";
 
         // Remote switches by option id (system_getGameOptionValue); tests may change them.
         public readonly Dictionary<string, string> Options = new Dictionary<string, string>
@@ -32,15 +32,7 @@ namespace GameServerStandIn
         private string Ball2k(string token, string body)
         {
             var replies = new JsonArray();
-            JsonArray requests;
-            try
-            {
-                requests = JsonNode.Parse(body) as JsonArray ?? new JsonArray();
-            }
-            catch (System.Text.Json.JsonException)
-            {
-                requests = new JsonArray();
-            }
+            JsonArray requests = Parse(body, new JsonArray());
             Ball2kUser u = _ball2kUsers.Values.FirstOrDefault(x => !string.IsNullOrEmpty(token) && x.Token == token);
             foreach (JsonNode envelope in requests)
             {

@@ -193,7 +193,7 @@ namespace GameServerStandIn
                     Progress(p, 4);
                     return Ok("taskList", p.Tasks);
                 case "CLIENT_DATA":
-                    if (!(Parse(Str(req, "data")) is JsonObject data) || data.Count == 0)
+                    if (!(Parse(Str(req, "data"), new JsonObject()) is JsonObject data) || data.Count == 0)
                     {
                         return Err(ErrBadRequest);
                     }

@@ -17,7 +17,7 @@ namespace GameServerStandIn
     public partial class GameServer
     {
         // Error codes of junior/platform/commonTool replies: rows of Table/WrongTextDict.
-        public const int ErrWorking = 1, ErrBalance = 2, ErrBadRequest = 3, ErrNoChance = 4, ErrNotLoggedIn = 5;
+        private const int ErrWorking = 1, ErrBalance = 2, ErrBadRequest = 3, ErrNoChance = 4, ErrNotLoggedIn = 5;
 
         private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { IncludeFields = true };
         private readonly object _lock = new object();
@@ -94,7 +94,7 @@ namespace GameServerStandIn
                         case "junior.htm":
                         case "commonTool.htm":
                         case "redPack.htm":
-                            reply = Serialize(Action(page, action, Parse(body), "http://" + ctx.Request.Url.Authority + "/"));
+                            reply = Serialize(Action(page, action, Parse(body, new JsonObject()), "http://" + ctx.Request.Url.Authority + "/"));
                             Log(action + " " + body + " -> " + reply);
                             break;
                         default:
@@ -144,15 +144,16 @@ namespace GameServerStandIn
             return JsonSerializer.Serialize(o, JsonOptions);
         }
 
-        private static JsonObject Parse(string body)
+        // The body as a JSON object or array, else the empty one given.
+        private static T Parse<T>(string body, T empty) where T : JsonNode
         {
             try
             {
-                return JsonNode.Parse(body) as JsonObject ?? new JsonObject();
+                return JsonNode.Parse(body) as T ?? empty;
             }
             catch (JsonException)
             {
-                return new JsonObject();
+                return empty;
             }
         }
 

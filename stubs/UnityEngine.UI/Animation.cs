@@ -1,16 +1,16 @@
 // Stand-in for Unity's Animation, AnimationClip, AnimationState, Animator and ParticleSystem: they hold
-// their values and play nothing; an Animation reports its clips as finished at once (isPlaying false).
+// their values and play nothing.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Loop = 2 }
 
     public class AnimationClip : Object
     {
         public WrapMode wrapMode { get; set; }
-        public float length { get; set; }
+        public float length { get; }
     }
 
     public class AnimationState
@@ -40,7 +40,6 @@ namespace UnityEngine
             get { return current ?? (current = State(gameObject.name)?.clip); }
             set { current = value; if (value != null && !states.Exists(x => x.clip == value)) states.Add(new AnimationState(value)); }
         }
-        public bool isPlaying { get { return false; } }
         public AnimationClip GetClip(string name) { return State(name)?.clip; }
         public bool Play() { return clip != null; }
         public bool Play(string animation) { return State(animation) != null; }

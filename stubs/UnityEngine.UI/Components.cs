@@ -94,7 +94,7 @@ namespace UnityEngine
     {
         public string sortingLayerName { get; set; } = "Default";
         public Camera worldCamera { get; set; }
-        public float scaleFactor { get; set; } = 1f;
+        public float scaleFactor { get; } = 1f;
     }
 
     public class CanvasGroup : Behaviour

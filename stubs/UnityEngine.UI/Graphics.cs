@@ -7,10 +7,8 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
+        public Material material { get; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-        public virtual void SetNativeSize() { }
     }
 
     public abstract class MaskableGraphic : Graphic { }
@@ -24,7 +22,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+        public enum Type { Simple = 0, Sliced = 1 }
 
         float fill = 1f;
 
@@ -33,7 +31,7 @@ namespace UnityEngine.UI
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 
         // Sizes the rect to the sprite's pixel size (a blank placeholder sprite has none: the size stays).
-        public override void SetNativeSize()
+        public void SetNativeSize()
         {
             if (sprite != null && sprite.rect.width > 0f && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size;
         }

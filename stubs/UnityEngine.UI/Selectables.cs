@@ -26,7 +26,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
@@ -38,15 +38,15 @@ namespace UnityEngine.UI
     {
         public class ToggleEvent : UnityEvent<bool> { }
 
-        bool on;
+        bool state;
 
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public ToggleEvent onValueChanged { get; } = new ToggleEvent();
         public bool isOn
         {
-            get { return on; }
-            set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
+            get { return state; }
+            set { if (state == value) return; state = value; onValueChanged.Invoke(value); }
         }
-        public void SetIsOnWithoutNotify(bool value) { on = value; }
+        public void SetIsOnWithoutNotify(bool value) { state = value; }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {

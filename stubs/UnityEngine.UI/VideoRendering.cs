@@ -1,11 +1,15 @@
 // Stand-in for Unity's UnityEngine.Video and UnityEngine.Rendering namespaces: src only imports them,
-// so each holds one plain type for the using to resolve.
+// so each holds one empty type.
 namespace UnityEngine.Video
 {
-    public class VideoPlayer : Behaviour { }
+    internal class VideoNamespace
+    {
+    }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+    internal class RenderingNamespace
+    {
+    }
 }

@@ -9,11 +9,11 @@ namespace UnityEngine
     {
         public static Func<string, string, object[], object> Handler;
 
-        public string ClassName { get; }
+        readonly string className;
 
         public AndroidJavaObject(string className, params object[] args)
         {
-            ClassName = className;
+            this.className = className;
             if (!(this is AndroidJavaClass)) Handler?.Invoke(className, "<init>", args);
         }
 
@@ -24,9 +24,8 @@ namespace UnityEngine
             if (r == null) return default(T);
             return (T)Convert.ChangeType(r, typeof(T));
         }
-        object Ask(string member, object[] args) { return Handler?.Invoke(ClassName, member, args ?? new object[0]); }
+        object Ask(string member, object[] args) { return Handler?.Invoke(className, member, args ?? new object[0]); }
 
-        public void Call(string methodName, params object[] args) { Ask(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { return Result<T>(Ask(methodName, args)); }
         public void CallStatic(string methodName, params object[] args) { Ask(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Ask(methodName, args)); }

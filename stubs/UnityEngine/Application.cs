@@ -4,14 +4,14 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static string identifier { get; set; } = "com.bribevex.ball2k";
-        public static string version { get; set; } = "1.0.0";
+        public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
+        public static string identifier { get; } = "com.bribevex.ball2k";
+        public static string version { get; } = "1.0.0";
 
         // The data folder: GAME_DATA_DIR, or ./run-data under the working folder.
         public static string persistentDataPath

@@ -1,8 +1,7 @@
-// Stand-in for Unity's UnityEngine.Assertions namespace (imported by src; no member is called).
+// Stand-in for Unity's UnityEngine.Assertions namespace: src only imports it, so it holds one empty type.
 namespace UnityEngine.Assertions
 {
-    public static class Assert
+    internal class AssertionsNamespace
     {
-        public static void IsTrue(bool condition) { if (!condition) Debug.LogError("Assertion failed"); }
     }
 }

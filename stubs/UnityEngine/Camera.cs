@@ -6,9 +6,8 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        public RenderTexture targetTexture { get; set; }
+        public RenderTexture targetTexture { get; }
 
         public static Camera main
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Component: a part of a GameObject; forwards lookups and messages to it.
+// Stand-in for Unity's UnityEngine.Component: a part of a GameObject; forwards lookups to it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         public Transform transform { get { return go?.transform; } }
         public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -23,12 +22,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
         internal override void DestroyNow()
         {
@@ -42,18 +36,15 @@ namespace UnityEngine
             go?.Components.Remove(this);
         }
 
-        static bool IsEngine(FieldInfo f)
-        {
-            string ns = f.DeclaringType.Namespace ?? "";
-            return f.DeclaringType.Assembly == typeof(Object).Assembly && EngineLoop.EngineNamespaces.Exists(ns.StartsWith);
-        }
+        // A type of the stand-ins (engine, plug-ins, StrangeIoC), not of the game.
+        internal static bool IsEngine(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
         internal static bool IsSerialized(FieldInfo f)
         {
             return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
-        static IEnumerable<FieldInfo> Fields(Type t)
+        internal static IEnumerable<FieldInfo> Fields(Type t)
         {
             for (; t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -65,7 +56,7 @@ namespace UnityEngine
         {
             foreach (var f in Fields(from.GetType()))
             {
-                if (IsEngine(f))
+                if (IsEngine(f.DeclaringType))
                 {
                     var v = f.GetValue(from);
                     if (f.FieldType.IsValueType || v is string || v is Object || v == null && typeof(Object).IsAssignableFrom(f.FieldType))

@@ -10,11 +10,9 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        public static float StepSeconds = 1f / 30f;
-        public static readonly List<Exception> Exceptions = new List<Exception>();
+        const float StepSeconds = 1f / 30f;
         public static bool QuitRequested { get; internal set; }
 
-        internal static readonly List<string> EngineNamespaces = new List<string> { "UnityEngine", "DG.Tweening", "TMPro", "Spine", "strange" };
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
@@ -63,7 +61,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in GameObject.All.Where(g => g.transform.parent == null).ToArray()) g.DestroyNow();
-            foreach (var list in new IList[] { behaviours, toStart, toDestroy, timers, endOfFrame, Coroutines, Exceptions }) list.Clear();
+            foreach (var list in new IList[] { behaviours, toStart, toDestroy, timers, endOfFrame, Coroutines }) list.Clear();
             lock (pollLock) polls.Clear();
         }
 
@@ -93,13 +91,6 @@ namespace UnityEngine
                 foreach (var m in pair.Item1.GetComponents<MonoBehaviour>())
                     if (m.live) Messages(m, trigger ? "OnTriggerEnter" : "OnCollisionEnter", arg);
             }
-        }
-
-        public static void SendApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
-        public static void SendApplicationFocus(bool focused) { Broadcast("OnApplicationFocus", focused); }
-        static void Broadcast(string method, object arg)
-        {
-            foreach (var m in behaviours.ToArray()) if (m.live) Messages(m, method, arg);
         }
 
         // ---- engine internals
@@ -152,7 +143,7 @@ namespace UnityEngine
         }
         internal static bool IsInvoking(MonoBehaviour target, string method)
         {
-            return timers.Exists(t => t.target == (object)target && (method == null || t.method == method));
+            return timers.Exists(t => t.target == (object)target && t.method == method);
         }
 
         static void RunTimers()
@@ -189,7 +180,6 @@ namespace UnityEngine
         internal static void Report(Exception e)
         {
             if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
-            Exceptions.Add(e);
             Debug.LogException(e);
         }
         static void Guard(Action a) { try { a(); } catch (Exception e) { Report(e); } }

@@ -15,7 +15,6 @@ namespace UnityEngine
         bool active = true;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { }
         public GameObject(string name, params Type[] components) : this(name, false, components.Contains(typeof(RectTransform)))
         {
@@ -37,7 +36,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && !isAsset && !destroyed && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -119,25 +117,21 @@ namespace UnityEngine
             Components[0] = tr = r;
         }
 
-        static bool CanAdd(Type t) { return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract; }
+        // A placeholder stands for content that would have the component: it gets one.
+        Component AddIfPlaceholder(Type t) { return placeholder && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? AddComponent(t) : null; }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)
         {
-            var found = Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-            if (found == null && placeholder && CanAdd(type)) found = AddComponent(type);
-            return found;
+            return Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed) ?? AddIfPlaceholder(type);
         }
         public T[] GetComponents<T>() { return Components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            var found = GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-            if (found == null && placeholder && CanAdd(type)) found = AddComponent(type);
-            return found;
+            return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? AddIfPlaceholder(type);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
@@ -161,11 +155,10 @@ namespace UnityEngine
                 var c = t.gameObject.Components.FirstOrDefault(type.IsInstanceOfType);
                 if (c != null) return c;
             }
-            return placeholder && CanAdd(type) ? AddComponent(type) : null;
+            return AddIfPlaceholder(type);
         }
 
         // ---- messages
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

@@ -8,7 +8,6 @@ namespace UnityEngine
         static bool held, wasHeld;
 
         public static Vector3 mousePosition { get { return fedPosition; } }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 

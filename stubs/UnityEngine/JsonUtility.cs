@@ -52,7 +52,7 @@ namespace UnityEngine
             for (; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType) chain.Insert(0, t);
             foreach (var c in chain)
                 foreach (var f in c.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Supported(f.FieldType))
+                    if (Component.IsSerialized(f) && Supported(f.FieldType))
                         yield return f;
         }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180.0 / Math.PI);
 
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-        public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)

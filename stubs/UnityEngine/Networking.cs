@@ -1,5 +1,6 @@
 // Stand-in for Unity's WWW and UnityEngine.Networking (UnityWebRequest, download/upload handlers): real HTTP through
-// System.Net.Http on a worker thread; the player loop sees the result (isDone) in a later frame.
+// System.Net.Http on a worker thread; the player loop sees the result in a later frame. Images are not decoded:
+// a downloaded texture is blank.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -17,7 +18,7 @@ namespace UnityEngine.Networking
 
     public sealed class DownloadHandlerTexture : DownloadHandler
     {
-        public static Texture2D GetContent(UnityWebRequest www) { return Http.Texture(www.downloadHandler.data); }
+        public static Texture2D GetContent(UnityWebRequest www) { return new Texture2D(0, 0); }
     }
 
     public class UploadHandler { public byte[] data { get; internal set; } }
@@ -28,10 +29,7 @@ namespace UnityEngine.Networking
         public string contentType { get; set; }
     }
 
-    public sealed class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public sealed class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
@@ -46,31 +44,26 @@ namespace UnityEngine.Networking
         public UploadHandler uploadHandler { get; set; }
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get { return responseCode >= 400; } }
 
-        public UnityWebRequest() { }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET); }
         public static UnityWebRequest Put(string uri, byte[] bodyData)
         {
             return new UnityWebRequest(uri, kHttpVerbPUT) { uploadHandler = new UploadHandlerRaw(bodyData) };
         }
-        public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, System.Text.Encoding.UTF8.GetBytes(bodyData)); }
 
         public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             Http.Start(method, url, uploadHandler?.data, timeout, r =>
             {
                 responseCode = r.code;
                 error = r.error;
                 isNetworkError = r.code == 0;
                 downloadHandler.data = r.body;
-                isDone = true;
                 op.Finish();
             });
             return op;
@@ -130,37 +123,24 @@ namespace UnityEngine.Networking
             }
             return r;
         }
-
-        // Images are not decoded: the texture only gets the size a PNG header states.
-        internal static Texture2D Texture(byte[] data)
-        {
-            if (data != null && data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-                return new Texture2D(BigEndian(data, 16), BigEndian(data, 20));
-            return new Texture2D(0, 0);
-        }
-        static int BigEndian(byte[] d, int i) { return d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3]; }
     }
 }
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         byte[] data;
 
         public WWW(string url)
         {
-            this.url = url;
             Http.Start("GET", url, null, 0, r => { data = r.body; error = r.error; isDone = true; });
         }
 
-        public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
-        public byte[] bytes { get { return data ?? new byte[0]; } }
         public string text { get { return data == null ? "" : System.Text.Encoding.UTF8.GetString(data); } }
-        public Texture2D texture { get { return Http.Texture(data); } }
+        public Texture2D texture { get { return new Texture2D(0, 0); } }
         public override bool keepWaiting { get { return !isDone; } }
-        public void Dispose() { }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objName; } set { objName = value; } }
 
-        public int GetInstanceID() { return id; }
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -50,10 +49,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)CloneOf(original, parent, false, null); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)CloneOf(original, parent, worldPositionStays, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)CloneOf(original, null, false, (position, rotation)); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)CloneOf(original, parent, false, (position, rotation)); }
         public static Object Instantiate(Object original) { return CloneOf(original, null, false, null); }
-        public static Object Instantiate(Object original, Transform parent) { return CloneOf(original, parent, false, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return CloneOf(original, null, false, (position, rotation)); }
 
         // Copies the whole hierarchy and its components, places it, then wakes it (Awake sees the copied values).
         static Object CloneOf(Object original, Transform parent, bool worldStays, (Vector3 position, Quaternion rotation)? place)

@@ -11,18 +11,14 @@ namespace UnityEngine
         internal static void FillFields(Behaviour b)
         {
             if (b.gameObject.fieldDepth >= 4) return;
-            for (var t = b.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
+            foreach (var f in Component.Fields(b.GetType()))
             {
-                if (t.Assembly == typeof(Object).Assembly && EngineLoop.EngineNamespaces.Exists((t.Namespace ?? "").StartsWith)) continue;
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!Component.IsSerialized(f) || !typeof(Object).IsAssignableFrom(f.FieldType)) continue;
-                    // a field the game fills itself through an attribute of its own (UI injection) is no prefab content
-                    if (f.GetCustomAttributes(true).Any(a => !(a.GetType().Namespace ?? "").StartsWith("UnityEngine") && !(a.GetType().Namespace ?? "").StartsWith("System"))) continue;
-                    if (f.GetValue(b) is Object o && o) continue;
-                    var v = Make(f.FieldType, f.Name, b.gameObject);
-                    if (v != null) f.SetValue(b, v);
-                }
+                if (Component.IsEngine(f.DeclaringType) || !Component.IsSerialized(f) || !typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                // a field the game fills itself through an attribute of its own (UI injection) is no prefab content
+                if (f.GetCustomAttributes(true).Any(a => !(a.GetType().Namespace ?? "").StartsWith("UnityEngine") && !(a.GetType().Namespace ?? "").StartsWith("System"))) continue;
+                if (f.GetValue(b) is Object o && o) continue;
+                var v = Make(f.FieldType, f.Name, b.gameObject);
+                if (v != null) f.SetValue(b, v);
             }
         }
 

@@ -40,7 +40,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Deg(ax), Deg(ay), Deg(az));
             }
-            set { this = Euler(value); }
         }
         static float Deg(float rad) { return Mathf.Repeat(rad * Mathf.Rad2Deg, 360f); }
 

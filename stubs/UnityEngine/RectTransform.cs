@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.RectTransform: plain layout values; anchoredPosition is the local x/y.
-using System;
 
 namespace UnityEngine
 {

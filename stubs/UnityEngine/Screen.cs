@@ -1,9 +1,9 @@
-// Stand-in for Unity's UnityEngine.Screen: a fixed portrait phone screen; the host may change it.
+// Stand-in for Unity's UnityEngine.Screen: a fixed portrait phone screen.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
+        public static int width { get; } = 720;
+        public static int height { get; } = 1280;
     }
 }

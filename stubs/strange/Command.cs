@@ -1,7 +1,7 @@
 // Stand-in for StrangeIoC's commands (strange.extensions.command.*), written from the game's
 // callers: a key (an event key on the context dispatcher, or a signal instance or type) bound to
-// command types; each dispatch makes new commands, injects them (the event, or the signal's
-// arguments by type) and runs Execute. Retain keeps a command referenced until Release.
+// command types; each dispatch makes new commands, injects them (the signal's arguments by type)
+// and runs Execute.
 using System;
 using System.Collections.Generic;
 using strange.extensions.command.api;
@@ -15,8 +15,6 @@ namespace strange.extensions.command.api
     public interface ICommand
     {
         void Execute();
-        void Retain();
-        void Release();
     }
 
     public interface ICommandBinding
@@ -36,25 +34,13 @@ namespace strange.extensions.command.impl
 {
     public class Command : ICommand
     {
-        // Retained commands, so nothing drops them while they wait for callbacks.
-        private static readonly HashSet<ICommand> retained = new HashSet<ICommand>();
-
-        public bool retain { get; private set; }
-
         public virtual void Execute()
         {
         }
 
-        public virtual void Retain()
+        // Commands are never pooled or reused here, so one that waits for callbacks needs nothing more.
+        public void Retain()
         {
-            retain = true;
-            retained.Add(this);
-        }
-
-        public virtual void Release()
-        {
-            retain = false;
-            retained.Remove(this);
         }
     }
 
@@ -62,9 +48,6 @@ namespace strange.extensions.command.impl
     {
         [Inject(ContextKeys.CONTEXT_DISPATCHER)]
         public IEventDispatcher dispatcher { get; set; }
-
-        [Inject]
-        public IEvent evt { get; set; }
     }
 
     public class CommandBinding : ICommandBinding
@@ -115,7 +98,7 @@ namespace strange.extensions.command.impl
                 }
                 else
                 {
-                    dispatcher.AddListener(key, (EventCallback)(e => Run(key, new[] { typeof(IEvent) }, new object[] { e })));
+                    dispatcher.AddListener(key, (EmptyCallback)(() => Run(key, Type.EmptyTypes, new object[0])));
                 }
             }
             return b;

@@ -38,7 +38,6 @@ namespace strange.extensions.context.api
 
     public interface IContext
     {
-        IContext Start();
     }
 }
 

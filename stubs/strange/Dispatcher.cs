@@ -29,9 +29,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
 
     public interface IEvent
     {
-        object type { get; set; }
-        object target { get; set; }
-        object data { get; set; }
+        object data { get; }
     }
 
     public interface IEventDispatcher : strange.extensions.dispatcher.api.IDispatcher
@@ -47,16 +45,12 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 {
     public class TmEvent : IEvent
     {
-        public TmEvent(object type, object target, object data)
+        public TmEvent(object data)
         {
-            this.type = type;
-            this.target = target;
             this.data = data;
         }
 
-        public object type { get; set; }
-        public object target { get; set; }
-        public object data { get; set; }
+        public object data { get; private set; }
     }
 
     public class EventDispatcher : IEventDispatcher
@@ -96,7 +90,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
             {
                 return;
             }
-            IEvent evt = data as IEvent ?? new TmEvent(eventType, this, data);
+            IEvent evt = data as IEvent ?? new TmEvent(data);
             foreach (Delegate d in list.ToArray())
             {
                 if (!list.Contains(d))

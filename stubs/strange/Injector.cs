@@ -21,7 +21,6 @@ namespace strange.extensions.injector.api
         IInjectionBinding Bind<T>();
         T GetInstance<T>();
         T GetInstance<T>(object name);
-        object GetInstance(Type type, object name = null);
     }
 
     public interface ICrossContextInjectionBinder : IInjectionBinder

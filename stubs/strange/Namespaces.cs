@@ -1,16 +1,9 @@
 // Stand-in for StrangeIoC's remaining namespaces that the game's files name in `using` lines only
-// (framework, pool), and for the example service pair that SignalsContext binds
+// (framework.api, pool), and for the example service pair that SignalsContext binds
 // (strange.examples.signals.IService / Service).
 namespace strange.framework.api
 {
     internal class FrameworkApiNamespace
-    {
-    }
-}
-
-namespace strange.framework.impl
-{
-    internal class FrameworkImplNamespace
     {
     }
 }

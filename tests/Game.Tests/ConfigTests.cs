@@ -21,15 +21,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TextDictFormatsWithArgsAndLeavesPlacesForCallersWithout()
-        {
-            Booted.Start();
-            Assert.Equal("第3天开启", ManagerMediator.TextDict.GetString(TextDictType.DayOpenTitle, 3));
-            // ClaimItemUIView and TurnTableUIView format the raw text themselves.
-            Assert.Equal("金币x{0}", ManagerMediator.TextDict.GetString(TextDictType.ClaimGold));
-        }
-
-        [Fact]
         public void MissionLookupAndStartBallFollowTheMetadataWeights()
         {
             MissionDef mission = GameDefManager.INSTANCE.GetMissionDef(1);

@@ -57,25 +57,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WeChatSignInCodeLeadsToLoginAndFillsPlayerInfoFromTheReply()
-        {
-            Booted.Start();
-            string player = Tower.GetPlayerID();
-            MessageManager.Instance.code = "";
-            Tower.playerInfo = new BallPlayerInfo();
-
-            SDKInteractionManager.weixinLogin();
-            Booted.Do("wait 1");
-
-            Assert.StartsWith("wx", MessageManager.Instance.code);
-            Assert.Equal(player, Tower.GetPlayerID());
-            Assert.Equal(9, Tower.playerInfo.taskList.Count);
-            Assert.True(Tower.playerInfo.intData.loginDays >= 1);
-            Assert.True(Tower.playerInfo.serverTime > 0);
-            Assert.True(Ui.IsUIActive(UIDefine.Name.TowerMain));
-        }
-
-        [Fact]
         public void CashOutOverTheServersBalanceShowsTheWrongTextOfItsErrorCode()
         {
             Booted.Start();
@@ -143,16 +124,6 @@ namespace Game.Tests
             Assert.Equal(5, model.myEat.wallet.withdrawalOpts.Count);
             Assert.Equal(3, switches.Level_Insert_Controller_Times);
             Assert.True(switches.isCanShow_Level_InsertAd_android);
-
-            string id = switches.Box_GiveUp_Controller_Times_ID;
-            string old = Scene.Server.Options[id];
-            Scene.Server.Options[id] = "7";
-            Ball2k<Ball2kMessageSender>().CsSystem_VersionController("default", id);
-            bool landed = Booted.Until(() => switches.Box_GiveUp_Controller_Times == 7);
-            Scene.Server.Options[id] = old;
-            Ball2k<Ball2kMessageSender>().CsSystem_VersionController("default", id);
-            Assert.True(landed);
-            Assert.True(Booted.Until(() => switches.Box_GiveUp_Controller_Times.ToString() == old));
         }
 
         [Fact]

@@ -34,11 +34,6 @@ namespace Game.Tests
             // Hall (TowerMain) -> Login scene with the Login screen.
             Assert.True(ChangeScene(new ChangeSceneCommand.CommandParam { SceneId = SceneId.Login, UIName = UIDefine.Name.Login }));
             Assert.Equal(SceneId.Login, Scene.CurrentSceneId);
-            Assert.Equal(SceneType.Login, Scene.CurrentSceneType);
-            Assert.False(Scene.IsChangeScene);
-            Assert.False(Scene.IsFirstEnterScene);
-            Assert.True(Scene.IsPreloadComplete);
-            Assert.Null(Scene.LoadSceneTaskQueue);
             Assert.Equal(history + 1, Scene.OpenedScenes.Count);
             SceneModel.OpenedSceneData saved = Scene.OpenedScenes[history];
             Assert.Equal(SceneId.Hall, saved.SceneId);

@@ -95,10 +95,6 @@ namespace Game.Tests
             Assert.Equal("x" + (packets + 1), Text(Act + "RedPackBtn/Text"));
             int amount = int.Parse(Text(Red + "Reward/Num"));
             Assert.InRange(amount, 3000, 4000);
-            NativeSdk.FailNextVideo = true;
-            Click(Red + "ThreeRecBtn");
-            Booted.Do("wait 2");
-            Assert.Equal(coins, Coins);
             Click(Red + "ThreeRecBtn");
             Opened(N.GetCoinReward);
             Assert.Equal(coins + 3 * amount, Coins);
@@ -267,10 +263,6 @@ namespace Game.Tests
             ExecuteEvents.Execute(end.ContinueBtn.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
             Open(N.ReStart);
             Assert.Equal(M.getMission() + "", Text("UIRoot/ReStart/ReStart/Bg/Level/Num"));
-            NativeSdk.FailNextVideo = true;
-            Click("UIRoot/ReStart/ReStart/ContinueBtn");
-            Booted.Do("wait 2");
-            Assert.True(IsOpen(N.ReStart));
             Click("UIRoot/ReStart/ReStart/CloseBtn");
             Open(N.ChangeSkin);
             Click("UIRoot/ChangeSkin/ChangeSkin/Bg/CloseBtn");

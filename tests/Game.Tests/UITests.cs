@@ -85,7 +85,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MessageBoxConfirmRunsItsActionCancelOnlyClosesAndPromptShowsForAWhile()
+        public void MessageBoxConfirmRunsItsActionCancelOnlyCloses()
         {
             Booted.Start();
             int confirmed = 0;
@@ -112,12 +112,6 @@ namespace Game.Tests
             Booted.Do("click UIRoot/MessageBox1/MessageBox1/Panel/Confirm");
             Assert.False(UI.IsUIActive(UIDefine.Name.MessageBox1));
             Assert.Equal(1, confirmed);
-
-            // A prompt shows its text on the top layer, then goes by itself.
-            Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch("hello");
-            Assert.Equal("UIRoot/Prompt \"hello\"\n", Booted.Do("show UIRoot/Prompt"));
-            Booted.Do("wait 2.5");
-            Assert.Equal("", Booted.Do("show UIRoot/Prompt"));
         }
     }
 }

@@ -6,7 +6,6 @@ using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Scene;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using com.bribevex.SDK;
 using UnityEngine;
 
 namespace com.bribevex

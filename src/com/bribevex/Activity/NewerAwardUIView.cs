@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.SDK.UI;

@@ -15,12 +15,7 @@ namespace com.bribevex.Common
 
         protected virtual void Awake()
         {
-            EventTriggerListener listener = GetComponent<EventTriggerListener>();
-            if (null == listener)
-            {
-                listener = gameObject.AddComponent<EventTriggerListener>();
-            }
-            listener.OnClickDelegate = OnIconClick;
+            gameObject.TouchComponent<EventTriggerListener>().OnClickDelegate = OnIconClick;
             ActivitySignalManager.ViewManager signals = Singleton<ActivitySignalManager>.Instance.ViewSignalManager;
             signals.InitActivityIconSignal.AddListener(Initialize);
             signals.RefreshRedDotSignal.AddListener(OnRefreshRedDot);

@@ -23,11 +23,6 @@ namespace com.bribevex.Common
             get { return Math.Max(0, (EndTime - ManagerMediator.SystemTimeManager.ServerTime) / 1000f); }
         }
 
-        public bool IsAuthenticated
-        {
-            get { return PlayerPrefs.HasKey(BirthdayKey); }
-        }
-
         public bool IsMinor
         {
             get

@@ -1,26 +1,11 @@
-using com.bribevex.Activity;
-using UnityEngine;
-
 namespace com.bribevex.Common
 {
-    // PHONE_SIGN_V2, signed like CGPhoneInit.
-    public class CGPhoneSign : CGCommonToolBase
+    // PHONE_SIGN_V2: the fields and signature of CGPhoneInit.
+    public class CGPhoneSign : CGPhoneInit
     {
-        public string redPackId;
-        public string gamePackage;
-        public int level;
-        public long timestamp;
-        public string sign;
-
-        public CGPhoneSign(int _level)
+        public CGPhoneSign(int _level) : base(_level)
         {
             this.path = "PHONE_SIGN_V2";
-            redPackId = Singleton<ActivityModel>.Instance.gameDetailData.UserId;
-            gamePackage = Application.identifier;
-            level = _level;
-            timestamp = MessageManager.GetTimeStamp();
-            var str = gamePackage + level + redPackId + timestamp + Md5Key;
-            sign = MessageManager.GetMd5Sign(str);
         }
     }
 }

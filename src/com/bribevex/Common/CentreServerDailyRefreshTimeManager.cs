@@ -3,9 +3,5 @@ namespace com.bribevex.Common
     // The daily refresh by the centre server's clock.
     public class CentreServerDailyRefreshTimeManager : DailyRefreshTimeManager
     {
-        public CentreServerDailyRefreshTimeManager(SystemTimeManager centreServerTimeManager)
-            : base(centreServerTimeManager)
-        {
-        }
     }
 }

@@ -1,4 +1,3 @@
-using com.bribevex.Activity;
 using com.bribevex.Context.Game.Activity;
 
 namespace com.bribevex.Common

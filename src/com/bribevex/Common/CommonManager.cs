@@ -20,16 +20,14 @@ namespace com.bribevex.Common
             CentreServerSystemTimeManager = new SystemTimeManager();
             HttpManager = new HttpManager();
             TaskQueueManager = new TaskQueueManager();
-            DailyRefreshTimeManager = new DailyRefreshTimeManager(SystemTimeManager);
-            CentreServerDailyRefreshTimeManager = new CentreServerDailyRefreshTimeManager(CentreServerSystemTimeManager);
+            DailyRefreshTimeManager = new DailyRefreshTimeManager();
+            CentreServerDailyRefreshTimeManager = new CentreServerDailyRefreshTimeManager();
         }
 
         public void Tick(float deltaTime)
         {
             TaskQueueManager.Tick(deltaTime);
             Singleton<CountDownTimeManager>.Instance.Tick(deltaTime);
-            DailyRefreshTimeManager.Tick();
-            CentreServerDailyRefreshTimeManager.Tick();
         }
     }
 }

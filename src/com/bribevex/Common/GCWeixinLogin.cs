@@ -1,5 +1,4 @@
 using System;
-using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {

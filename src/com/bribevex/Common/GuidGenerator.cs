@@ -1,13 +1,7 @@
 namespace com.bribevex.Common
 {
-    // Ids unique within one run: increasing from 1.
+    // The id source the managers hold (ManagerMediator.GuidGenerator); nothing asks it for an id yet.
     public class GuidGenerator
     {
-        private long _last;
-
-        public long Next()
-        {
-            return ++_last;
-        }
     }
 }

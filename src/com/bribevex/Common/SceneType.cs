@@ -7,6 +7,5 @@ namespace com.bribevex.Common
     {
         Login = 1,
         Hall = 2,
-        Combat = 3,
     }
 }

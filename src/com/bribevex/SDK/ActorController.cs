@@ -11,8 +11,7 @@ namespace com.bribevex.SDK
         private readonly Camera _camera;
         private readonly TransformHelper.TransformData _placement;
         private bool _destroyed;
-
-        public GameObject GameObject { get; private set; }
+        private GameObject _gameObject;
 
         public ActorController(string prefabPath, Camera camera, TransformHelper.TransformData placement)
         {
@@ -29,22 +28,22 @@ namespace com.bribevex.SDK
             {
                 yield break;
             }
-            GameObject = poolManager.Spawn(_prefabPath, _camera != null ? _camera.transform : null);
-            if (GameObject != null)
+            _gameObject = poolManager.Spawn(_prefabPath, _camera != null ? _camera.transform : null);
+            if (_gameObject != null)
             {
                 if (_placement != null)
                 {
-                    _placement.ApplyTo(GameObject.transform);
+                    _placement.ApplyTo(_gameObject.transform);
                 }
-                GameObject.SetActive(active);
+                _gameObject.SetActive(active);
             }
         }
 
         public void DestroyObject()
         {
             _destroyed = true;
-            GameObjectHelper.DestroyImmediate(GameObject);
-            GameObject = null;
+            GameObjectHelper.DestroyImmediate(_gameObject);
+            _gameObject = null;
         }
     }
 }

@@ -1,13 +1,10 @@
 using System.Collections;
-using UnityEngine;
 
 namespace com.bribevex.SDK
 {
     // A model (actor) shown in the world or in a UI 3D view.
     public interface IActorController
     {
-        GameObject GameObject { get; }
-
         IEnumerator InstantiateAsync(bool active, PrefabPoolManager poolManager, PrefabPoolManager.PrefabPriority priority);
 
         void DestroyObject();

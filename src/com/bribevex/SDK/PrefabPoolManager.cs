@@ -8,8 +8,6 @@ namespace com.bribevex.SDK
     {
         public enum PrefabPriority
         {
-            Low,
-            Normal,
             High,
         }
 

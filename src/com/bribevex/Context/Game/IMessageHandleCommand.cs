@@ -1,10 +1,10 @@
 namespace com.bribevex.Context.Game
 {
     /// <summary>
-    /// A command run for a server message; the message is injected as MessageContent.
+    /// Marks a command run for a server message; each one has the message injected as its
+    /// MessageContent.
     /// </summary>
     public interface IMessageHandleCommand
     {
-        object MessageContent { get; set; }
     }
 }

@@ -10,7 +10,6 @@ namespace com.bribevex.Context.UI
     {
         public class CommandParam
         {
-            public MessageBoxDictType DictType;
             public Action ConfirmAction;
             public string Title;
             public string Content;
@@ -27,10 +26,10 @@ namespace com.bribevex.Context.UI
             {
             }
 
+            // The caller reads the texts from the dictType row of Table/MessageBox itself.
             public CommandParam(MessageBoxDictType dictType, Action confirmMethod = null, string title = null, string content = null,
                 string warningContent = null, string confirmText = null, string cancelText = null, bool showCancelCountDown = false)
             {
-                DictType = dictType;
                 ConfirmAction = confirmMethod;
                 Title = title;
                 Content = content;

@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.SDK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,12 +21,7 @@ namespace com.bribevex.Context.UI
             background.SetActive(IsShow);
             if (IsShow && TypeUtils.IsEnumDefined(SpriteId))
             {
-                Image image = background.GetComponent<Image>();
-                if (null == image)
-                {
-                    image = background.AddComponent<Image>();
-                }
-                RSpriteLoader.SetSprite(image, SpriteId);
+                RSpriteLoader.SetSprite(background.TouchComponent<Image>(), SpriteId);
             }
         }
     }

@@ -18,12 +18,7 @@ namespace com.bribevex.Context.UI
         public override void Execute()
         {
             GameObject prompt = UIModel.GetLayerObject(SortingLayerType.End, "Prompt");
-            Text text = prompt.GetComponent<Text>();
-            if (null == text)
-            {
-                text = prompt.AddComponent<Text>();
-            }
-            text.text = Content;
+            prompt.TouchComponent<Text>().text = Content;
             prompt.SetActive(true);
             ManagerMediator.TaskQueueManager.StopGroup(TaskGroup);
             ManagerMediator.TaskQueueManager.DelayAction(() => prompt.SetActive(false), ShowTime, TaskGroup);

@@ -133,12 +133,7 @@ namespace com.bribevex.Context.UI
                 child = new GameObject(name).transform;
                 child.SetParent(Root.transform, false);
             }
-            T component = child.GetComponent<T>();
-            if (null == component)
-            {
-                component = child.gameObject.AddComponent<T>();
-            }
-            return component;
+            return child.gameObject.TouchComponent<T>();
         }
 
         public bool IsUIActive(UIDefine.Name uiName)

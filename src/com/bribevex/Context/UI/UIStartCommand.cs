@@ -1,5 +1,3 @@
-using com.bribevex.Common;
-
 namespace com.bribevex.Context.UI
 {
     /// <summary>

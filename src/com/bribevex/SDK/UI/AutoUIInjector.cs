@@ -74,20 +74,16 @@ namespace com.bribevex.SDK.UI
                 element.Owner = owner;
                 return element;
             }
-            Component component = node.GetComponent(type);
             if (typeof(EventTriggerListener) == type)
             {
-                EventTriggerListener listener = (EventTriggerListener)component;
-                if (null == listener)
-                {
-                    listener = node.gameObject.AddComponent<EventTriggerListener>();
-                }
+                EventTriggerListener listener = node.gameObject.TouchComponent<EventTriggerListener>();
                 if (null != owner)
                 {
                     listener.OnClickDelegate = owner.OnClick;
                 }
                 return listener;
             }
+            Component component = node.GetComponent(type);
             if (null == component)
             {
                 LogManager.LogError("AutoUIInject: no ", type.Name, " on ", path ?? root.name);

@@ -1,3 +1,4 @@
+using com.bribevex.Common;
 using UnityEngine.UI;
 
 namespace com.bribevex.Context.Game.GuangBo
@@ -10,12 +11,7 @@ namespace com.bribevex.Context.Game.GuangBo
 
         public override void Execute()
         {
-            Text text = UIModel.GuangBoColumn.GetComponent<Text>();
-            if (null == text)
-            {
-                text = UIModel.GuangBoColumn.AddComponent<Text>();
-            }
-            text.text = Content;
+            UIModel.GuangBoColumn.TouchComponent<Text>().text = Content;
             UIModel.GuangBoColumn.SetActive(true);
         }
     }

@@ -254,6 +254,7 @@ namespace com.bribevex.Context.Game.RedPacket
 		{
 			string userId = PlayerPrefs.GetString("PlayerId", "");
 
+#if UNITY_ANDROID
 			if (_num < 0)
 			{
 				PlayerMoney = PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0);
@@ -263,6 +264,7 @@ namespace com.bribevex.Context.Game.RedPacket
 				PlayerMoney = _num;
 				PlayerPrefs.SetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", _num);
             }
+#endif
             //大于等于配置的值就有红点
 			if (PlayerMoney * 100 >= ManagerMediator.ConfigManager.GameConstantsConfig.ACT_RED_PACKET_CASH_MONEY_MAX)
 			{

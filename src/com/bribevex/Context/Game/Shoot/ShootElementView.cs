@@ -13,14 +13,9 @@ namespace com.bribevex.Context.Game.Shoot
         [AutoUIInject("Text")]
         public Text NumText;
 
-        public int Num { get; private set; }
-        public bool IsSource { get; private set; }
-
         public void Init(ShootMainUIView view, int num, bool isSource)
         {
             Owner = view;
-            Num = num;
-            IsSource = isSource;
             NumText.text = num.ToString();
         }
 

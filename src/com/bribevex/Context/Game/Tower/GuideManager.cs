@@ -16,7 +16,7 @@ namespace com.bribevex.Context.Game.Tower
 
         private readonly List<GuideStep> guideSteps = new List<GuideStep>();
 
-        // Steps hold live objects and callbacks, so the screens that own them add them.
+        // Steps hold live objects and callbacks, so their owners add them; no screen here adds one yet.
         public void AddGuideStep(GuideStep guideStep)
         {
             guideSteps.RemoveAll(s => s.groupIndex == guideStep.groupIndex && s.step == guideStep.step);

@@ -9,18 +9,17 @@ namespace com.bribevex.Context.Game.Tower
     {
         public int groupIndex;
         public int step;
-        public int type;
         public string tip;
         public Transform obj;
         public Vector2 offset;
         public Vector3 uiOffset;
         public Action callBack;
 
+        // Nothing here reads the step's type.
         public GuideStep(int groupIndex, int step, int type)
         {
             this.groupIndex = groupIndex;
             this.step = step;
-            this.type = type;
         }
     }
 }
