@@ -32,8 +32,9 @@ namespace com.bribevex.Context.Game.Tower
         {
             View.OnClickSignal.AddListener(OnClick);
             Singleton<RedPacketSignalManager>.Instance.ViewSignalManager.RedPacketMainUIRefreshSignal.AddListener(View.RefreshRedPacket);
-            // The red-packet button is wired once.
+            // The red-packet button is wired once, then drawn with what the red-packet SDK said before the screen opened.
             View.RedPacketInit();
+            Singleton<RedPacketModel>.Instance.RefreshState();
             //领取红包
             SignalManager.ViewSignalManager.TowerMainRedPacketMoneySignal.AddListener(View.SetRedPacketMoney);
             SignalManager.ViewSignalManager.ShowActivityTipSignal.AddListener(View.ShowActivityTip);
