@@ -6,17 +6,23 @@ using UnityEngine;
 /// </summary>
 public class CheckPointScript : MonoBehaviour {
 	public  bool isInCheck;
+	// The ball last reported inside; a destroyed ball sends no OnTriggerExit.
+	private Collider ball;
 	// Use this for initialization
 	void Start () {
 	}
 	
 	// Update is called once per frame
 	void Update () {
+		if (!ball) {
+			isInCheck = false;
+		}
 	}
 	private void OnTriggerEnter(Collider other)
     {
 		if (other.tag == "Ball") {
 			isInCheck = true;
+			ball = other;
 		}
 	}
 	private void OnTriggerExit(Collider other)
@@ -29,6 +35,7 @@ public class CheckPointScript : MonoBehaviour {
     {
 		if (other.tag == "Ball") {
 			isInCheck = true;
+			ball = other;
 		}
 	}
 }

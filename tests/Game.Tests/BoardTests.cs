@@ -144,13 +144,17 @@ namespace Game.Tests
         {
             FreshBoard();
             int missions = GameDefManager.INSTANCE.GetAllMissionDefList().Count;
+            // No key shown and none held: the first goal brings the key, each later one collects it.
+            Game.dispatcher.Dispatch("Menu_ShowKeyBoxIcon", false);
+            Model.SetKeyBoxKeyNum(0);
             for (int mission = 1; mission <= missions; mission++)
             {
-                int grade = Singleton<TowerModel>.Instance.playerInfo.intData.grade, keyLevels = Model.GetKeyBoxLevelNumCount();
+                int grade = Singleton<TowerModel>.Instance.playerInfo.intData.grade;
                 int next = mission % missions + 1;
                 MergeInto(Place(GameDefManager.INSTANCE.GetMissionDef(mission).GoalBallId - 1, 0.6f));
                 Assert.Equal(next, Model.GetMission());
-                Assert.Equal(keyLevels + 1, Model.GetKeyBoxLevelNumCount());
+                // One level counted since the last key (or the restart).
+                Assert.Equal(1, Model.GetKeyBoxLevelNumCount());
                 // The server hears of each new mission; the wrap to the first clears score and exp.
                 Assert.True(Booted.Until(() => Singleton<TowerModel>.Instance.playerInfo.intData.grade == grade + (next == 1 ? 0 : 1)));
                 Assert.Equal(next == 1 ? 0 : 1, System.Math.Sign(Model.GetScore()));
@@ -160,6 +164,11 @@ namespace Game.Tests
                 Assert.Same(GameObject.FindGameObjectWithTag("CanvasGame").transform.Find("GameSpart"), Aimed.transform.parent.parent);
                 Assert.Null(GameObject.FindGameObjectWithTag("CanvasGameOld"));
                 Assert.Equal("第" + next + "关", Text("ContextView/CanvasBg/Mission/Text"));
+                Assert.True(Commands.Find(Menu + "ScreenAdaption_Menu_Down/KeyBoxKey").activeSelf);
+                Assert.Equal(mission - 1, Model.GetKeyBoxKeyNum());
+                // The board is saved as it is after the clearance.
+                Assert.False(Model.GetIsDroping());
+                Assert.Equal(Balls.Count(b => b.isFire), Model.GetCurBallsInfo().Split(';').Length - 1);
             }
             CloseScreens();
         }
@@ -176,39 +185,40 @@ namespace Game.Tests
             Assert.True(IsOpen(UIDefine.Name.ReStart));
         }
 
+        // A ball lands on the resting one and the game goes on.
+        static void PlaysOn(Ball resting)
+        {
+            EngineLoop.Collide(Drop(0).gameObject, resting.gameObject);
+            Booted.Do("wait 0.2");
+            Assert.False(IsOpen(UIDefine.Name.ReStart));
+        }
+
         [Fact]
         public void FullCheckPointsOpenReStartWhereContinueRemovesSmallBallsAndRestartClears()
         {
-            try
-            {
-                FreshBoard();
-                Ball big = Place(GameDefManager.INSTANCE.GetMissionDef(1).GetMaxCreatBall() + 1, 1.5f);
-                FillCheckPoints(big);
-                // Continue (after a video): the fired balls of start powers go, the bigger one stays.
-                Booted.Do("click UIRoot/ReStart/ReStart/ContinueBtn");
-                Assert.True(Booted.Until(() => !IsOpen(UIDefine.Name.ReStart)));
-                Booted.Do("wait 1");
-                Assert.Equal(new[] { big }, Balls.Where(b => b.isFire));
+            FreshBoard();
+            int start = GameDefManager.INSTANCE.GetMissionDef(1).GetMaxCreatBall();
+            Ball big = Place(start + 1, 1.5f);
+            FillCheckPoints(Place(start, 0.6f));
+            // Continue (after a video): the fired balls of start powers go, the bigger one stays,
+            // and the check points they filled are free again.
+            Booted.Do("click UIRoot/ReStart/ReStart/ContinueBtn");
+            Assert.True(Booted.Until(() => !IsOpen(UIDefine.Name.ReStart)));
+            Booted.Do("wait 1");
+            Assert.Equal(new[] { big }, Balls.Where(b => b.isFire));
+            PlaysOn(big);
 
-                // Restart: the board, its save and the score are cleared, the best is kept.
-                int best = Model.GetHighestScore();
-                FillCheckPoints(big);
-                Booted.Do("click UIRoot/ReStart/ReStart/CloseBtn");
-                Assert.Equal(0, Model.GetScore());
-                Assert.Equal(best, Model.GetHighestScore());
-                Assert.Equal("", Model.GetCurBallsInfo());
-                Booted.Do("wait 0.1");
-                Assert.False(Aimed.isFire);
-                Assert.Single(Balls);
-            }
-            finally
-            {
-                // Nothing reports the balls leaving the check points.
-                foreach (CheckPointScript point in Commands.Find("ContextView/CheckLayer").GetComponentsInChildren<CheckPointScript>())
-                {
-                    point.isInCheck = false;
-                }
-            }
+            // Restart: the board, its save and the score are cleared, the best is kept.
+            int best = Model.GetHighestScore();
+            FillCheckPoints(big);
+            Booted.Do("click UIRoot/ReStart/ReStart/CloseBtn");
+            Assert.Equal(0, Model.GetScore());
+            Assert.Equal(best, Model.GetHighestScore());
+            Assert.Equal("", Model.GetCurBallsInfo());
+            Booted.Do("wait 0.1");
+            Assert.False(Aimed.isFire);
+            Assert.Single(Balls);
+            PlaysOn(Place(start + 1, 1.5f));
         }
 
         [Fact]
