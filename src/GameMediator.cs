@@ -1060,6 +1060,7 @@ public class GameMediator : EventMediator
         isCanSaveBallsPos = true;
         isPlayClearance = false;
         CreatBall();
+        SaveCurBalls();
         CheckIsShowKeyBoxIcon();
     }
 
@@ -1360,6 +1361,10 @@ public class GameMediator : EventMediator
 
     void CheckIsShowKeyBoxIcon()
     {
+        // The key shows while the levels cleared since the last key lie within options 1071 to 1072.
+        int levels = model.GetKeyBoxLevelNumCount("");
+        GameOptions options = GameDefManager.INSTANCE.GameOptions;
+        dispatcher.Dispatch("Menu_ShowKeyBoxIcon", levels >= options.ShowKeyLevelMix && levels <= options.ShowKeyLevelMax);
     }
 
     public void ClearAllBall()
