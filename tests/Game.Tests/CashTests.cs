@@ -43,6 +43,16 @@ namespace Game.Tests
             Assert.True(IsOpen(N.TiXianDes));
             Click("UIRoot/TiXianDes/TiXianDes/Bg/CloseBtn");
             Click(Cash + "CloseBtn");
+
+            // Opened again after another red coin, it shows the balance held.
+            Click(Act + "RecRedBtn");
+            Click(Red + "RecBtn");
+            Click(Reward + "RecBtn");
+            Assert.NotEqual(coins - 3000, Coins);
+            Click(Main + "MoneyNum");
+            Opened(N.TiXian);
+            Assert.Equal(Coins.ToString(), Text(Cash + "TopCon/RedCoin/Num"));
+            Click(Cash + "CloseBtn");
         }
     }
 }

@@ -19,8 +19,8 @@ namespace com.bribevex.Context.Game.Tower
     public class TiXianUIView : TowerBaseUIView
     {
         /// <summary>
-        /// Starts at 0, so the first Tab1BtnEvent or Tab2BtnEvent call is never skipped by its
-        /// same-tab guard.
+        /// 0 at start and after OnHide, so the first Tab1BtnEvent or Tab2BtnEvent call of each
+        /// opening is never skipped by its same-tab guard.
         /// </summary>
         private int tabType;
         [AutoUIInject("Bg/CloseBtn")] public EventTriggerListener CloseBtn;
@@ -459,6 +459,7 @@ namespace com.bribevex.Context.Game.Tower
             base.OnHide();
             // Resetting this to 0 means no tab is recorded while the screen is closed.
             this.Model.curTiXianTabType = 0;
+            tabType = 0;
             this.Model.isShowRedCoinView = true;
         }
     }
