@@ -232,18 +232,23 @@ namespace Game.Tests
             int gold = Gold;
             TableTemplateTurntable prize = Spin(data);
             Assert.NotEqual(2, prize.itemId);
-            Assert.Equal(gold + (prize.itemId == 1 ? prize.count * M.ctx : 0), Gold);
+            Assert.Equal(gold + prize.count * M.ctx, Gold);
             Assert.Equal("今日剩余" + (10 - data.dailyCount) + "次", Text(Wheel + "BottomPanel/TipText"));
             Click("UIRoot/ClaimItem/ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/HasClaimedBtn");
 
-            // Every third spin, while the red-packet server holds one, lands on a red packet.
+            // Every third spin, while the red-packet server holds one, lands on a red packet; its popup
+            // (opened anew, then shown again) tells the balance after it.
             RedPacketModel packets = Singleton<RedPacketModel>.Instance;
-            Assert.True(Booted.Until(() => packets.IsHaveRedCash, 20));
-            data.totalCount = 3;
-            float money = packets.PlayerMoney;
-            Assert.Equal(2, Spin(data).itemId);
-            Assert.True(packets.PlayerMoney > money);
-            Click("UIRoot/RedPacketMain/RedPacketMain/Panel/OpenedPanel/CloseBtn");
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(Booted.Until(() => packets.IsHaveRedCash, 20));
+                data.totalCount = 3;
+                float money = packets.PlayerMoney;
+                Assert.Equal(2, Spin(data).itemId);
+                Assert.True(packets.PlayerMoney > money);
+                Assert.Equal("余额：" + packets.PlayerMoney + "元", Text("UIRoot/RedPacketMain/RedPacketMain/Panel/OpenedPanel/MoneyNum"));
+                Click("UIRoot/RedPacketMain/RedPacketMain/Panel/OpenedPanel/CloseBtn");
+            }
 
             int spins = data.dailyCount;
             data.dailyCount = 10;

@@ -364,8 +364,8 @@ namespace com.bribevex.Context.Game.Tower
                     Singleton<ActivityModel>.Instance.OpenRedPacketType = OpenRedPacketType.Other;
                     // redpacketNum in hundredths is turned into money, then reset to 0 so it is
                     // not paid twice.
-                    Singleton<RedPacketModel>.Instance.OpenRedPacketUIView(OpenRedPacketPanelType.HaveOpenPanel, baseData.redpacketNum / 100f);
                     Singleton<RedPacketModel>.Instance.SetPlayerMoney(baseData.redpacketNum / 100f + Singleton<ActivityModel>.Instance.gameDetailData.RedpacketMoney);
+                    Singleton<RedPacketModel>.Instance.OpenRedPacketUIView(OpenRedPacketPanelType.HaveOpenPanel, baseData.redpacketNum / 100f);
                     baseData.isTurntableRedpacket = false;
                     baseData.redpacketNum = 0;
                     break;
