@@ -60,13 +60,15 @@ namespace Game.Tests
             Assert.Equal(count(), Text(Icons + "PhoneChip/numTxt"));
             Click(Icons + "PhoneChip");
 
-            // Today's sign-in by video marks the first day taken.
+            // Today's sign-in by video marks the first day taken and credits its coins.
             Assert.False(SignedToday);
-            int videos = Videos;
+            int videos = Videos, coins = global::Model.instance.baseInfo.Coin;
+            Assert.Equal("金币x100", Text(Chip + "DailySign/Matters/Matter0/Name/Value"));
             Click(Chip + "DailySign/QianDao");
             Assert.True(Booted.Until(() => Server.phoneSignDay == 1, 5f));
             Assert.Equal(videos + 1, Videos);
             Assert.Equal("已领取", Text(Chip + "DailySign/Matters/Matter0/Name/Value"));
+            Assert.Equal(coins + 100, global::Model.instance.baseInfo.Coin);
             Assert.False(Find(Chip + "DailySign/QianDao").activeSelf);
             Assert.Equal(count(), Text(Icons + "PhoneChip/numTxt"));
 

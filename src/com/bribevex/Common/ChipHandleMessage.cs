@@ -1,4 +1,5 @@
 using com.bribevex.Context.Game.Activity;
+using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
@@ -31,10 +32,11 @@ namespace com.bribevex.Common
             data.phoneSignMs = gc.phoneSignMs;
         }
 
-        // The slot of the day just signed (0-based) is redrawn.
+        // The day just signed credits its gold, and its slot (0-based) is redrawn.
         public static void HandleMessage(GCPhoneSign gc)
         {
             HandleMessage((GCPhoneInit)gc);
+            Singleton<TowerSignalManager>.Instance.ViewSignalManager.ChangeCoinSignal.Dispatch(ManagerMediator.DataManager.GetTableData<TableTemplatePhoneSign>(gc.phoneSignDay).Gold);
             Singleton<ActivitySignalManager>.Instance.ViewSignalManager.RefreshChipDailySignSignal.Dispatch(gc.phoneSignDay - 1);
         }
 

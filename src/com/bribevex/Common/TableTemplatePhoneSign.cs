@@ -7,6 +7,7 @@ namespace com.bribevex.Common
     {
         public string Icon;
         public string Desc;
+        public int Gold;
 
         public TableTemplatePhoneSign(int lineIndex) : base(lineIndex) { }
 
@@ -15,6 +16,7 @@ namespace com.bribevex.Common
             base.MapData(s);
             s.Parse(LineIndex, ref Icon);
             s.Parse(LineIndex, ref Desc);
+            s.Parse(LineIndex, ref Gold);
         }
     }
 }
