@@ -150,6 +150,7 @@ namespace Game.Tests
             Click(Tx + "InfoCon/SureBtn");
             Assert.True(Booted.Until(() => Find(Tx + "GetSuccCon").activeSelf));
             Assert.StartsWith("W", Text(Tx + "GetSuccCon/CenterBg/YourOderNumText"));
+            Assert.Equal("账号：pay@example.com", Text(Tx + "GetSuccCon/CenterBg/SmallNumNumText"));
             Assert.Equal(Math.Round(balance - 0.3, 2), M.myEat.wallet.balance);
 
             Click(Tx + "TriangleNumCon/TriangleHistory");
