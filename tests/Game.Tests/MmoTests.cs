@@ -72,6 +72,12 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EnvReadsTheLotterySettingFromTheShippedAppMulti()
+        {
+            Assert.Equal("True", Mmo.Env.Get("red-lottery.enabled"));
+        }
+
+        [Fact]
         public void GmCommandsTypedInTheDebugLogRunAndFailuresAreReportedNotRaised()
         {
             var commands = new StandardMethodTargetRegistrar();
