@@ -88,6 +88,7 @@ namespace GameServerStandIn
                 _ball2kUsers[u.UserId] = u;
             }
             u.Token = Guid.NewGuid().ToString("N");
+            u.NewUserOptOffered = !u.NewUserOptUsed;
             return new { accessToken = u.Token, userId = u.UserId };
         }
 
@@ -147,8 +148,8 @@ namespace GameServerStandIn
                     {
                         return Refuse(ErrInvalid, "providerUserId missing");
                     }
-                    u.Connections.RemoveAll(c => (string)c["providerUserId"] == Str(data, "providerUserId"));
-                    u.Connections.Add(new Dictionary<string, object>
+                    u.Connections.RemoveAll(c => c["providerUserId"] == Str(data, "providerUserId"));
+                    u.Connections.Add(new Dictionary<string, string>
                     {
                         { "providerId", Str(data, "providerId") }, { "providerUserId", Str(data, "providerUserId") },
                         { "displayName", Str(data, "nickname") }, { "imageUrl", Str(data, "imageUrl") },
@@ -215,6 +216,8 @@ namespace GameServerStandIn
             return new { withdrawalOrder = order, wallet = Wallet(u) };
         }
 
+        // The new-user option is offered from a sign-in while it is unused; the list stays the same
+        // until the next sign-in, as the client restyles its option items by index (BoxTxUIView.InitValue).
         private object Wallet(Ball2kUser u)
         {
             var opts = WithdrawalOpts.Where(o => o[1] == 0 || !u.NewUserOptUsed).ToList();
@@ -225,7 +228,7 @@ namespace GameServerStandIn
                 withdrawalRecordFlag = u.Orders.Count > 0 ? 1 : 0,
                 minWithdrawalAmount = opts.Min(o => o[0]),
                 moreXWithdrawalAmount = Math.Round(next - u.Balance, 2),
-                withdrawalOpts = WithdrawalOpts.Select(o => new { amount = o[0], type = (int)o[1] }),
+                withdrawalOpts = WithdrawalOpts.Where(o => o[1] == 0 || u.NewUserOptOffered).Select(o => new { amount = o[0], type = (int)o[1] }),
             };
         }
 

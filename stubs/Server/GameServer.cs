@@ -1,8 +1,10 @@
 // Stands in for the game's server (DESIGN section 5): a small HTTP server on 127.0.0.1 that keeps
-// each player's state in memory and answers every request the client sends, computed from the
-// request and that state: platform.htm / junior.htm / commonTool.htm actions (errorCode 0 or a
-// row of the game's wrong-text table), the red-packet SDK's redPack.htm actions, and the Ball2k
-// [{type,data}] envelopes on api/messages (system_error where a request is refused).
+// each player's state (in server-state.json under GAME_DATA_DIR, read back on start) and answers
+// every request the client sends, computed from the request and that state: platform.htm /
+// junior.htm / commonTool.htm actions (errorCode 0 or a row of the game's wrong-text table), the
+// red-packet SDK's redPack.htm actions, the Ball2k [{type,data}] envelopes on api/messages
+// (system_error where a request is refused), and a blank image for the avatar/<id>.png addresses
+// it hands out.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +26,10 @@ namespace GameServerStandIn
         private readonly Random _random = new Random();
         private HttpListener _listener;
 
+        // A blank 132x132 PNG, the size of the head icon TowerMain cuts from it.
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAIQAAACECAYAAABRRIOnAAAAW0lEQVR42u3BAQ0AAADCoPdPbQ43oAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAADgwwAQ0wABLTQkrAAAAABJRU5ErkJggg==");
+
         public int Port { get; private set; }
 
         // The port of the GAME_SERVER_URL setting (the address the game is given), else 8765.
@@ -37,6 +43,7 @@ namespace GameServerStandIn
         public void Start(int port)
         {
             Port = port;
+            Load();
             _listener = new HttpListener();
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             _listener.Start();
@@ -77,6 +84,7 @@ namespace GameServerStandIn
         {
             int status = 200;
             string reply;
+            byte[] bytes = null;
             try
             {
                 string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
@@ -98,9 +106,20 @@ namespace GameServerStandIn
                             Log(action + " " + body + " -> " + reply);
                             break;
                         default:
+                            if (ctx.Request.Url.AbsolutePath == "/avatar/" + page && page.EndsWith(".png"))
+                            {
+                                reply = "";
+                                bytes = BlankPng;
+                                Log("avatar " + page);
+                                break;
+                            }
                             status = 404;
                             reply = "";
                             break;
+                    }
+                    if (status == 200 && bytes == null)
+                    {
+                        Save();
                     }
                 }
             }
@@ -110,9 +129,9 @@ namespace GameServerStandIn
                 reply = e.Message;
                 Log("error: " + e);
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(reply);
             ctx.Response.StatusCode = status;
-            ctx.Response.ContentType = "application/json; charset=utf-8";
+            ctx.Response.ContentType = bytes != null ? "image/png" : "application/json; charset=utf-8";
+            bytes = bytes ?? Encoding.UTF8.GetBytes(reply);
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
@@ -131,6 +150,66 @@ namespace GameServerStandIn
                 default:
                     return RedPack(action, req);
             }
+        }
+
+        // ---- the state file
+        // Everything the server keeps, and the time it was saved.
+        private class State
+        {
+            public Dictionary<string, Player> Players = new Dictionary<string, Player>();
+            public Dictionary<string, RedPackUser> RedPackUsers = new Dictionary<string, RedPackUser>();
+            public Dictionary<long, Ball2kUser> Ball2kUsers = new Dictionary<long, Ball2kUser>();
+            public int RecordSeq;
+            public DateTime Time;
+        }
+
+        private static string StatePath()
+        {
+            string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+            return Path.Combine(string.IsNullOrEmpty(dir) ? Path.Combine(Directory.GetCurrentDirectory(), "run-data") : dir, "server-state.json");
+        }
+
+        // Reads the state file back (none: no players yet). The server's time never runs back: when
+        // the file was saved later than the clock says, the clock goes on from there.
+        private void Load()
+        {
+            string path = StatePath();
+            State state = File.Exists(path) ? JsonSerializer.Deserialize<State>(File.ReadAllText(path), JsonOptions) : new State();
+            lock (_lock)
+            {
+                _players.Clear();
+                _redPackUsers.Clear();
+                _ball2kUsers.Clear();
+                foreach (var p in state.Players)
+                {
+                    _players.Add(p.Key, p.Value);
+                }
+                foreach (var u in state.RedPackUsers)
+                {
+                    _redPackUsers.Add(u.Key, u.Value);
+                }
+                foreach (var u in state.Ball2kUsers)
+                {
+                    _ball2kUsers.Add(u.Key, u.Value);
+                }
+                _recordSeq = state.RecordSeq;
+            }
+            TimeSpan behind = state.Time - Clock();
+            if (behind > TimeSpan.Zero)
+            {
+                Func<DateTime> clock = Clock;
+                Clock = () => clock() + behind;
+            }
+            Log("state: " + _players.Count + " players, " + _ball2kUsers.Count + " Ball2k users from " + path);
+        }
+
+        private void Save()
+        {
+            string path = StatePath();
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var state = new State { Players = _players, RedPackUsers = _redPackUsers, Ball2kUsers = _ball2kUsers, RecordSeq = _recordSeq, Time = Clock() };
+            File.WriteAllText(path + ".tmp", JsonSerializer.Serialize(state, JsonOptions));
+            File.Move(path + ".tmp", path, true);
         }
 
         // ---- helpers

@@ -1,5 +1,5 @@
-// Stands in for the game's server (DESIGN section 5): the state it keeps per player. Field names
-// that go over the wire are written as the client reads them.
+// Stands in for the game's server (DESIGN section 5): the state it keeps per player (saved to its
+// state file). Field names that go over the wire are written as the client reads them.
 using System;
 using System.Collections.Generic;
 
@@ -80,12 +80,12 @@ namespace GameServerStandIn
         public string ProviderUserId;
         public string Token;
         public double Balance;
-        public bool NewUserOptUsed;
+        public bool NewUserOptUsed, NewUserOptOffered;
         public Dictionary<string, double> Gifts = new Dictionary<string, double>();
         public int GiftsToday;
         public string Day = "";
         public List<Dictionary<string, object>> Orders = new List<Dictionary<string, object>>();
-        public List<Dictionary<string, object>> Connections = new List<Dictionary<string, object>>();
+        public List<Dictionary<string, string>> Connections = new List<Dictionary<string, string>>();
         public int Tickets = 3, TotalAttacks;
         public DateTime TicketReady;
         public List<ArenaRecord> Targets = new List<ArenaRecord>();

@@ -2,9 +2,11 @@ using System.Linq;
 using com.bribevex;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
+using com.bribevex.Context.Game.Scene;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
+using GameServerStandIn;
 using Host;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -73,6 +75,7 @@ namespace Game.Tests
             Click(Main + "SettingBtn");
 
             var view = (TowerMainUIView)View(N.TowerMain);
+            Assert.True(Booted.Until(() => view.HeadIcon.sprite != null && view.HeadIcon.sprite.rect.width == 132));
             Assert.Equal(Coins.ToString(), Text(Main + "MoneyNum/Value"));
             Assert.Equal((float)(M.GetCurExp() / global::Model.instance.curLevelMaxExp), view.ExpBarValue.fillAmount);
             // Shown again with a sign-in to do, the sign-in screen comes up by itself.
@@ -142,6 +145,47 @@ namespace Game.Tests
             Assert.True(Booted.Until(() => Text("UIRoot/Prompt") == "今日次数已用完"));
             Assert.Equal(day, M.playerInfo.intData.redPackCoinSignDays);
             Click("UIRoot/SevenDaySign/SevenDaySign/Bg/Content/CloseBtn");
+        }
+
+        [Fact]
+        public void ServerKeepsThePlayerOverARestartAndTheNextDaySignPaysTheNextDay()
+        {
+            Start();
+            const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
+            int day = M.playerInfo.intData.redPackCoinSignDays + 1, port = Scene.Server.Port;
+            long coins = Coins;
+            System.Func<System.DateTime> clock = GameServer.Clock;
+            // The game logs in again, as at a new launch, once the server is back and on the next day.
+            System.Action login = () =>
+            {
+                UIView main = View(N.TowerMain);
+                MessageManager.Instance.SendLoginMsg();
+                Assert.True(Booted.Until(() => IsOpen(N.TowerMain) && View(N.TowerMain) != main
+                    && View(N.TowerMain).GetComponents<TowerMainUIMediator>().Length > 0 && !Singleton<SceneModel>.Instance.IsChangeScene));
+            };
+            try
+            {
+                Scene.Server.Stop();
+                Scene.Server.Start(port);
+                GameServer.Clock = () => clock().AddDays(1);
+                login();
+                Assert.Equal(coins, Coins);
+                Assert.Equal(day - 1, M.playerInfo.intData.redPackCoinSignDays);
+                Click(Act + "SignBtn");
+                Click(Sign + "SignBtn");
+                Opened(N.GetCoinReward);
+                Assert.Equal(day, M.playerInfo.intData.redPackCoinSignDays);
+                Assert.Equal(coins + M.playerInfo.intListData.redPackCoinSignReward[day - 1], Coins);
+                Click(Reward + "RecBtn");
+                Click("UIRoot/SevenDaySign/SevenDaySign/Bg/Content/CloseBtn");
+            }
+            finally
+            {
+                GameServer.Clock = clock;
+                login();
+                Booted.Do("wait 0.1");
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(N.SevenDaySign);
+            }
         }
 
         [Fact]
