@@ -1,5 +1,8 @@
-// The host's typed commands: click PATH, press X Y, release, collide PATH PATH, wait SECONDS, show [PATH], quit.
+// The host's typed commands: click PATH, press X Y, release, collide PATH PATH, type PATH TEXT, wait SECONDS,
+// show [PATH], quit. A path may hold spaces (in collide and type, write it in double quotes) and may name the
+// N-th of objects with the same name as NAME#N (show prints repeated names so).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -14,20 +17,23 @@ namespace Host
         // Runs one line; returns what it prints, or null for quit.
         public static string Run(string line)
         {
-            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#"))
+            line = line.Trim();
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space), rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+            if (command.Length == 0 || command.StartsWith("#"))
             {
                 return "";
             }
-            switch (words[0])
+            string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            switch (command)
             {
                 case "quit":
                     return null;
                 case "wait":
-                    EngineLoop.Run(Number(words, 1));
+                    EngineLoop.Run(Number(words, 0));
                     return "";
                 case "press":
-                    EngineLoop.Mouse(new Vector3(Number(words, 1), Number(words, 2), 0), true);
+                    EngineLoop.Mouse(new Vector3(Number(words, 0), Number(words, 1), 0), true);
                     EngineLoop.Step();
                     return "";
                 case "release":
@@ -35,20 +41,15 @@ namespace Host
                     EngineLoop.Step();
                     return "";
                 case "click":
-                    return Click(words.Length > 1 ? words[1] : "");
+                    return Click(Unquote(rest));
                 case "collide":
-                    GameObject a = Find(words.Length > 1 ? words[1] : ""), b = Find(words.Length > 2 ? words[2] : "");
-                    if (a == null || b == null)
-                    {
-                        return "no such object\n";
-                    }
-                    EngineLoop.Collide(a, b);
-                    EngineLoop.Step();
-                    return "";
+                    return Collide(rest);
+                case "type":
+                    return Type(rest);
                 case "show":
-                    return Show(words.Length > 1 ? words[1] : null);
+                    return Show(rest.Length > 0 ? Unquote(rest) : null);
                 default:
-                    return "unknown command: " + words[0] + "\n";
+                    return "unknown command: " + command + "\n";
             }
         }
 
@@ -57,36 +58,55 @@ namespace Host
             return words.Length > index ? float.Parse(words[index], CultureInfo.InvariantCulture) : 0f;
         }
 
-        // A path from a root object: "CanvasUI/Menu/StartBtn". Where names repeat, the first path that
-        // leads to an active object wins; else the engine's own Find (which makes missing placeholder content).
-        public static GameObject Find(string path)
+        static string Unquote(string text)
         {
-            string[] parts = path.Split(new[] { '/' }, 2);
-            GameObject root = UnityEngine.Object.FindObjectsOfType<Transform>()
-                .Where(t => t.parent == null && t.name == parts[0]).Select(t => t.gameObject).FirstOrDefault();
-            if (root == null || parts.Length == 1)
-            {
-                return root;
-            }
-            Transform child = Walk(root.transform, parts[1].Split('/'), 0) ?? root.transform.Find(parts[1]);
-            return child == null ? null : child.gameObject;
+            return text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"' ? text.Substring(1, text.Length - 2) : text;
         }
 
-        static Transform Walk(Transform node, string[] names, int index)
+        // The first path of the text (quoted, or up to the first space) and what follows it.
+        static string FirstPath(string text, out string rest)
         {
-            if (index == names.Length)
+            int end = text.StartsWith("\"") ? text.IndexOf('"', 1) : text.IndexOf(' ');
+            end = end < 0 ? text.Length : end + (text.StartsWith("\"") ? 1 : 0);
+            rest = text.Substring(end).Trim();
+            return Unquote(text.Substring(0, end));
+        }
+
+        // A path from a root object: "CanvasUI/Menu/StartBtn"; "NAME#N" is the N-th object of that name
+        // under its parent. Where a plain name repeats, the first path that leads to an active object wins.
+        // Null if no object is there (nothing is made).
+        public static GameObject Find(string path)
+        {
+            string[] names = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+            Transform[] roots = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).ToArray();
+            Transform found = Walk(roots, names, 0, true) ?? Walk(roots, names, 0, false);
+            return found == null ? null : found.gameObject;
+        }
+
+        static Transform Walk(IList<Transform> nodes, string[] names, int index, bool active)
+        {
+            foreach (Transform node in Named(nodes, names[index]))
             {
-                return node.gameObject.activeInHierarchy ? node : null;
-            }
-            foreach (Transform child in node)
-            {
-                Transform found = child.name == names[index] ? Walk(child, names, index + 1) : null;
+                Transform found = index == names.Length - 1
+                    ? (!active || node.gameObject.activeInHierarchy ? node : null)
+                    : Walk(node.Cast<Transform>().ToList(), names, index + 1, active);
                 if (found != null)
                 {
                     return found;
                 }
             }
             return null;
+        }
+
+        // The nodes a path part names: every one of the name, or the N-th of "name#N".
+        static IEnumerable<Transform> Named(IList<Transform> nodes, string part)
+        {
+            int hash = part.LastIndexOf('#'), n;
+            if (hash > 0 && int.TryParse(part.Substring(hash + 1), out n))
+            {
+                return nodes.Where(t => t.name == part.Substring(0, hash)).Skip(n - 1).Take(1);
+            }
+            return nodes.Where(t => t.name == part);
         }
 
         static string Click(string path)
@@ -111,7 +131,45 @@ namespace Host
             return "";
         }
 
-        // The stand-in for the screen: every active object under PATH (or every root) with its text.
+        // A physics contact between two different objects.
+        static string Collide(string text)
+        {
+            string rest, first = FirstPath(text, out rest), second = Unquote(rest);
+            GameObject a = Find(first), b = Find(second);
+            if (a == null || b == null)
+            {
+                return "no object " + (a == null ? first : second) + "\n";
+            }
+            if (a == b)
+            {
+                return "an object does not collide with itself\n";
+            }
+            if (a.GetComponents<Collider>().Length == 0 || b.GetComponents<Collider>().Length == 0)
+            {
+                return "no collider on " + (a.GetComponents<Collider>().Length == 0 ? first : second) + "\n";
+            }
+            EngineLoop.Collide(a, b);
+            EngineLoop.Step();
+            return "";
+        }
+
+        // Text typed into the input field at PATH, as the keyboard would.
+        static string Type(string text)
+        {
+            string typed, path = FirstPath(text, out typed);
+            GameObject target = Find(path);
+            InputField field = target == null || !target.activeInHierarchy ? null : target.GetComponent<InputField>();
+            if (field == null)
+            {
+                return "no active input field " + path + "\n";
+            }
+            field.text = typed;
+            EngineLoop.Step();
+            return "";
+        }
+
+        // The stand-in for the screen: every active object under PATH (or every root) with its text, or the
+        // textures its mesh shows (a ball's pattern and number).
         static string Show(string path)
         {
             var output = new StringBuilder();
@@ -138,13 +196,27 @@ namespace Host
             {
                 return;
             }
-            string path = prefix + node.name;
+            string path = prefix + Name(node);
             Text text = node.GetComponents<Text>().FirstOrDefault();
-            output.Append(path).Append(text != null && text.text.Length > 0 ? " \"" + text.text + "\"" : "").Append('\n');
+            MeshRenderer mesh = node.GetComponents<MeshRenderer>().FirstOrDefault();
+            string[] textures = mesh == null ? new string[0] : mesh.materials.Where(m => m != null && m.mainTexture != null).Select(m => m.mainTexture.name).ToArray();
+            output.Append(path).Append(text != null && text.text.Length > 0 ? " \"" + text.text + "\"" : "")
+                .Append(textures.Length > 0 ? " [" + string.Join(" ", textures) + "]" : "").Append('\n');
             foreach (Transform child in node)
             {
                 Print(child, path + "/", output);
             }
+        }
+
+        // The node's name, with #N where its parent has more than one of that name.
+        static string Name(Transform node)
+        {
+            if (node.parent == null)
+            {
+                return node.name;
+            }
+            Transform[] same = node.parent.Cast<Transform>().Where(t => t.name == node.name).ToArray();
+            return same.Length > 1 ? node.name + "#" + (Array.IndexOf(same, node) + 1) : node.name;
         }
     }
 }

@@ -2,6 +2,7 @@
 // commands, one a line, from a file named on the command line or from standard input.
 using System;
 using System.IO;
+using UnityEngine;
 
 namespace Host
 {
@@ -20,6 +21,11 @@ namespace Host
                     break;
                 }
                 Console.Write(output);
+                // The game quit (Application.Quit).
+                if (EngineLoop.QuitRequested)
+                {
+                    break;
+                }
             }
             Scene.Unload();
             return 0;

@@ -1,6 +1,8 @@
 // "The scene" that Unity would load: the root objects and the game's components on them, as placeholders
 // for the content the missing scene file holds. Components are named, so a part not in the build is left out.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using GameServerStandIn;
 using UnityEngine;
@@ -44,7 +46,47 @@ namespace Host
             new[] { "ContextView/CanvasUI/FullLevelNowCoinUI", null, "BoxFullLevelNowCoinUIView" },
             new[] { "ContextView/CanvasUI/TurnUI", null, "TurnUIView" },
             new[] { "ContextView/CanvasUI/LotteryView", null, "RedLottery.LotteryView" },
+            // The arena's tabs (targets, enemies), the add-ticket button's label and timer, the hands
+            // (in GuessingOptionType order) and the results (in GuessingResult order).
+            new[] { "ContextView/CanvasUI/ArenaView/_homeView/_tabBar/TargetTab", null, "UnityEngine.UI.Toggle" },
+            new[] { "ContextView/CanvasUI/ArenaView/_homeView/_tabBar/EnemyTab", null, "UnityEngine.UI.Toggle" },
+            new[] { "ContextView/CanvasUI/ArenaView/_homeView/_addTicketButton/Label", null, "UnityEngine.UI.Text" },
+            new[] { "ContextView/CanvasUI/ArenaView/_homeView/_addTicketButton/Timer", null, "UnityEngine.UI.Text" },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_bottomBar/Scissors", null, "UnityEngine.UI.Toggle" },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_bottomBar/Stone", null, "UnityEngine.UI.Toggle" },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_bottomBar/Paper", null, "UnityEngine.UI.Toggle" },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_battleResult/Draw", null, null },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_battleResult/Win", null, null },
+            new[] { "ContextView/CanvasUI/ArenaView/_guessingGameView/_battleResult/Loss", null, null },
             new[] { "ContextView/CanvasUI/ArenaView", null, "RedArena.ArenaView" },
+            // The menu's settings panel holds its buttons.
+            new[] { "ContextView/CanvasUI/Menu/settingUI/musicBtn", null, null },
+            new[] { "ContextView/CanvasUI/Menu/settingUI/shockBtn", null, null },
+            new[] { "ContextView/CanvasUI/Menu/settingUI/rStartBtn", null, null },
+        };
+
+        // Prefab (under Resources), child path, component: the activity icons of the main screen, the
+        // withdrawal tiles' and history rows' texts (the I18nedText message is the format itself).
+        static readonly string[][] PrefabParts =
+        {
+            new[] { "UI/TowerMain", "ActivityButtons/Turntable", "com.bribevex.Activity.Turntable" },
+            new[] { "UI/TowerMain", "ActivityButtons/PhoneChip", "com.bribevex.Common.PhoneChip" },
+            new[] { "UI/TowerMain", "ActivityButtons/ServerGift", "com.bribevex.Activity.ServerGift" },
+            new[] { "UI/TowerMain", "ActivityButtons/VideoRedPacket", "com.bribevex.Activity.VideoRedPacket" },
+            new[] { "UI/TowerMain", "ActivityButtons/LevelRedPacket", "com.bribevex.Activity.LevelRedPacket" },
+            new[] { "MyPrefabs/TriangleUI/TriangleItem", "TriangleLevelText", "I18nedText", "MessageCode", "{0}元" },
+            new[] { "MyPrefabs/TriangleUI/TriangleHistoryItem", "BgUp/OrderNumText", "I18nedText", "MessageCode", "订单号:{0}" },
+            new[] { "MyPrefabs/TriangleUI/TriangleHistoryItem", "BgDown/DateText", "I18nedText", "MessageCode", "{0}" },
+            new[] { "MyPrefabs/TriangleUI/TriangleHistoryItem", "BgDown/NowCoinNumText", "I18nedText", "MessageCode", "{0}元" },
+        };
+
+        // Parts of prefabs that their screens show on demand.
+        static readonly string[][] HiddenPrefabParts =
+        {
+            new[] { "UI/TowerMain", "Top/Setting" },
+            new[] { "UI/TiXian", "Bg/MoneyNotEnough" },
+            new[] { "UI/GetRedCoin", "Bg/CloseBtn" },
+            new[] { "UI/GetPaperCoin", "Bg/CloseBtn" },
         };
 
         // The stand-in game server, on the port of the GAME_SERVER_URL setting.
@@ -63,24 +105,30 @@ namespace Host
             var made = new GameObject[Objects.Length];
             for (int i = 0; i < Objects.Length; i++)
             {
-                made[i] = Make(Objects[i][0]);
+                made[i] = Content(Objects[i][0]).gameObject;
                 made[i].tag = Objects[i][1] ?? made[i].tag;
             }
-            for (int i = 0; i < Objects.Length; i++)
+            foreach (string[] part in PrefabParts)
             {
-                string[] item = Objects[i];
-                GameObject go = made[i];
-                if (item[2] != null)
+                Component c = Part(Resources.Load<GameObject>(part[0]).transform.Find(part[1]).gameObject, part[2]);
+                if (c != null && part.Length > 3)
                 {
-                    Type type = Assembly.Load("Game").GetType(item[2]) ?? typeof(GameObject).Assembly.GetType(item[2]);
-                    if (type == null)
-                    {
-                        Console.WriteLine("scene: " + item[2] + " is not in the build");
-                        continue;
-                    }
-                    go.AddComponent(type);
+                    Set(c, part[3], part[4]);
                 }
             }
+            foreach (string[] part in HiddenPrefabParts)
+            {
+                Resources.Load<GameObject>(part[0]).transform.Find(part[1]).gameObject.SetActive(false);
+            }
+            Prefabs();
+            for (int i = 0; i < Objects.Length; i++)
+            {
+                if (Objects[i][2] != null)
+                {
+                    Part(made[i], Objects[i][2]);
+                }
+            }
+            Serialized();
             // The key box chest prefab: its Bg is content without a Button (KeyBoxItemData adds its own).
             GameObject chestBg = new GameObject("Bg", typeof(RectTransform));
             chestBg.transform.SetParent(Resources.Load<GameObject>("MyPrefabs/KeyBoxUI/KeyBoxItem").transform, false);
@@ -89,11 +137,11 @@ namespace Host
             // Children the game reaches by index: the key box's three key icons; the shop's item lists,
             // a heading, then slots of item/button {icon, frame, lock}.
             for (int i = 1; i <= 3; i++)
-                Commands.Find("ContextView/CanvasUI/KeyBoxUI/ScreenAdaption_OverUI_Center/BtnCon/ChoiceCon/KeyListCon/Key" + i);
+                Content("ContextView/CanvasUI/KeyBoxUI/ScreenAdaption_OverUI_Center/BtnCon/ChoiceCon/KeyListCon/Key" + i);
             foreach (string list in new[] { "itemSelect", "itemSelect3" })
                 for (int i = 0; i <= 6; i++)
                     foreach (string part in new[] { "icon", "frame", "lock" })
-                        Commands.Find("ContextView/CanvasUI/NewShopUI/Bg/center/" + list + "/Slot" + i + "/Item/Button/" + part);
+                        Content("ContextView/CanvasUI/NewShopUI/Bg/center/" + list + "/Slot" + i + "/Item/Button/" + part);
             // The check points are trigger zones.
             foreach (Transform point in Commands.Find("ContextView/CheckLayer").transform)
             {
@@ -103,8 +151,9 @@ namespace Host
             // The popups wait hidden (their mediators registered on Awake), and so do the parts their views show later.
             foreach (string popup in new[] { "KeyBoxUI", "ShopUI", "NewShopUI", "BoxTxUI", "BoxGiftUI", "LevelUpUI", "OverUI", "FullLevelNowCoinUI", "TurnUI",
                 "NewMenu/BoxGiftUI", "Menu/ScreenAdaption_Menu_Center/CircleCon/CircleBtn", "BoxTxUI/ScreenAdaption_Triangle_Center/InfoCon",
-                "BoxTxUI/ScreenAdaption_Triangle_Center/GetSuccCon", "BoxTxUI/ScreenAdaption_Triangle_Center_History/HistooryCon", "BoxTxUI/HistoryBg" })
-                Commands.Find("ContextView/CanvasUI/" + popup).SetActive(false);
+                "BoxTxUI/ScreenAdaption_Triangle_Center/GetSuccCon", "BoxTxUI/ScreenAdaption_Triangle_Center_History/HistooryCon", "BoxTxUI/HistoryBg",
+                "Menu/settingUI" })
+                Content("ContextView/CanvasUI/" + popup).gameObject.SetActive(false);
         }
 
         // Destroys the scene and everything the game made (for the next load in the same process).
@@ -115,16 +164,102 @@ namespace Host
             Server = null;
         }
 
-        static GameObject Make(string path)
+        // The level-clear canvases tagged as the scene's ones; the ball with its tag and two materials
+        // (colour and pattern, number); the floor and walls of the board and of the level-clear board.
+        static void Prefabs()
         {
-            int slash = path.LastIndexOf('/');
-            GameObject go = new GameObject(path.Substring(slash + 1), typeof(RectTransform));
-            EngineLoop.MarkPlaceholder(go);
-            if (slash >= 0)
+            (Resources.Load("MyPrefabs/CanvasBgPrefabs") as GameObject).tag = "CanvasBg";
+            GameObject game = Resources.Load<GameObject>("MyPrefabs/CanvasGamePrefabs");
+            game.tag = "CanvasGame";
+            foreach (string part in new[] { "GameSpart", "UnderLeft", "UnderRight", "LockRing" })
             {
-                go.transform.SetParent(Commands.Find(path.Substring(0, slash)).transform, false);
+                game.transform.Find(part).tag = part;
             }
-            return go;
+            Transform gem = Resources.Load<GameObject>("MyPrefabs/Ball/Ball").transform.Find("Ball_Gem_0");
+            gem.tag = "Ball";
+            gem.GetComponent<MeshRenderer>().materials = new[] { new Material((Shader)null), new Material((Shader)null) };
+            foreach (Transform canvas in new[] { game.transform, Content("ContextView/CanvasGame") })
+            {
+                if (!canvas.Cast<Transform>().Any(t => t.name == "Floor"))
+                {
+                    foreach (string part in new[] { "Floor", "WallLeft", "WallRight" })
+                    {
+                        new GameObject(part, typeof(MeshCollider)) { tag = part == "Floor" ? "Untagged" : "Wall" }.transform.SetParent(canvas, false);
+                    }
+                }
+            }
+        }
+
+        // Serialized values of the scene's components and their prefabs: the arena rows' record types
+        // (targets 1, defence 2), the hands' sprites, the lottery rows' looks by state, the menu's skins.
+        static void Serialized()
+        {
+            Component home = Part(Content("ContextView/CanvasUI/ArenaView/_homeView").gameObject, "RedArena.ArenaHomeView");
+            Component history = Part(Content("ContextView/CanvasUI/ArenaView/_attackHistoryView").gameObject, "RedArena.AttackHistoryView");
+            if (home != null)
+            {
+                Set(Row(home, "_targetUserList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", 1);
+                Set(Row(home, "_defenseRecordList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", 2);
+                Row(history, "_attackRecordList", "_itemPrefab", "RedArena.TargetListItemView");
+                Set(Part(Content("ContextView/CanvasUI/ArenaView/_guessingGameView").gameObject, "RedArena.GuessingGameView"), "_armSprites",
+                    Array.ConvertAll(new[] { "Scissors", "Stone", "Paper" }, Resources.Load<Sprite>));
+            }
+            Component lottery = Part(Content("ContextView/CanvasUI/LotteryView/_homeView").gameObject, "RedLottery.HomeView");
+            if (lottery != null)
+            {
+                Component row = Row(lottery, "_questItemList", "_childPrefab", "RedLottery.QuestListItemView");
+                Set(row, "_questStateSprites", Array.ConvertAll(new[] { "quest_wait", "quest_open", "quest_done" }, Resources.Load<Sprite>));
+                Set(row, "_buttonStateSprites", Array.ConvertAll(new[] { "button_off", "button_on", "button_done" }, Resources.Load<Sprite>));
+                Set(row, "_textStateColors", new[] { new Color(0.6f, 0.6f, 0.6f), Color.white, new Color(1f, 0.9f, 0.3f) });
+            }
+            Component menu = Part(Content("ContextView/CanvasUI/Menu").gameObject, "MenuView");
+            Set(menu, "musicSkins", new List<Sprite> { Resources.Load<Sprite>("music_on"), Resources.Load<Sprite>("music_off") });
+            Set(menu, "shockSkins", new List<Sprite> { Resources.Load<Sprite>("shock_off"), Resources.Load<Sprite>("shock_on") });
+        }
+
+        // The component of the named type on a placeholder (added as its content), or null if not in the build.
+        static Component Part(GameObject go, string typeName)
+        {
+            Type type = Assembly.Load("Game").GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+            if (type == null)
+            {
+                Console.WriteLine("scene: " + typeName + " is not in the build");
+                return null;
+            }
+            return go.GetComponent(type);
+        }
+
+        // The row component on the item prefab of a list held in a field of owner.
+        static Component Row(Component owner, string list, string prefab, string row)
+        {
+            Component uiList = (Component)Field(owner, list).GetValue(owner);
+            return Part((GameObject)Field(uiList, prefab).GetValue(uiList), row);
+        }
+
+        static void Set(Component owner, string field, object value)
+        {
+            if (owner != null)
+            {
+                Field(owner, field).SetValue(owner, value);
+            }
+        }
+
+        static FieldInfo Field(Component owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        // The object at a path of the scene, made where the scene's placeholder content lacks it.
+        static Transform Content(string path)
+        {
+            string[] parts = path.Split(new[] { '/' }, 2);
+            GameObject root = Commands.Find(parts[0]);
+            if (root == null)
+            {
+                root = new GameObject(parts[0], typeof(RectTransform));
+                EngineLoop.MarkPlaceholder(root);
+            }
+            return parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
         }
     }
 }

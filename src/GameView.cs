@@ -38,15 +38,6 @@ public class GameView : View
         {
             victoryFall = gameObject.AddComponent<VictoryFall>();
         }
-        // The level-clear prefabs as the fall needs them: the new background canvas, and the new
-        // board canvas with its board, under plates and lock ring, tagged as in the scene.
-        (Resources.Load("MyPrefabs/CanvasBgPrefabs") as GameObject).tag = "CanvasBg";
-        GameObject game = Util.GetObjPrefabs("CanvasGamePrefabs", "MyPrefabs/CanvasGamePrefabs");
-        game.tag = "CanvasGame";
-        foreach (string part in new[] { "GameSpart", "UnderLeft", "UnderRight", "LockRing" })
-        {
-            game.transform.Find(part).tag = part;
-        }
     }
 
     /// <summary>
@@ -93,16 +84,6 @@ public class GameView : View
             {
                 ballColorMeshSkins[i] = Util.GetTexture("mesh_" + (i + 1), "MyImg/Ball/Mesh/mesh_" + (i + 1));
             }
-        }
-        // The ball prefab as the board needs it: the inner ball is tagged Ball (merge and check
-        // points look for it) and its renderer takes colour and pattern on material 0 and the
-        // number on material 1.
-        Transform gem = Util.GetObjPrefabs("Ball", "MyPrefabs/Ball/Ball").transform.Find("Ball_Gem_0");
-        gem.tag = "Ball";
-        MeshRenderer look = gem.GetComponent<MeshRenderer>();
-        if (look.materials.Length < 2)
-        {
-            look.materials = new[] { look.material, new Material(look.material) };
         }
     }
 

@@ -783,7 +783,7 @@ public class MenuView : View
             musicImage.sprite = this.musicSkins[musicflog];
         }
         Image shockImage = this.shockBtn.GetComponent<Image>();
-        if (shockImage && shockSkins != null)
+        if (shockImage && this.shockBtn != null)
         {
             shockImage.sprite = this.shockSkins[shockflag];
         }

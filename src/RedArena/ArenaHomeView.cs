@@ -35,15 +35,6 @@ public class ArenaHomeView : ArenaBaseView {
     /// and timer second, and starts a countdown that ticks every second.
     /// </summary>
     public void Init() {
-        // Rows are found by their renderer type, as in the lottery lists. A bar or button without
-        // the prefab's content gets its two tabs (targets, enemies) and its two texts.
-        _targetUserList.itemRendererType = _defenseRecordList.itemRendererType = typeof(TargetListItemView);
-        for (int i = _tabBar.GetComponentsInChildren<Toggle>(true).Length; i < 2; i++) {
-            new GameObject("Tab" + i, typeof(Toggle)).transform.SetParent(_tabBar.transform, false);
-        }
-        for (int i = _addTicketButton.GetComponentsInChildren<Text>(true).Length; i < 2; i++) {
-            new GameObject(i == 0 ? "Label" : "Timer", typeof(Text)).transform.SetParent(_addTicketButton.transform, false);
-        }
         Reset();
         var childText = _addTicketButton.GetComponentsInChildren<Text>(true);
         _addTicketButtonText = childText[0];

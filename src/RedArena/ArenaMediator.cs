@@ -26,7 +26,6 @@ public class ArenaMediator : EventMediator {
 
     private List<ArenaBaseView> _allViews = new List<ArenaBaseView>();
     
-    [System.NonSerialized] // looked up when a notice comes: the mediator is added at run time, no scene sets it
     public LotteryView lotteryView;
 
     public override void OnRegister() {

@@ -22,7 +22,6 @@ public class AttackHistoryView : ArenaBaseView {
     public ArenaDataStore arenaDataStore { get; set; }
 
     public void Init() {
-        _attackRecordList.itemRendererType = typeof(TargetListItemView);
         Reset();
         _closeButton.onClick.AddListener(() => {
             contextDispatcher.Dispatch(ArenaEventType.HomeOpenReq);

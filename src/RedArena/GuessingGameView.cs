@@ -99,16 +99,6 @@ namespace RedArena {
 		private GuessingGame _game = new GuessingGame();
 
 		public void Init() {
-			// Without the prefab's content the bar gets one toggle per option, the result one child
-			// per GuessingResult and each option an arm sprite, all named in enum order.
-			string[] options = Enum.GetNames(typeof(GuessingOptionType)), results = Enum.GetNames(typeof(GuessingResult));
-			for (int i = _bottomBar.GetComponentsInChildren<Toggle>(true).Length; i < options.Length; i ++) {
-				new GameObject(options[i], typeof(Toggle)).transform.SetParent(_bottomBar.transform, false);
-			}
-			for (int i = _battleResult.transform.childCount; i < results.Length; i ++) {
-				new GameObject(results[i]).transform.SetParent(_battleResult.transform, false);
-			}
-			_armSprites = _armSprites ?? Array.ConvertAll(options, Resources.Load<Sprite>);
 			_optionToggles = _bottomBar.GetComponentsInChildren<Toggle>();
 
 			// Toggles map to options by child order, so the bar's children must follow the enum

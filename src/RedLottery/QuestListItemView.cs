@@ -7,15 +7,14 @@ namespace RedLottery
 {
     public class QuestListItemView : MonoBehaviour, IItemRenderer
     {
-        // One per state; the prefab sets them, a row without its art keeps these blanks.
         [SerializeField, FormerlySerializedAs("questStateSprites")]
-        private Sprite[] _questStateSprites = new Sprite[3];
+        private Sprite[] _questStateSprites;
 
         [SerializeField, FormerlySerializedAs("buttonStateSprites")]
-        private Sprite[] _buttonStateSprites = new Sprite[3];
+        private Sprite[] _buttonStateSprites;
 
         [SerializeField, FormerlySerializedAs("textStateColors")]
-        private Color[] _textStateColors = new Color[3];
+        private Color[] _textStateColors;
 
         //组件.
         [SerializeField, FormerlySerializedAs("joinButton")]

@@ -7,7 +7,9 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public Material material { get; }
+        // As in Unity, a graphic without its own material draws with the default UI material.
+        static readonly Material defaultMaterial = new Material((Shader)null) { name = "Default UI Material" };
+        public Material material { get { return defaultMaterial; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 

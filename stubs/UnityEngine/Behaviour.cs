@@ -24,7 +24,6 @@ namespace UnityEngine
             if (!awoken)
             {
                 awoken = true;
-                if (go.placeholder) Placeholders.FillFields(this);
                 EngineLoop.Awoken(this);
                 EngineLoop.Call(this, "Awake");
             }

@@ -93,13 +93,16 @@ namespace UnityEngine
 
         // ---- components
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, false); }
+        // Content of a placeholder (scene or prefab) comes with its serialized fields set; a component added at run time has none.
+        Component AddComponent(Type type, bool content)
         {
             if (type == typeof(RectTransform) && !(tr is RectTransform)) { ToRect(); return tr; }
             if (typeof(Transform).IsAssignableFrom(type)) return null;
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             Components.Add(c);
+            if (content && c is Behaviour fill) Placeholders.FillFields(fill);
             if (c is Behaviour b && activeInHierarchy) b.Woken();
             return c;
         }
@@ -118,7 +121,7 @@ namespace UnityEngine
         }
 
         // A placeholder stands for content that would have the component: it gets one.
-        Component AddIfPlaceholder(Type t) { return placeholder && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? AddComponent(t) : null; }
+        Component AddIfPlaceholder(Type t) { return placeholder && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? AddComponent(t, true) : null; }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     internal static class Placeholders
     {
-        // A component on a placeholder wakes: its null serialized object fields get placeholders named after the field.
+        // A component made as placeholder content: its null serialized object fields get placeholders named after the field.
         internal static void FillFields(Behaviour b)
         {
             if (b.gameObject.fieldDepth >= 4) return;

@@ -17,7 +17,7 @@ namespace Game.Tests
     // The activities (phone chips, server gift, wheel icon), the anti-addiction notice and the marquee.
     public class ActivityTests
     {
-        // Where the main screen's prefab would hold the activity icons (no asset here: the test puts them there).
+        // The activity icons on the main screen.
         const string Icons = "UIRoot/TowerMain/TowerMain/ActivityButtons/";
         const string Chip = "UIRoot/ChipMain/ChipMain/Panel/Activity/Viewport/Content/";
         const string Gift = "UIRoot/ServerGift/ServerGift/Panel/";
@@ -25,15 +25,6 @@ namespace Game.Tests
         static PhoneChipLocalData Local { get { return Singleton<ActivityModel>.Instance.localActivityData.phoneChipLocalData; } }
         static PhoneChipServerData Server { get { return Singleton<ActivityModel>.Instance.serverActivityData.phoneChipServerData; } }
         static bool SignedToday { get { return ManagerMediator.SystemTimeManager.IsToday(Server.phoneSignMs); } }
-
-        static void Icon<T>(string name) where T : Component
-        {
-            Booted.Start();
-            if (Find(Icons + name).GetComponents<T>().Length == 0)
-            {
-                Find(Icons + name).AddComponent<T>();
-            }
-        }
 
         // A spin: the server's draw turns the wheel; its prize is paid and shown on ClaimItem.
         static void Spin()
@@ -55,7 +46,7 @@ namespace Game.Tests
         [Fact]
         public void PhoneChipSignsByVideoSpinsFreeThenByVideoAndTheIconCountsWhatIsLeft()
         {
-            Icon<PhoneChip>("PhoneChip");
+            Booted.Start();
             Func<string> count = () => (Local.haveChouJiangTimes + (SignedToday ? 0 : 1)).ToString();
             Assert.Equal(count(), Text(Icons + "PhoneChip/numTxt"));
             Click(Icons + "PhoneChip");
@@ -87,7 +78,7 @@ namespace Game.Tests
         [Fact]
         public void ServerGiftOpensFromFloorFiveWithTodaysTasksAndTheWheelIconOpensTheWheel()
         {
-            Icon<Turntable>("Turntable");
+            Booted.Start();
             Click(Icons + "Turntable");
             Assert.True(IsOpen(UIDefine.Name.TurnTable));
             Click("UIRoot/TurnTable/TurnTable/ContentPanel/TitlePanel/CloseBtn");
@@ -98,7 +89,7 @@ namespace Game.Tests
             info.Level = ActivityModel.SERVER_GIFT_OPEN_LEVEL;
             try
             {
-                Icon<ServerGift>("ServerGift");
+                Singleton<ActivitySignalManager>.Instance.ViewSignalManager.InitActivityIconSignal.Dispatch();
                 Assert.True(Find(Icons + "ServerGift/redDot").activeSelf);
                 Click(Icons + "ServerGift");
                 // The first day entered: its two tasks, each claimed once; later days are locked.
@@ -163,7 +154,7 @@ namespace Game.Tests
         [Fact]
         public void BroadcastPlaysTheTableNoticesInTurnAndAScreenShownStopsIt()
         {
-            Icon<PhoneChip>("PhoneChip");
+            Booted.Start();
             Text column = Singleton<UIModel>.Instance.GuangBoColumn.TouchComponent<Text>();
             // A screen shown stops the notice that plays, else starts the marquee 5 s later: two shows start it.
             // (The main screen's red-coin popup, a screen shown every 15 s of play, is held off meanwhile.)

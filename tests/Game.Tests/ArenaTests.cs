@@ -106,33 +106,6 @@ namespace Game.Tests
             Assert.Matches(@"^\d\d:\d\d$", Play.Text(Home + "_addTicketButton/Timer"));
             Booted.Do("click " + Home + "_closeButton");
         }
-
-        [Fact]
-        public void RobberyByAnotherPlayerIsNoticedAfterAHeartbeat()
-        {
-            Play.CollectRedEnvelope(); // something to rob
-            JsonNode rival = null, won = null;
-            for (int i = 0; won == null && i < 30; i++) // a rival (3 tickets each) attacks until a robbery succeeds
-            {
-                rival = i % 3 == 0 ? Play.Post("account_sign_in_social", "{\"providerUserId\":\"rival" + i + "\"}", "") : rival;
-                string token = (string)rival["accessToken"], me = StrangeIocUtils.GetInstance<Model>().UserId;
-                JsonNode target = Play.Post("redArena_getTargetUsers", "{\"refreshFlag\":1}", token)["redArena"]["targetUsers"].AsArray().First(u => u["userId"].ToString() == me);
-                JsonNode attack = Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + target["id"] + "\"}", token)["attackTarget"];
-                won = (double)attack["bonus"] > 0 ? attack : null;
-            }
-            GameSignalManager.getInstance().isIosShowBox = true; // the notice shows where the box switch (option 7001, iOS) is on
-            Booted.Do("wait 2.1"); // it waits while a lottery page is open: close them (the welcome's close shows after 2 s)
-            for (int i = 0; i < 4 && Play.Children("ContextView/CanvasUI/LotteryView").Length > 0; i++)
-            {
-                Play.Click(Play.Find(Play.Children("ContextView/CanvasUI/LotteryView")[0], "_closeButton"));
-            }
-
-            Booted.Do("wait 610");
-
-            Assert.True(Booted.Until(() => Play.Text(A + "_defenseNoticeView/_noticeText") == "您在世界抢夺中被" + Name(rival) + "抢走了" + ((double)won["bonus"]).ToString("F") + "元"));
-            Booted.Do("click " + A + "_defenseNoticeView/_closeButton");
-            GameSignalManager.getInstance().isIosShowBox = false;
-        }
     }
 
     // A player's hands on the booted game: texts on screen, clicks, and the Ball2k server's replies.

@@ -28,14 +28,14 @@ namespace Game.Tests
 
             for (int i = 1; i <= 2; i++)
             {
-                Booted.Do("click " + Menu + "musicBtn");
-                Booted.Do("click " + Menu + "shockBtn");
+                Booted.Do("click " + Menu + "settingUI/musicBtn");
+                Booted.Do("click " + Menu + "settingUI/shockBtn");
                 Assert.Equal(music != (i == 1), ManagerMediator.GameRecord.System.IsMusicOn);
                 Assert.Equal(i == 1 ? 1 - shock : shock, Model.baseInfo.Isshoc);
             }
 
             // Restart closes the panel and asks first, on the ReStart screen (whose restart clears).
-            Booted.Do("click " + Menu + "rStartBtn");
+            Booted.Do("click " + Menu + "settingUI/rStartBtn");
             Assert.False(panel.activeSelf);
             Assert.True(Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.ReStart));
             Assert.False(Model.isGameOverToOverUI);
