@@ -55,6 +55,14 @@ namespace Game.Tests
             return ball;
         }
 
+        // The host's path of a ball: its wrapper is the N-th "Ball(Clone)" on the board.
+        static string PathOf(Ball ball)
+        {
+            Transform wrapper = ball.transform.parent;
+            int n = wrapper.parent.Cast<Transform>().Where(t => t.name == wrapper.name).ToList().IndexOf(wrapper) + 1;
+            return "ContextView/CanvasGame/GameSpart/" + wrapper.name + "#" + n + "/" + ball.name;
+        }
+
         // A drop; the next ball comes 2 s later.
         static Ball Drop(float x)
         {
@@ -96,10 +104,14 @@ namespace Game.Tests
             for (int attempt = 0; ; attempt++)
             {
                 FreshBoard();
-                Ball first = Drop(0);
-                // Aimed to the left wall and dropped under gravity; a new ball waits at the spawn.
+                Ball first = Fire(0);
+                // Aimed to the left wall and dropped under gravity; landed on the floor, it is saved with the board.
                 Assert.Equal(-1.9f, first.transform.position.x, 3);
                 Assert.True(first.GetComponent<Rigidbody>().useGravity);
+                Assert.Equal("", Booted.Do("collide " + PathOf(first) + " ContextView/CanvasGame/Floor"));
+                Booted.Do("wait 0.2");
+                Assert.Single(Model.GetCurBallsInfo().Split(';', System.StringSplitOptions.RemoveEmptyEntries));
+                Booted.Do("wait 2");
                 Assert.Equal(new Vector3(0, 330, 0), Aimed.transform.parent.localPosition);
                 Ball second = Drop(700);
                 if (first.powerNum != second.powerNum)
@@ -109,7 +121,7 @@ namespace Game.Tests
                 }
                 BallDef def = GameDefManager.INSTANCE.GetBallDef(first.powerNum);
                 Model.SetHighestScore(0);
-                EngineLoop.Collide(second.gameObject, first.gameObject);
+                Assert.Equal("", Booted.Do("collide " + PathOf(second) + " " + PathOf(first)));
                 Booted.Do("wait 1.5");
                 Assert.Equal(def.Id + 1, Balls.Single(b => b.isFire).powerNum);
                 Assert.Equal(def.RewardScore, Model.GetScore());

@@ -22,6 +22,17 @@ namespace Game.Tests
             return Play.Children(Home + "_questItemList");
         }
 
+        // No round runs from the last one's end (23:59) to midnight: a test that needs one waits for the next day's first.
+        static void AwaitARound()
+        {
+            Booted.Start();
+            RoundDef[] rounds = StrangeIocUtils.GetInstance<RoundDefRepository>().FindAll().ToArray();
+            while (!rounds.Any(r => DateTime.Now >= DateTime.Today.AddTimePart(r.beginTimePart) && DateTime.Now < DateTime.Today.AddTimePart(r.endTimePart)))
+            {
+                System.Threading.Thread.Sleep(500);
+            }
+        }
+
         static UserQuest Running()
         {
             return StrangeIocUtils.GetInstance<UserQuestRepository>().FindOne(q => q.IsInRunningTimeNow);
@@ -30,6 +41,7 @@ namespace Game.Tests
         [Fact]
         public void HomeListsTheDaysRoundsWithTheRunningOneByTheClock()
         {
+            AwaitARound();
             GameObject[] rows = OpenHome();
 
             RoundDef[] rounds = StrangeIocUtils.GetInstance<RoundDefRepository>().FindAll().OrderBy(r => r.id).ToArray();
@@ -44,6 +56,7 @@ namespace Game.Tests
         [Fact]
         public void EnvelopesRaiseTheRunningRoundKeptInPlayerPrefsUntilItCanBeJoined()
         {
+            AwaitARound();
             GameObject row = OpenHome().Single(r => Play.Text(r, "_timeText").EndsWith("正在进行"));
             int progress = Running().progress;
             if (!Running().IsProgressFinished)
@@ -68,6 +81,7 @@ namespace Game.Tests
         [Fact]
         public void HistoryListsMyJoinedFinishedRounds()
         {
+            Booted.Start();
             DateTime day = DateTime.Today.AddDays(-1);
             RoundDef round = StrangeIocUtils.GetInstance<RoundDefRepository>().FindById(2);
             StrangeIocUtils.GetInstance<UserQuestResultRepository>().Save(new UserQuest
