@@ -141,11 +141,11 @@ namespace Game.Tests
             string[] form = { "NumNum", "TrueName", "PhoneNum" }, typed = { "pay@example.com", "Li Lei", "1380013" };
             for (int i = 0; i < 3; i++)
             {
-                Find(Tx + "InfoCon/DownBg/" + form[i]).GetComponent<InputField>().text = typed[i];
+                Assert.Equal("", Booted.Do("type ContextView/CanvasUI/" + Tx + "InfoCon/DownBg/" + form[i] + " " + typed[i]));
             }
             Click(Tx + "InfoCon/SureBtn");
             Assert.Equal("请输入正确的手机号", Tip(Tx + "TipsCon"));
-            Find(Tx + "InfoCon/DownBg/PhoneNum").GetComponent<InputField>().text = "13800138000";
+            Booted.Do("type ContextView/CanvasUI/" + Tx + "InfoCon/DownBg/PhoneNum 13800138000");
             double balance = M.myEat.wallet.balance;
             Click(Tx + "InfoCon/SureBtn");
             Assert.True(Booted.Until(() => Find(Tx + "GetSuccCon").activeSelf));
