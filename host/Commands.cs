@@ -47,7 +47,7 @@ namespace Host
                 case "type":
                     return Type(rest);
                 case "show":
-                    return Show(rest.Length > 0 ? Unquote(rest) : null);
+                    return Show(rest.Length > 0 ? Unquote(rest).TrimEnd('/') : null);
                 default:
                     return "unknown command: " + command + "\n";
             }
