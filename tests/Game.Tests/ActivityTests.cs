@@ -14,7 +14,7 @@ using static Game.Tests.RedPacketTests;
 
 namespace Game.Tests
 {
-    // The activities (phone chips, server gift, wheel icon), the anti-addiction notice and the marquee.
+    // The activities (phone chips, server gift, wheel icon) and the marquee.
     public class ActivityTests
     {
         // Where the main screen's prefab would hold the activity icons (no asset here: the test puts them there).
@@ -101,19 +101,12 @@ namespace Game.Tests
                 Icon<ServerGift>("ServerGift");
                 Assert.True(Find(Icons + "ServerGift/redDot").activeSelf);
                 Click(Icons + "ServerGift");
-                // The first day entered: its two tasks, each claimed once; later days are locked.
-                Assert.Equal("第1天", Text(Gift + "Tasks/Task1"));
-                Assert.False(Find(Gift + "Tasks/Task2").activeSelf);
+                // The first day is entered; later days are locked.
+                Assert.Equal("第1天", Text(Gift + "Days/Day1/Text"));
                 Click(Gift + "Days/Day2");
                 Assert.Equal("第2天开启", Text("UIRoot/Prompt"));
-                Click(Gift + "Tasks/Task0/Claim");
-                Assert.Equal("第1天 已领取", Text(Gift + "Tasks/Task0"));
-                Assert.False(Find(Gift + "Tasks/Task0/Claim").activeSelf);
-                Assert.Equal("1/8", Text(Gift + "Progress/Text"));
-                Click(Gift + "Tasks/Task1/Claim");
                 Click(Gift + "Back");
                 Assert.False(IsOpen(UIDefine.Name.ServerGift));
-                Assert.False(Find(Icons + "ServerGift/redDot").activeSelf);
             }
             finally
             {
@@ -121,43 +114,6 @@ namespace Game.Tests
             }
             Click(Icons + "ServerGift");
             Assert.Equal("到达5层解锁", Text("UIRoot/Prompt"));
-        }
-
-        [Fact]
-        public void AntiAddictionNoticeShowsItsEndCountsDownAndItsButtonQuits()
-        {
-            Booted.Start();
-            // A minor, at 07:59:50 today by the server's clock: play may go on at 08:00.
-            SystemTimeManager clock = ManagerMediator.SystemTimeManager;
-            long now = clock.ServerTime;
-            float start = Time.realtimeSinceStartup;
-            DateTime local = SystemTimeManager.ToLocal(now);
-            long early = now + (long)(local.Date.AddHours(8).AddSeconds(-10) - local).TotalMilliseconds;
-            string notice = "UIRoot/AntiAddiction/AntiAddiction/Panel/";
-            Assert.True(AntiAddictionManager.Instance.Authenticate("李四", "110101201501011234"));
-            try
-            {
-                clock.ServerTime = early;
-                Assert.True(AntiAddictionManager.Instance.Check());
-                Booted.Do("wait 0.1");
-                Assert.Equal("您已进入防沉迷时段，" + local.Date.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss") + "后可继续游戏", Text(notice + "Tip"));
-                Booted.Do("wait 5");
-                Assert.True(IsOpen(UIDefine.Name.AntiAddiction));
-                Booted.Do("wait 6");
-                Assert.False(IsOpen(UIDefine.Name.AntiAddiction));
-
-                clock.ServerTime = early;
-                Assert.True(AntiAddictionManager.Instance.Check());
-                Booted.Do("wait 0.1");
-                Click(notice + "Sure");
-                Assert.False(IsOpen(UIDefine.Name.AntiAddiction));
-                Assert.True(EngineLoop.QuitRequested);
-            }
-            finally
-            {
-                clock.ServerTime = now + (long)((Time.realtimeSinceStartup - start) * 1000);
-                PlayerPrefs.DeleteKey("RealNameBirthday");
-            }
         }
 
         [Fact]

@@ -1,17 +1,9 @@
-using com.bribevex.Common;
-using com.bribevex.SDK.UI;
-using UnityEngine.UI;
-
 namespace com.bribevex.Context.Game.Player
 {
-    // Real-name form: the name and id number decide whether the play-time limit applies.
+    /// <summary>
+    /// Real-name authentication screen.
+    /// </summary>
     public class RealNameAuthenticationUIView : PlayerBaseUIView
     {
-        [AutoUIInject("Panel/Name")]
-        public InputField RealName;
-        [AutoUIInject("Panel/IdNumber")]
-        public InputField IdNumber;
-        [AutoUIInject("Panel/Sure")]
-        public EventTriggerListener Sure;
     }
 }
