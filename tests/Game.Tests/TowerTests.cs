@@ -253,7 +253,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EndAndReStartShowTheBoardAndTheGuideWalksItsSteps()
+        public void EndAndReStartShowTheBoard()
         {
             Start();
             // UIRoot/End is also the End layer's template canvas: the screen is clicked from its view.
@@ -267,20 +267,6 @@ namespace Game.Tests
             Open(N.ChangeSkin);
             Click("UIRoot/ChangeSkin/ChangeSkin/Bg/CloseBtn");
             Assert.False(IsOpen(N.End) || IsOpen(N.ReStart) || IsOpen(N.ChangeSkin));
-
-            GuideManager guide = Singleton<GuideManager>.Instance;
-            int group = guide.curGroupIndex;
-            bool clicked = false;
-            guide.AddGuideStep(new GuideStep(group, 1, 1) { tip = "a", obj = Commands.Find(Act + "SignBtn").transform, callBack = () => clicked = true });
-            guide.AddGuideStep(new GuideStep(group, 2, 1) { tip = "b" });
-            guide.DoGuide();
-            Booted.Do("wait 0.1");
-            Click("UIRoot/Guide/Guide/Click");
-            Assert.True(clicked);
-            Assert.Equal("b", Text("UIRoot/Guide/Guide/Tip/TipText"));
-            Singleton<TowerSignalManager>.Instance.ViewSignalManager.GuideClickEventSignal.Dispatch();
-            Assert.False(IsOpen(N.Guide));
-            Assert.Equal(group + 1, PlayerPrefs.GetInt("guideGroupIndex"));
         }
     }
 }

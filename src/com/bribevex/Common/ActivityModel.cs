@@ -37,7 +37,6 @@ namespace com.bribevex.Common
         {
             // Days entered since the gift began, today included.
             public int playerEnteredDay;
-            public List<int> claimedTaskIds = new List<int>();
         }
 
         [Serializable]

@@ -16,13 +16,6 @@ namespace com.bribevex.Context.Game.Tower
 
         private readonly List<GuideStep> guideSteps = new List<GuideStep>();
 
-        // Steps hold live objects and callbacks, so their owners add them; no screen here adds one yet.
-        public void AddGuideStep(GuideStep guideStep)
-        {
-            guideSteps.RemoveAll(s => s.groupIndex == guideStep.groupIndex && s.step == guideStep.step);
-            guideSteps.Add(guideStep);
-        }
-
         public GuideStep GetGuideStepByIndexAndStep(int groupIndex, int step)
         {
             return guideSteps.Find(s => s.groupIndex == groupIndex && s.step == step);
