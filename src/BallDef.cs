@@ -4,11 +4,8 @@
 public class BallDef : BasedDef
 {
     public int Value { get; set; }
-    public string DisplayValue { get; set; }
     public int RewardExp { get; set; }
     public int RewardScore { get; set; }
     /// <summary>1-based index into GameView.ballColorMeshSkins.</summary>
     public int meshImg { get; set; }
-    /// <summary>1-based index into GameView's default palette.</summary>
-    public string MeshColor { get; set; }
 }

@@ -59,11 +59,6 @@ public class GameView : View
         if (ballColors == null || ballColors.Length == 0)
         {
             ballColors = new Color[defs.Count + 1];
-            for (int i = 0; i < defs.Count; i++)
-            {
-                ballColors[i] = ParseBallColor(defs[i].MeshColor, i);
-            }
-            ballColors[defs.Count] = defs.Count > 0 ? ballColors[defs.Count - 1] : Color.white;
         }
         if (ballSkins == null || ballSkins.Length == 0)
         {
@@ -107,28 +102,6 @@ public class GameView : View
     }
 
     /// <summary>
-    /// meshColor is a 1-based index into the default palette; without one, the palette entry of
-    /// the power is used.
-    /// </summary>
-    private static Color ParseBallColor(string meshColor, int index)
-    {
-        int paletteIndex;
-        if (int.TryParse(meshColor, out paletteIndex) && paletteIndex >= 1)
-        {
-            index = paletteIndex - 1;
-        }
-        return DefaultPalette[index % DefaultPalette.Length];
-    }
-
-    private static readonly Color[] DefaultPalette =
-    {
-        new Color(0.93f, 0.89f, 0.85f), new Color(0.93f, 0.88f, 0.78f), new Color(0.95f, 0.69f, 0.47f),
-        new Color(0.96f, 0.58f, 0.39f), new Color(0.96f, 0.49f, 0.37f), new Color(0.96f, 0.37f, 0.23f),
-        new Color(0.93f, 0.81f, 0.45f), new Color(0.93f, 0.80f, 0.38f), new Color(0.93f, 0.78f, 0.31f),
-        new Color(0.93f, 0.77f, 0.25f), new Color(0.93f, 0.76f, 0.18f), new Color(0.24f, 0.23f, 0.20f),
-    };
-
-    /// <summary>
     /// Shows the mission's goal ball (its value and colour) on CanvasBg/Target, which the
     /// level-clear fall replaces with a new canvas, so it is looked up each time.
     /// </summary>
@@ -144,7 +117,7 @@ public class GameView : View
         Text label = target.GetComponentInChildren<Text>(true);
         if (label != null)
         {
-            label.text = def.DisplayValue ?? def.Value.ToString();
+            label.text = def.Value.ToString();
         }
         Image image = target.GetComponentInChildren<Image>(true);
         if (image != null && targetPow >= 1 && targetPow <= ballColors.Length)

@@ -1,32 +1,21 @@
-using System;
-
 /// <summary>
 /// Looks messages up in the current locale and fills their {0}-style arguments.
 /// </summary>
 public class MessageSourceAccessor
 {
     private readonly StaticMessageSource _messageSource;
-    private readonly string _defaultLocale;
 
     /// <summary>
-    /// With no default locale, the player's saved locale is used at each lookup.
+    /// The player's saved locale is used at each lookup.
     /// </summary>
     public MessageSourceAccessor(StaticMessageSource messageSource, string defaultLocale)
     {
         _messageSource = messageSource;
-        _defaultLocale = defaultLocale;
     }
 
     public string Locale
     {
-        get
-        {
-            if (_defaultLocale != null)
-            {
-                return _defaultLocale;
-            }
-            return Model.instance != null ? Model.instance.GetLocale() : global::Locale.SIMPLIFIED_CHINESE;
-        }
+        get { return Model.instance != null ? Model.instance.GetLocale() : global::Locale.SIMPLIFIED_CHINESE; }
     }
 
     /// <summary>
@@ -39,13 +28,6 @@ public class MessageSourceAccessor
         {
             return msg;
         }
-        try
-        {
-            return string.Format(msg, args);
-        }
-        catch (FormatException)
-        {
-            return msg;
-        }
+        return string.Format(msg, args);
     }
 }

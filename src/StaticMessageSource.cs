@@ -13,16 +13,11 @@ public class StaticMessageSource
     }
 
     /// <summary>
-    /// A code missing in the locale falls back to simplified Chinese, the table's main column;
-    /// null when neither has it.
+    /// Null when the locale has no message for the code.
     /// </summary>
     public string GetMessage(string code, string locale)
     {
         string msg;
-        if (_messages.TryGetValue(code + "|" + locale, out msg))
-        {
-            return msg;
-        }
-        return _messages.TryGetValue(code + "|" + Locale.SIMPLIFIED_CHINESE, out msg) ? msg : null;
+        return _messages.TryGetValue(code + "|" + locale, out msg) ? msg : null;
     }
 }

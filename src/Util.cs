@@ -1,32 +1,23 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shared helpers of the Ball2k part: cached resource loads, number and date formats, curves and
+/// Shared helpers of the Ball2k part: resource loads, number and date formats, curves and
 /// the ball light circle.
 /// </summary>
 public static class Util
 {
-    private static readonly Dictionary<string, UnityEngine.Object> _loaded = new Dictionary<string, UnityEngine.Object>();
-
     /// <summary>
-    /// Loads once per path and type; name is the asset's own name.
+    /// name is the asset's own name.
     /// </summary>
     private static T Load<T>(string name, string path) where T : UnityEngine.Object
     {
-        UnityEngine.Object asset;
-        string key = typeof(T).Name + ":" + path;
-        if (!_loaded.TryGetValue(key, out asset) || asset == null)
+        T asset = Resources.Load(path, typeof(T)) as T;
+        if (asset == null)
         {
-            asset = Resources.Load(path, typeof(T));
-            if (asset == null)
-            {
-                Debug.LogWarning("[Util] resource not found: " + name + " at " + path);
-            }
-            _loaded[key] = asset;
+            Debug.LogWarning("[Util] resource not found: " + name + " at " + path);
         }
-        return asset as T;
+        return asset;
     }
 
     public static GameObject GetObjPrefabs(string name, string path)

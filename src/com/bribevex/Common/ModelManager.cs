@@ -1,12 +1,15 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
+using com.bribevex.Context.Game.GuangBo;
+using com.bribevex.Context.Game.Player;
+using com.bribevex.Context.Game.RedPacket;
+using com.bribevex.Context.Game.Scene;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
 
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// Runs the IModelSingleton lifecycle on every model of the game: each class that implements
-    /// IModelSingleton, through its Singleton Instance, in name order. The boot calls each step at
+    /// Runs the IModelSingleton lifecycle on every model of the game. The boot calls each step at
     /// the moment its name says.
     /// </summary>
     public static class ModelManager
@@ -17,30 +20,16 @@ namespace com.bribevex.Common
         {
             get
             {
-                if (_models == null)
+                return _models ?? (_models = new List<IModelSingleton>
                 {
-                    var types = new List<Type>();
-                    foreach (var type in typeof(IModelSingleton).Assembly.GetTypes())
-                    {
-                        if (type.IsClass && !type.IsAbstract && typeof(IModelSingleton).IsAssignableFrom(type))
-                        {
-                            types.Add(type);
-                        }
-                    }
-                    types.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
-
-                    _models = new List<IModelSingleton>();
-                    foreach (var type in types)
-                    {
-                        var instance = type.GetProperty("Instance",
-                            BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-                        if (instance != null)
-                        {
-                            _models.Add((IModelSingleton) instance.GetValue(null));
-                        }
-                    }
-                }
-                return _models;
+                    Singleton<ActivityModel>.Instance,
+                    Singleton<GuangBoModel>.Instance,
+                    Singleton<PlayerModel>.Instance,
+                    Singleton<RedPacketModel>.Instance,
+                    Singleton<SceneModel>.Instance,
+                    Singleton<TowerModel>.Instance,
+                    Singleton<UIModel>.Instance,
+                });
             }
         }
 

@@ -4,15 +4,13 @@ using System.Collections.Generic;
 namespace com.bribevex.Common
 {
     // Tasks run one after another, ticked by TaskQueueManager. A task runs its start action when it
-    // begins and is done once its delay has passed and its condition (if any) holds; then its end
-    // action runs and the next task begins. After the last one the queue's done action runs.
+    // begins and is done once its delay has passed and its condition (if any) holds; then the next
+    // task begins. After the last one the queue's done action runs.
     public class TaskQueue
     {
         private class Task
         {
             public Action Start;
-            public Action<float> Update;
-            public Action End;
             public Func<bool> IsDone;
             public float Delay;
             public float Elapsed;
@@ -59,7 +57,7 @@ namespace com.bribevex.Common
 
         public TaskQueue AddTaskQueue(Action start, Action<float> update, Action end, Func<bool> isDone, float delay)
         {
-            _tasks.Add(new Task { Start = start, Update = update, End = end, IsDone = isDone, Delay = delay });
+            _tasks.Add(new Task { Start = start, IsDone = isDone, Delay = delay });
             return this;
         }
 
@@ -96,23 +94,11 @@ namespace com.bribevex.Common
             {
                 Task task = _tasks[_current];
                 task.Elapsed += deltaTime;
-                if (task.Update != null)
-                {
-                    task.Update(deltaTime);
-                }
                 if (task.Elapsed < task.Delay || (task.IsDone != null && !task.IsDone()))
                 {
                     return;
                 }
-                if (task.End != null)
-                {
-                    task.End();
-                }
                 _current++;
-                if (IsStopped)
-                {
-                    return;
-                }
                 if (_current < _tasks.Count)
                 {
                     if (_tasks[_current].Start != null)
