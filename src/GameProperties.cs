@@ -1,5 +1,5 @@
 /// <summary>
-/// Application properties handed to the i18n setup; nothing reads a value from them yet.
+/// Application properties handed to the i18n setup.
 /// </summary>
 public class GameProperties
 {

@@ -1,6 +1,6 @@
 /// <summary>
 /// The data of a message named by one of the MessageTypeEum values, sent on the context
-/// dispatcher or a signal; nothing reads the message type from it yet.
+/// dispatcher or a signal.
 /// </summary>
 public class MessageData
 {

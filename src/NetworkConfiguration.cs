@@ -42,7 +42,7 @@ public class NetworkConfiguration
 		else {
 			url = ProdUrl;
 		}
-		url = com.bribevex.Common.ConfigManager.AppInfoConfig.ServerBaseURL + "api/messages"; // the server setting (GAME_SERVER_URL) wins over the fixed addresses
+		url = com.bribevex.Common.ConfigManager.AppInfoConfig.ServerBaseURL + "api/messages";
 
 		((GameHttpService2)context.InjectionBinder.GetInstance<IGameHttpService>()).ServiceUrl = url;
 		// Requested only to force creation, so the handler exists before any response is

@@ -2,6 +2,9 @@ using System.Reflection;
 
 namespace Mmo
 {
+    /// <summary>
+    /// Property copies between beans by name.
+    /// </summary>
     public static class BeanUtils
     {
         /// <summary>

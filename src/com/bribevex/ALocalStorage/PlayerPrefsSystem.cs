@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.ALocalStorage
 {
-    // The game's access to PlayerPrefs; a set with save = true writes the prefs out at once.
+    /// <summary>
+    /// The game's access to PlayerPrefs; a set with save = true writes the prefs out at once.
+    /// </summary>
     public class PlayerPrefsSystem : Singleton<PlayerPrefsSystem>
     {
         public bool HasPref(string key)

@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Activity
 {
-    // The bubble over the activity buttons of the main screen.
+    /// <summary>
+    /// The bubble over the activity buttons of the main screen.
+    /// </summary>
     public class ActivityTip : MonoBehaviour
     {
         [SerializeField] private Text tipText;

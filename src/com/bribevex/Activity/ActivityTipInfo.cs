@@ -1,6 +1,8 @@
 namespace com.bribevex.Activity
 {
-    // What the tip over the activity buttons says; no text hides it.
+    /// <summary>
+    /// What the tip over the activity buttons says; no text hides it.
+    /// </summary>
     public class ActivityTipInfo
     {
         public string text;

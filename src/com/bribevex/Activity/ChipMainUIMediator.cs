@@ -6,7 +6,9 @@ using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Activity
 {
-    // The phone-chip screen's buttons, and the server's sign-in and draw replies to the view.
+    /// <summary>
+    /// The phone-chip screen's buttons, and the server's sign-in and draw replies to the view.
+    /// </summary>
     public class ChipMainUIMediator : ActivityBaseUIMediator
     {
         [Inject]

@@ -1,6 +1,8 @@
 namespace com.bribevex.Activity
 {
-    // Main-screen red packet of a passed level: as the video one, reported as a level packet.
+    /// <summary>
+    /// Main-screen red packet of a passed level: as the video one, reported as a level packet.
+    /// </summary>
     public class LevelRedPacket : VideoRedPacket
     {
         protected override OpenRedPacketType PacketType

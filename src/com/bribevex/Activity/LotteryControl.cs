@@ -4,8 +4,10 @@ using UnityEngine;
 
 namespace com.bribevex.Activity
 {
-    // The prize wheel: slot i sits i slices clockwise from the top. StartTurn turns the wheel
-    // until slot location stops under pointer slot target, then reports location.
+    /// <summary>
+    /// The prize wheel: slot i sits i slices clockwise from the top. StartTurn turns the wheel
+    /// until slot location stops under pointer slot target, then reports location.
+    /// </summary>
     public class LotteryControl : MonoBehaviour
     {
         private const float TurnTime = 3f;

@@ -7,6 +7,9 @@ using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Activity
 {
+    /// <summary>
+    /// Mediator of the MoneyMain screen.
+    /// </summary>
     public class MoneyMainUIMediator : ActivityBaseUIMediator
     {
         [Inject]

@@ -7,8 +7,10 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Activity
 {
-    // The wallet: the red-packet balance; the draw (withdrawal) and the last draw's record open
-    // on the red-packet dialog's panels.
+    /// <summary>
+    /// The wallet: the red-packet balance; the draw (withdrawal) and the last draw's record open
+    /// on the red-packet dialog's panels.
+    /// </summary>
     public class MoneyMainUIView : ActivityBaseUIView
     {
         [AutoUIInject("Panel/Close")]

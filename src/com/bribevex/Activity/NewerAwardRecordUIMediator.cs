@@ -5,6 +5,9 @@ using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Activity
 {
+    /// <summary>
+    /// Mediator of the NewerAwardRecord screen.
+    /// </summary>
     public class NewerAwardRecordUIMediator : ActivityBaseUIMediator
     {
         [Inject]

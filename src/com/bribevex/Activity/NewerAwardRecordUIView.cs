@@ -6,7 +6,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Activity
 {
-    // The beginner gifts drawn, latest first, with when.
+    /// <summary>
+    /// The beginner gifts drawn, latest first, with when.
+    /// </summary>
     public class NewerAwardRecordUIView : ActivityBaseUIView
     {
         [AutoUIInject("Panel/Close")]

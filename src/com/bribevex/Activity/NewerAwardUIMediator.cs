@@ -6,6 +6,9 @@ using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Activity
 {
+    /// <summary>
+    /// Mediator of the NewerAward screen.
+    /// </summary>
     public class NewerAwardUIMediator : ActivityBaseUIMediator
     {
         [Inject]

@@ -5,7 +5,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Activity
 {
-    // The beginner gift: gifts 1..3, each drawn once (the server keeps which were).
+    /// <summary>
+    /// The beginner gift: gifts 1..3, each drawn once (the server keeps which were).
+    /// </summary>
     public class NewerAwardUIView : ActivityBaseUIView
     {
         [AutoUIInject("Panel/Close")]

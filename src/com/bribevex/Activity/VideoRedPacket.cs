@@ -4,8 +4,10 @@ using UnityEngine;
 
 namespace com.bribevex.Activity
 {
-    // Main-screen red packet got by video: a click opens the packet dialog (or asks the server
-    // for a packet); the red dot shows while the balance can be drawn.
+    /// <summary>
+    /// Main-screen red packet got by video: a click opens the packet dialog (or asks the server
+    /// for a packet); the red dot shows while the balance can be drawn.
+    /// </summary>
     public class VideoRedPacket : ActivityIconBase
     {
         [SerializeField] private GameObject redDot;

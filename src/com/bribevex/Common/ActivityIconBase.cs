@@ -6,9 +6,11 @@ using UnityEngine.EventSystems;
 
 namespace com.bribevex.Common
 {
-    // Base of the main screen's activity icons: a click on the icon opens its activity. It draws
-    // itself when it wakes, again on InitActivityIconSignal, and on RefreshRedDotSignal for its
-    // own type.
+    /// <summary>
+    /// Base of the main screen's activity icons: a click on the icon opens its activity. It draws
+    /// itself when it wakes, again on InitActivityIconSignal, and on RefreshRedDotSignal for its
+    /// own type.
+    /// </summary>
     public abstract class ActivityIconBase : MonoBehaviour
     {
         protected bool isRedDotShow;

@@ -7,9 +7,11 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // The activities' state: phone chips, the server gift, the wheel, more gold and the one-draw
-    // cash chance. The local part (and the ads count) is kept in PlayerPrefs as JSON; the server
-    // part is what the commonTool replies last said.
+    /// <summary>
+    /// The activities' state: phone chips, the server gift, the wheel, more gold and the one-draw
+    /// cash chance. The local part (and the ads count) is kept in PlayerPrefs as JSON; the server
+    /// part is what the commonTool replies last said.
+    /// </summary>
     public class ActivityModel : Singleton<ActivityModel>, IModelSingleton
     {
         public const int SERVER_GIFT_OPEN_LEVEL = 5;

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // One beginner-gift draw: the task and when it was drawn (ms).
+    /// <summary>
+    /// One beginner-gift draw: the task and when it was drawn (ms).
+    /// </summary>
     [Serializable]
     public class AwardRecord
     {

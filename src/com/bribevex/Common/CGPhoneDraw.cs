@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // PHONE_DRAW_V2: the fields and signature of CGPhoneInit.
+    /// <summary>
+    /// PHONE_DRAW_V2: the fields and signature of CGPhoneInit.
+    /// </summary>
     public class CGPhoneDraw : CGPhoneInit
     {
         public CGPhoneDraw(int _level) : base(_level)

@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // PHONE_SIGN_V2: the fields and signature of CGPhoneInit.
+    /// <summary>
+    /// PHONE_SIGN_V2: the fields and signature of CGPhoneInit.
+    /// </summary>
     public class CGPhoneSign : CGPhoneInit
     {
         public CGPhoneSign(int _level) : base(_level)

@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The daily refresh by the centre server's clock.
+    /// <summary>
+    /// The daily refresh by the centre server's clock.
+    /// </summary>
     public class CentreServerDailyRefreshTimeManager : DailyRefreshTimeManager
     {
     }

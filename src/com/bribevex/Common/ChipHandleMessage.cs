@@ -2,8 +2,10 @@ using com.bribevex.Context.Game.Activity;
 
 namespace com.bribevex.Common
 {
-    // The phone-chip activity's server messages: sign-in and wheel draws go to the server; the
-    // state it answers with is copied into ActivityModel's phoneChipServerData.
+    /// <summary>
+    /// The phone-chip activity's server messages: sign-in and wheel draws go to the server; the
+    /// state it answers with is copied into ActivityModel's phoneChipServerData.
+    /// </summary>
     public static class ChipHandleMessage
     {
         public static void SendPhoneInitMsg(int level)

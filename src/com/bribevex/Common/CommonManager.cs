@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The game-wide managers that need no engine object. The boot ticks it once per frame.
+    /// <summary>
+    /// The game-wide managers that need no engine object. The boot ticks it once per frame.
+    /// </summary>
     public class CommonManager : Singleton<CommonManager>
     {
         public DataManager DataManager { get; private set; }

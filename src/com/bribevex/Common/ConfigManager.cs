@@ -29,8 +29,8 @@ namespace com.bribevex.Common
             private static Values Data => _values ?? (_values = JsonData.Load<Values>("Config/AppInfoConfig"));
 
             /// <summary>
-            /// The GAME_SERVER_URL setting (environment), else the stand-in server on this
-            /// machine. Always ends with '/', as the request paths are appended to it.
+            /// The GAME_SERVER_URL setting (environment), else the default address. Always ends
+            /// with '/', as the request paths are appended to it.
             /// </summary>
             public static string ServerBaseURL
             {

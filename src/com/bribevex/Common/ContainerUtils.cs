@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// Collection helpers.
+    /// </summary>
     public static class ContainerUtils
     {
         // A new list with the same items; ICollection keeps it preferred over Linq's ToList.

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
-    // Named countdowns: each calls back with the whole seconds left, once when added and then at
-    // every second, ending with 0, after which it is removed.
+    /// <summary>
+    /// Named countdowns: each calls back with the whole seconds left, once when added and then at
+    /// every second, ending with 0, after which it is removed.
+    /// </summary>
     public class CountDownTimeManager : Singleton<CountDownTimeManager>
     {
         private class CountDown

@@ -1,7 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The daily refresh by the game server's clock (ManagerMediator.DailyRefreshTimeManager);
-    // nothing in the game waits for a new day through it yet.
+    /// <summary>
+    /// The daily refresh by the game server's clock (ManagerMediator.DailyRefreshTimeManager).
+    /// </summary>
     public class DailyRefreshTimeManager
     {
     }

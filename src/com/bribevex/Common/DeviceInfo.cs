@@ -1,7 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The device's details for the network layer (MessageManager keeps a reference); nothing in
-    // the game reads a field of it yet.
+    /// <summary>
+    /// The device's details for the network layer (MessageManager keeps a reference).
+    /// </summary>
     public class DeviceInfo : Singleton<DeviceInfo>
     {
     }

@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to LOGIN: the whole player state kept by the server.
+    /// <summary>
+    /// Reply to LOGIN: the whole player state kept by the server.
+    /// </summary>
     [Serializable]
     public class GCBallLogin : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply of the game server: errorCode 0 is success, any other code names a row of the wrong-text table.
+    /// <summary>
+    /// Reply of the game server: errorCode 0 is success, any other code names a row of the wrong-text table.
+    /// </summary>
     [Serializable]
     public class GCBase
     {

@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to RED_PACK_COIN_RECORD: the red-packet coin records.
+    /// <summary>
+    /// Reply to RED_PACK_COIN_RECORD: the red-packet coin records.
+    /// </summary>
     [Serializable]
     public class GCGetRedCoinRecord : GCBase
     {

@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to RED_PACK_COIN: the red-packet coin records with the new one.
+    /// <summary>
+    /// Reply to RED_PACK_COIN: the red-packet coin records with the new one.
+    /// </summary>
     [Serializable]
     public class GCGetRedCoinWay : GCBase
     {

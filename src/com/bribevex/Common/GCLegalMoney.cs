@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to LEGAL_MONEY: the pocket money (LingHua) in hundredths of a yuan.
+    /// <summary>
+    /// Reply to LEGAL_MONEY: the pocket money (LingHua) in hundredths of a yuan.
+    /// </summary>
     [Serializable]
     public class GCLegalMoney : GCBase
     {

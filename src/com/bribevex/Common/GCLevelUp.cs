@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to UPGRADE: the tasks after a level was passed.
+    /// <summary>
+    /// Reply to UPGRADE: the tasks after a level was passed.
+    /// </summary>
     [Serializable]
     public class GCLevelUp : GCBase
     {

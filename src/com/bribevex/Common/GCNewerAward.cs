@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
-    // Reply to BEGINNER_DRAW_INFO: the beginner tasks already drawn.
+    /// <summary>
+    /// Reply to BEGINNER_DRAW_INFO: the beginner tasks already drawn.
+    /// </summary>
     [Serializable]
     public class GCNewerAward : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to BEGINNER_DRAW: the beginner task was drawn.
+    /// <summary>
+    /// Reply to BEGINNER_DRAW: the beginner task was drawn.
+    /// </summary>
     [Serializable]
     public class GCNewerAwardProgress : GCBase
     {

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
-    // Reply to BEGINNER_DRAW_RECORD: the beginner tasks drawn, with when (ms).
+    /// <summary>
+    /// Reply to BEGINNER_DRAW_RECORD: the beginner tasks drawn, with when (ms).
+    /// </summary>
     [Serializable]
     public class GCNewerAwardRecord : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to PHONE_DRAW_V2: the prize slot (1-based), its amount and the draws made today.
+    /// <summary>
+    /// Reply to PHONE_DRAW_V2: the prize slot (1-based), its amount and the draws made today.
+    /// </summary>
     [Serializable]
     public class GCPhoneDraw : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to PHONE_INIT_V2: the phone-chip activity state the server keeps.
+    /// <summary>
+    /// Reply to PHONE_INIT_V2: the phone-chip activity state the server keeps.
+    /// </summary>
     [Serializable]
     public class GCPhoneInit : GCBase
     {

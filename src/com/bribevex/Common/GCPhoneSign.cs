@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to PHONE_SIGN_V2: the phone-chip state after today's sign-in.
+    /// <summary>
+    /// Reply to PHONE_SIGN_V2: the phone-chip state after today's sign-in.
+    /// </summary>
     [Serializable]
     public class GCPhoneSign : GCPhoneInit
     {

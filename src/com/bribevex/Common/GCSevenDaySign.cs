@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to SIGN: the days signed so far in the sign-in that was asked for.
+    /// <summary>
+    /// Reply to SIGN: the days signed so far in the sign-in that was asked for.
+    /// </summary>
     [Serializable]
     public class GCSevenDaySign : GCBase
     {

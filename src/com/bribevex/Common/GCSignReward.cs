@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to SIGN_REWARD: the red-packet coins after the reward, and the reward.
+    /// <summary>
+    /// Reply to SIGN_REWARD: the red-packet coins after the reward, and the reward.
+    /// </summary>
     [Serializable]
     public class GCSignReward : GCBase
     {

@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to USE_WELFARE: the tasks after a prop was used.
+    /// <summary>
+    /// Reply to USE_WELFARE: the tasks after a prop was used.
+    /// </summary>
     [Serializable]
     public class GCUseBomb : GCBase
     {

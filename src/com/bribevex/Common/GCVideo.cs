@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to VIDEO: the counts and wallet after the video of the given type.
+    /// <summary>
+    /// Reply to VIDEO: the counts and wallet after the video of the given type.
+    /// </summary>
     [Serializable]
     public class GCVideo : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to PAPER_MONEY_FREE: the wallet after a free collect; paperMoneyFree is what it gave.
+    /// <summary>
+    /// Reply to PAPER_MONEY_FREE: the wallet after a free collect; paperMoneyFree is what it gave.
+    /// </summary>
     [Serializable]
     public class GCWalletFreeReward : GCBase
     {

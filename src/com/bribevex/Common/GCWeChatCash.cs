@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to juniorWeixinCash: permit false while the withdrawal waits for review; platformMoney is the amount in yuan.
+    /// <summary>
+    /// Reply to juniorWeixinCash: permit false while the withdrawal waits for review; platformMoney is the amount in yuan.
+    /// </summary>
     [Serializable]
     public class GCWeChatCash : GCBase
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Reply to juniorWeixinLogin: the WeChat profile and the game's player id for the login code.
+    /// <summary>
+    /// Reply to juniorWeixinLogin: the WeChat profile and the game's player id for the login code.
+    /// </summary>
     [Serializable]
     public class GCWeixinLogin : GCBase
     {

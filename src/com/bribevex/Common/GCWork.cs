@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to TASK_WORK: the tasks with the started job.
+    /// <summary>
+    /// Reply to TASK_WORK: the tasks with the started job.
+    /// </summary>
     [Serializable]
     public class GCWork : GCBase
     {

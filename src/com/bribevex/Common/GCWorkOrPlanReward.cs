@@ -4,7 +4,9 @@ using com.bribevex.Context.Game.Tower;
 
 namespace com.bribevex.Common
 {
-    // Reply to TASK_REWARD: the tasks and wallet after the reward.
+    /// <summary>
+    /// Reply to TASK_REWARD: the tasks and wallet after the reward.
+    /// </summary>
     [Serializable]
     public class GCWorkOrPlanReward : GCBase
     {

@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Common
 {
-    // Small null-safe helpers on objects, also usable as extension methods.
+    /// <summary>
+    /// Small null-safe helpers on objects, also usable as extension methods.
+    /// </summary>
     public static class GameObjectHelper
     {
         // Changes the active state only when it differs, so no enable/disable runs for nothing.

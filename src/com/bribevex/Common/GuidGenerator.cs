@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The id source the managers hold (ManagerMediator.GuidGenerator); nothing asks it for an id yet.
+    /// <summary>
+    /// The id source the managers hold (ManagerMediator.GuidGenerator).
+    /// </summary>
     public class GuidGenerator
     {
     }

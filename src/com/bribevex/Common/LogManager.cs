@@ -8,8 +8,10 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // Logs to the console and appends warnings and errors to a daily file under
-    // persistentDataPath/Log; also times steps with named stopwatches.
+    /// <summary>
+    /// Logs to the console and appends warnings and errors to a daily file under
+    /// persistentDataPath/Log; also times steps with named stopwatches.
+    /// </summary>
     public class LogManager : Singleton<LogManager>
     {
         public enum StopWatchType

@@ -2,6 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// Float comparison helpers.
+    /// </summary>
     public static class MathUtils
     {
         public static bool IsEqual(float a, float b)

@@ -126,7 +126,7 @@ namespace com.bribevex.Common
             AddListener("redPackDraw",ReceiveSubResult);
             
             Url = ConfigManager.AppInfoConfig.ServerBaseURL;
-            RedPacketModel.Instance.Init(listener, _successRedPacketInterval, _failedRedPacketInterval); // the red-packet SDK starts with what it is given
+            RedPacketModel.Instance.Init(listener, _successRedPacketInterval, _failedRedPacketInterval);
         }
 
         public void SendWeChatLogin(string code)
@@ -260,7 +260,7 @@ namespace com.bribevex.Common
 	            return;
             }
             Message msg = NetworkManager.GetBufferedMessage();
-            Singleton<UIModel>.Instance.UIBlockRaycastShow = false; // a reply came: the input blocker of the request goes
+            Singleton<UIModel>.Instance.UIBlockRaycastShow = false;
             // Encoding.Default depends on the platform; payloads are expected to decode as the
             // server's text encoding, and the MD5 helper below uses UTF8 explicitly.
             string _encodeString = Encoding.Default.GetString(msg.Payload);

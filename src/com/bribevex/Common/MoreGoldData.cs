@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Gold taken by video from the more-gold dialog today.
+    /// <summary>
+    /// Gold taken by video from the more-gold dialog today.
+    /// </summary>
     [Serializable]
     public class MoreGoldData
     {

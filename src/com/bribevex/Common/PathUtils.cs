@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // Resource paths (under Resources/) and file paths the game reads.
+    /// <summary>
+    /// Resource paths (under Resources/) and file paths the game reads.
+    /// </summary>
     public static class PathUtils
     {
         public const string PlanElementPath = "UI/Element/PlanElement";

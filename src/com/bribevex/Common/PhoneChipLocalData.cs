@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // The phone-chip activity's counts kept on this device; the daily ones start again each day.
+    /// <summary>
+    /// The phone-chip activity's counts kept on this device; the daily ones start again each day.
+    /// </summary>
     [Serializable]
     public class PhoneChipLocalData
     {

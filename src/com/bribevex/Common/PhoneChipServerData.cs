@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // The phone-chip activity's state as the server last sent it (PHONE_*_V2 replies).
+    /// <summary>
+    /// The phone-chip activity's state as the server last sent it (PHONE_*_V2 replies).
+    /// </summary>
     [Serializable]
     public class PhoneChipServerData
     {

@@ -2,7 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // Today's draws of the one-draw cash chance and when the last was made (ms).
+    /// <summary>
+    /// Today's draws of the one-draw cash chance and when the last was made (ms).
+    /// </summary>
     [Serializable]
     public class PhoneChipSignData
     {

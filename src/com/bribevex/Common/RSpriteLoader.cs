@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Common
 {
-    // Puts a sprite from Resources on an image.
+    /// <summary>
+    /// Puts a sprite from Resources on an image.
+    /// </summary>
     public static class RSpriteLoader
     {
         public const string SpriteFolder = "UI/Sprite/";

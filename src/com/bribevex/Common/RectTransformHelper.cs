@@ -2,6 +2,9 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// RectTransform helpers.
+    /// </summary>
     public static class RectTransformHelper
     {
         // Sizes a progress mask to current/max of the full width (clamped to 0..full if asked).

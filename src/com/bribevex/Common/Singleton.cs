@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // One lazily created instance per type, reached as Singleton<T>.Instance or as Derived.Instance.
+    /// <summary>
+    /// One lazily created instance per type, reached as Singleton<T>.Instance or as Derived.Instance.
+    /// </summary>
     public class Singleton<T> where T : class, new()
     {
         private static T _instance;

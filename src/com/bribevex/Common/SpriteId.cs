@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // Sprites set by id; the name is the sprite's file under Resources/UI/Sprite.
+    /// <summary>
+    /// Sprites set by id; the name is the sprite's file under Resources/UI/Sprite.
+    /// </summary>
     public enum SpriteId
     {
         Buttun_01,

@@ -3,6 +3,9 @@ using System.Globalization;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// String helpers.
+    /// </summary>
     public static class StringUtils
     {
         // The enum member with that exact name, or defaultValue.

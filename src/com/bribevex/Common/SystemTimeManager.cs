@@ -3,8 +3,10 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // Server time in milliseconds: the last value the server sent (or the local clock before
-    // that), advanced by the game's real-time clock since it was set.
+    /// <summary>
+    /// Server time in milliseconds: the last value the server sent (or the local clock before
+    /// that), advanced by the game's real-time clock since it was set.
+    /// </summary>
     public class SystemTimeManager
     {
         private long _serverTimeAtSet = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();

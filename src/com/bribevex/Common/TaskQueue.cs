@@ -3,9 +3,11 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
-    // Tasks run one after another, ticked by TaskQueueManager. A task runs its start action when it
-    // begins and is done once its delay has passed and its condition (if any) holds; then the next
-    // task begins. After the last one the queue's done action runs.
+    /// <summary>
+    /// Tasks run one after another, ticked by TaskQueueManager. A task runs its start action when it
+    /// begins and is done once its delay has passed and its condition (if any) holds; then the next
+    /// task begins. After the last one the queue's done action runs.
+    /// </summary>
     public class TaskQueue
     {
         private class Task

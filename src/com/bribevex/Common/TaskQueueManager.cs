@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace com.bribevex.Common
 {
-    // Runs the started task queues, one step per tick; a group name lets callers cancel together.
+    /// <summary>
+    /// Runs the started task queues, one step per tick; a group name lets callers cancel together.
+    /// </summary>
     public class TaskQueueManager
     {
         private readonly List<TaskQueue> _running = new List<TaskQueue>();

@@ -2,6 +2,9 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// Transform helpers.
+    /// </summary>
     public static class TransformHelper
     {
         // A copy of a transform's local placement, to put another object at the same spot.

@@ -2,8 +2,10 @@ using System;
 
 namespace com.bribevex.Common
 {
-    // The lucky wheel: spins today, spins toward the bonus, all spins, and a red packet being won
-    // through the wheel (its amount in hundredths).
+    /// <summary>
+    /// The lucky wheel: spins today, spins toward the bonus, all spins, and a red packet being won
+    /// through the wheel (its amount in hundredths).
+    /// </summary>
     [Serializable]
     public class TurntableData
     {

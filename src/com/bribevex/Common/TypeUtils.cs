@@ -2,6 +2,9 @@ using System;
 
 namespace com.bribevex.Common
 {
+    /// <summary>
+    /// Enum helpers.
+    /// </summary>
     public static class TypeUtils
     {
         // The first value from -1 downwards that the enum does not define: the "not set" marker.

@@ -1,6 +1,8 @@
 namespace com.bribevex.Common
 {
-    // The persistent engine object MessageManager makes sure exists; nothing queues work on it yet.
+    /// <summary>
+    /// The persistent engine object MessageManager makes sure exists.
+    /// </summary>
     public class UnityMainThreadDispatcher : UnitySingletonPersistent<UnityMainThreadDispatcher>
     {
     }

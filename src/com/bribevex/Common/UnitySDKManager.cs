@@ -5,8 +5,10 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // The managers that need the engine (audio sources, pools, effects, the saved record), on one
-    // persistent object. Made on first use of Instance, or by the boot adding it to its object.
+    /// <summary>
+    /// The managers that need the engine (audio sources, pools, effects, the saved record), on one
+    /// persistent object. Made on first use of Instance, or by the boot adding it to its object.
+    /// </summary>
     public class UnitySDKManager : UnitySingletonPersistent<UnitySDKManager>
     {
         public Camera SceneCamera { get; set; }

@@ -2,9 +2,11 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // A component singleton that lives across scenes: the first one awake is kept, a later one
-    // removes itself (not its object); Instance finds it or creates it on a new GameObject named
-    // after the type.
+    /// <summary>
+    /// A component singleton that lives across scenes: the first one awake is kept, a later one
+    /// removes itself (not its object); Instance finds it or creates it on a new GameObject named
+    /// after the type.
+    /// </summary>
     public class UnitySingletonPersistent<T> : MonoBehaviour where T : MonoBehaviour
     {
         private static T _instance;

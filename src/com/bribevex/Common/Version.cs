@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace com.bribevex.Common
 {
-    // The app's version as shown to the player (Unity gives Android's version name here).
+    /// <summary>
+    /// The app's version as shown to the player (Unity gives Android's version name here).
+    /// </summary>
     public static class Version
     {
         public static string GetAndroidAppVersion()

@@ -3,8 +3,10 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // A loader holds an asset loaded from Resources. Released loaders wait in UnUsesLoaders until
-    // DoGarbageCollect lets their assets go.
+    /// <summary>
+    /// A loader holds an asset loaded from Resources. Released loaders wait in UnUsesLoaders until
+    /// DoGarbageCollect lets their assets go.
+    /// </summary>
     public abstract class AbstractResourceLoader
     {
         public static readonly List<AbstractResourceLoader> UnUsesLoaders = new List<AbstractResourceLoader>();

@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // An actor made from a prefab path, placed under a camera at a given local placement.
+    /// <summary>
+    /// An actor made from a prefab path, placed under a camera at a given local placement.
+    /// </summary>
     public class ActorController : IActorController
     {
         private readonly string _prefabPath;

@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // Creates actors and destroys them, one by one or all at a scene change.
+    /// <summary>
+    /// Creates actors and destroys them, one by one or all at a scene change.
+    /// </summary>
     public class ActorObjectManager
     {
         public const string ModelFolder = "Model/";

@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK
 {
-    // Scene effects. The game spawns none through it, so a scene change has nothing to clear.
+    /// <summary>
+    /// Scene effects. The game spawns none through it, so a scene change has nothing to clear.
+    /// </summary>
     public class EffectManager
     {
         public void Clear()

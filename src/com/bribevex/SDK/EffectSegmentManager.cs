@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK
 {
-    // Segmented (multi-part) scene effects; nothing in the game plays one yet.
+    /// <summary>
+    /// Segmented (multi-part) scene effects.
+    /// </summary>
     public class EffectSegmentManager
     {
     }

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // The player's saved settings and role data, kept in PlayerPrefs as JSON.
+    /// <summary>
+    /// The player's saved settings and role data, kept in PlayerPrefs as JSON.
+    /// </summary>
     public class GameRecord
     {
         [Serializable]

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // Prefabs loaded once from Resources by path and instantiated from there.
+    /// <summary>
+    /// Prefabs loaded once from Resources by path and instantiated from there.
+    /// </summary>
     public class PrefabPoolManager
     {
         public enum PrefabPriority

@@ -5,7 +5,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // Loads a prefab from Resources and makes an instance of it under a parent.
+    /// <summary>
+    /// Loads a prefab from Resources and makes an instance of it under a parent.
+    /// </summary>
     public class RInstancePrefabLoader : AbstractResourceLoader
     {
         public GameObject Instance { get; private set; }

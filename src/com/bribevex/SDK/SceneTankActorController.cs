@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK
 {
-    // A tank actor in the scene (not a UI preview); UIView leaves such actors alone.
+    /// <summary>
+    /// A tank actor in the scene (not a UI preview); UIView leaves such actors alone.
+    /// </summary>
     public class SceneTankActorController : ActorController
     {
         public SceneTankActorController(string prefabPath, Camera camera, TransformHelper.TransformData placement)

@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK
 {
-    // The screen's device settings; the game reads nothing from it yet.
+    /// <summary>
+    /// The screen's device settings.
+    /// </summary>
     public class ScreenDevice
     {
     }

@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK
 {
-    // Video playback; the game plays its videos (ads) through the SDK wrappers, not through this.
+    /// <summary>
+    /// Video playback; the game plays its videos (ads) through the SDK wrappers, not through this.
+    /// </summary>
     public class VideoManager
     {
     }

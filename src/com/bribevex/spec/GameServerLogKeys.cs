@@ -1,6 +1,8 @@
 namespace com.bribevex.spec
 {
-    // Keys of the client reports (system_client_report) sent to the Ball2k server.
+    /// <summary>
+    /// Keys of the client reports (system_client_report) sent to the Ball2k server.
+    /// </summary>
     public static class GameServerLogKeys
     {
         public const string PlayerLevel = "playerLevel";

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game
 {
     /// <summary>
-    /// Model of the game-server commands (GameBaseCommand); it holds no data yet.
+    /// Model of the game-server commands (GameBaseCommand).
     /// </summary>
     public class GameModel
     {

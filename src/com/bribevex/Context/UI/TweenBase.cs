@@ -4,8 +4,7 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// A UI tween of TotalTime seconds; nothing is drawn here, so it only runs its time and then
-    /// calls OnStop.
+    /// A UI tween of TotalTime seconds: it runs its time and then calls OnStop.
     /// </summary>
     public class TweenBase : MonoBehaviour
     {

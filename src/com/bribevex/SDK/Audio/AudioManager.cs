@@ -4,8 +4,10 @@ using UnityEngine;
 
 namespace com.bribevex.SDK.Audio
 {
-    // Plays the game's sounds through one AudioSource per set: music loops one clip, short sounds
-    // play over each other. Clips are Resources/Audio/<AudioId>. The record's switches gate play.
+    /// <summary>
+    /// Plays the game's sounds through one AudioSource per set: music loops one clip, short sounds
+    /// play over each other. Clips are Resources/Audio/<AudioId>. The record's switches gate play.
+    /// </summary>
     public class AudioManager
     {
         public enum AudioSetType

@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK.Http
 {
-    // One reply of the game server: the request's action name and the reply body.
+    /// <summary>
+    /// One reply of the game server: the request's action name and the reply body.
+    /// </summary>
     public class Message
     {
         public string Type;

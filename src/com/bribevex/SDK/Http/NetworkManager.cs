@@ -5,9 +5,11 @@ using UnityEngine.Networking;
 
 namespace com.bribevex.SDK.Http
 {
-    // Posts the game's requests through the engine. A reply waits in a buffer until the main thread
-    // takes it (MessageManager.Update, one per frame); a failed request or one that takes longer
-    // than its time-out runs errorHandlerAction instead.
+    /// <summary>
+    /// Posts the game's requests through the engine. A reply waits in a buffer until the main thread
+    /// takes it (MessageManager.Update, one per frame); a failed request or one that takes longer
+    /// than its time-out runs errorHandlerAction instead.
+    /// </summary>
     public static class NetworkManager
     {
         public static event Action errorHandlerAction;

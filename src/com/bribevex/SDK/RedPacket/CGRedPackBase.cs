@@ -5,9 +5,11 @@ using UnityEngine;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // A request of the red-packet SDK: its public fields as JSON, posted to the connection's
-    // server with the action in the query; the reply comes back through NetworkManager under the
-    // action's name. The player is the SDK's own id (from redPackInfo, kept in PlayerPrefs).
+    /// <summary>
+    /// A request of the red-packet SDK: its public fields as JSON, posted to the connection's
+    /// server with the action in the query; the reply comes back through NetworkManager under the
+    /// action's name. The player is the SDK's own id (from redPackInfo, kept in PlayerPrefs).
+    /// </summary>
     public class CGRedPackBase
     {
         protected string path;

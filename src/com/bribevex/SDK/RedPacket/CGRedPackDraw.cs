@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK.RedPacket
 {
-    // A withdrawal of amount cents to the Alipay account given.
+    /// <summary>
+    /// A withdrawal of amount cents to the Alipay account given.
+    /// </summary>
     public class CGRedPackDraw : CGRedPackBase
     {
         public int amount;

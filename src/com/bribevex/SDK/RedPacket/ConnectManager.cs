@@ -2,8 +2,10 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // The servers the red-packet SDK talks to. The SDK's server is reached under the game
-    // server's address (setting GAME_SERVER_URL, see ConfigManager.AppInfoConfig.ServerBaseURL).
+    /// <summary>
+    /// The servers the red-packet SDK talks to. The SDK's server is reached under the game
+    /// server's address (setting GAME_SERVER_URL, see ConfigManager.AppInfoConfig.ServerBaseURL).
+    /// </summary>
     public static class ConnectManager
     {
         public enum connectEnum

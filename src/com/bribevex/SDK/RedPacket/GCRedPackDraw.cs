@@ -3,7 +3,9 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // Reply to redPackDraw: whether the withdrawal was taken, its order id and the balance left (cents).
+    /// <summary>
+    /// Reply to redPackDraw: whether the withdrawal was taken, its order id and the balance left (cents).
+    /// </summary>
     [Serializable]
     public class GCRedPackDraw : GCBase
     {

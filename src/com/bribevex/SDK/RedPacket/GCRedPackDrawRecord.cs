@@ -3,7 +3,9 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // Reply to redPackDrawRecord: the last withdrawal, if any (amount in cents, createTime in ms).
+    /// <summary>
+    /// Reply to redPackDrawRecord: the last withdrawal, if any (amount in cents, createTime in ms).
+    /// </summary>
     [Serializable]
     public class GCRedPackDrawRecord : GCBase
     {

@@ -3,7 +3,9 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // Reply to redPackGain: the packet's amount and the balance, in cents, and whether another waits.
+    /// <summary>
+    /// Reply to redPackGain: the packet's amount and the balance, in cents, and whether another waits.
+    /// </summary>
     [Serializable]
     public class GCRedPackGain : GCBase
     {

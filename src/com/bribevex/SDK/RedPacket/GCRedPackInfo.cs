@@ -3,7 +3,9 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // Reply to redPackInfo: the SDK's player id, the balance in cents and whether a packet waits.
+    /// <summary>
+    /// Reply to redPackInfo: the SDK's player id, the balance in cents and whether a packet waits.
+    /// </summary>
     [Serializable]
     public class GCRedPackInfo : GCBase
     {

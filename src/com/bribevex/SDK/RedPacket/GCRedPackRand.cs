@@ -3,7 +3,9 @@ using com.bribevex.Common;
 
 namespace com.bribevex.SDK.RedPacket
 {
-    // Reply to redPackRand: whether a packet is ready to open.
+    /// <summary>
+    /// Reply to redPackRand: whether a packet is ready to open.
+    /// </summary>
     [Serializable]
     public class GCRedPackRand : GCBase
     {

@@ -1,6 +1,8 @@
 namespace com.bribevex.SDK.RedPacket
 {
-    // Told when the red-packet SDK has its first info from the server, and when a packet is opened.
+    /// <summary>
+    /// Told when the red-packet SDK has its first info from the server, and when a packet is opened.
+    /// </summary>
     public interface RedPacketListener
     {
         void onInitSuccess();

@@ -5,8 +5,10 @@ using UnityEngine;
 
 namespace com.bribevex.SDK.UI
 {
-    // One opened effect: Play makes it from Resources/UI/DynamicEffect/<name>, hands it to the
-    // caller to fill in, and destroys it after LifeTime seconds.
+    /// <summary>
+    /// One opened effect: Play makes it from Resources/UI/DynamicEffect/<name>, hands it to the
+    /// caller to fill in, and destroys it after LifeTime seconds.
+    /// </summary>
     public class UIDynamicEffect : IUIDynamicEffectController
     {
         public const float LifeTime = 1.5f;

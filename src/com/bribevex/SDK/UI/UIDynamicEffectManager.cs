@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace com.bribevex.SDK.UI
 {
-    // Short UI effects (floating texts...) opened by name; each removes itself when it ends.
+    /// <summary>
+    /// Short UI effects (floating texts...) opened by name; each removes itself when it ends.
+    /// </summary>
     public class UIDynamicEffectManager
     {
         private readonly Transform _root;

@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Context.Game.GuangBo
 {
-    // Shows a notice on the marquee column; GuangBoModel hides the column when its time is up.
+    /// <summary>
+    /// Shows a notice on the marquee column; GuangBoModel hides the column when its time is up.
+    /// </summary>
     public class GuangBoColumnCommand : CommandBase
     {
         [Inject]

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace com.bribevex.Context.Game.GuangBo
 {
-    // The marquee's context: the notice picked by GuangBoModel is shown on the column.
+    /// <summary>
+    /// The marquee's context: the notice picked by GuangBoModel is shown on the column.
+    /// </summary>
     public class GuangBoContext : SignalMVCSContext<GuangBoStartSignal>
     {
         public GuangBoContext(MonoBehaviour view) : base(view)

@@ -3,6 +3,9 @@ using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.GuangBo
 {
+    /// <summary>
+    /// Names of the marquee (GuangBo) module.
+    /// </summary>
     public static class GuangBoDefine
     {
         // All plays the default notices; a screen listed under another channel has no marquee

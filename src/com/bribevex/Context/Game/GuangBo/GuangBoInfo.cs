@@ -1,7 +1,9 @@
 namespace com.bribevex.Context.Game.GuangBo
 {
-    // One marquee notice. Client notices come from Table/ClientGuangbo; the controllable ones are
-    // skipped while the login says notices are off.
+    /// <summary>
+    /// One marquee notice. Client notices come from Table/ClientGuangbo; the controllable ones are
+    /// skipped while the login says notices are off.
+    /// </summary>
     public class GuangBoInfo
     {
         public string Content;

@@ -1,5 +1,8 @@
 namespace com.bribevex.Context.Game.GuangBo
 {
+    /// <summary>
+    /// The marquee (GuangBo) context's root object.
+    /// </summary>
     public class GuangBoRoot : ContextRoot<GuangBoRoot, GuangBoContext>
     {
         private void Awake()

@@ -1,7 +1,8 @@
 namespace com.bribevex.Context.Game.GuangBo
 {
-    // A notice waiting for the top of the screen (GuangBoModel keeps a queue of them; none is
-    // queued yet).
+    /// <summary>
+    /// A notice waiting for the top of the screen (GuangBoModel keeps a queue of them).
+    /// </summary>
     public class TopNoticeObject
     {
     }

@@ -1,6 +1,8 @@
 namespace com.bribevex.Context.Game.RedPacket
 {
-    // The panel the red-packet screen starts on (its first show param).
+    /// <summary>
+    /// The panel the red-packet screen starts on (its first show param).
+    /// </summary>
     public enum OpenRedPacketPanelType
     {
         WaitOpenPanel,

@@ -3,7 +3,9 @@ using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Shoot
 {
-    // Base of the number board's views; no context binds the board, so the model is the singleton.
+    /// <summary>
+    /// Base of the number board's views; no context binds the board, so the model is the singleton.
+    /// </summary>
     public abstract class ShootBaseUIView : UIView
     {
         public ShootModel Model

@@ -7,7 +7,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.Context.Game.Shoot
 {
-    // One number tile of the board (or the next tile to drop, when it is the source).
+    /// <summary>
+    /// One number tile of the board (or the next tile to drop, when it is the source).
+    /// </summary>
     public class ShootElementView : AutoInjectUI
     {
         [AutoUIInject("Text")]

@@ -5,8 +5,10 @@ using UnityEngine;
 
 namespace com.bribevex.Context.Game.Shoot
 {
-    // The number board: the tiles of each column, the next tile to drop and the highest number
-    // merged. Saved in PlayerPrefs as JSON.
+    /// <summary>
+    /// The number board: the tiles of each column, the next tile to drop and the highest number
+    /// merged. Saved in PlayerPrefs as JSON.
+    /// </summary>
     public class ShootModel : Singleton<ShootModel>
     {
         private const string SaveKey = "ShootModel";

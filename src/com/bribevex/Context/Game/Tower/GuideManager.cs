@@ -5,8 +5,10 @@ using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Tower
 {
-    // The guide: groups of steps (both counted from 1) shown one at a time on the Guide screen.
-    // The group reached is saved, so a finished group is not shown again.
+    /// <summary>
+    /// The guide: groups of steps (both counted from 1) shown one at a time on the Guide screen.
+    /// The group reached is saved, so a finished group is not shown again.
+    /// </summary>
     public class GuideManager : Singleton<GuideManager>
     {
         private const string GuideGroupKey = "guideGroupIndex";

@@ -3,8 +3,10 @@ using UnityEngine;
 
 namespace com.bribevex.Context.Game.Tower
 {
-    // One step of a guide group: the tip, the object the mask opens on (none: the fixed hole),
-    // the hole's offset, the hand's offset from the object, and what a click on it does.
+    /// <summary>
+    /// One step of a guide group: the tip, the object the mask opens on (none: the fixed hole),
+    /// the hole's offset, the hand's offset from the object, and what a click on it does.
+    /// </summary>
     public class GuideStep
     {
         public int groupIndex;

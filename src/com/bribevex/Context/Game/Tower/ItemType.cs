@@ -1,7 +1,9 @@
 namespace com.bribevex.Context.Game.Tower
 {
-    // A reward's kind. The number is the itemId of the turntable table (1 gold, 2 red packet,
-    // 3 free tank); the name is the text key of the claim title.
+    /// <summary>
+    /// A reward's kind. The number is the itemId of the turntable table (1 gold, 2 red packet,
+    /// 3 free tank); the name is the text key of the claim title.
+    /// </summary>
     public enum ItemType
     {
         EMPTY,

@@ -1,6 +1,8 @@
 namespace com.bribevex.Context.Game.Tower
 {
-    // What a piggy-bank plan task counts; picks the task's icon.
+    /// <summary>
+    /// What a piggy-bank plan task counts; picks the task's icon.
+    /// </summary>
     public enum TaskType
     {
         RECEIVE_VIDEO_MONEY,

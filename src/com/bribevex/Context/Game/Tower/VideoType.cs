@@ -1,6 +1,8 @@
 namespace com.bribevex.Context.Game.Tower
 {
-    // What a rewarded video was watched for; CGVideo sends it to the server as its number.
+    /// <summary>
+    /// What a rewarded video was watched for; CGVideo sends it to the server as its number.
+    /// </summary>
     public enum VideoType
     {
         NORMAL,

@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 namespace com.bribevex.SDK.UI.UIAnimation
 {
-    // The floating "+gold" text shown when a reward is claimed.
+    /// <summary>
+    /// The floating "+gold" text shown when a reward is claimed.
+    /// </summary>
     public class TxtClaimGold : MonoBehaviour
     {
         public void Init(string text)
