@@ -4,8 +4,7 @@ using System.Globalization;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// Serves the cells of a table file {"columns": [...], "rows": [[cell, ...], ...]} in order.
-    /// "columns" only documents the file.
+    /// Serves the cells of a table file {"rows": [[cell, ...], ...]} in order.
     /// </summary>
     public class JsonTableSerializer : ITableSerializer
     {
