@@ -42,7 +42,7 @@ public class iTween : MonoBehaviour
         if (args.ContainsKey("time")) tw.time = Convert.ToSingle(args["time"]);
         if (args.ContainsKey("delay")) tw.delay = Convert.ToSingle(args["delay"]);
         if (args.ContainsKey("easetype"))
-            tw.ease = args["easetype"] is EaseType e ? e : (EaseType)Enum.Parse(typeof(EaseType), args["easetype"].ToString(), true);
+            tw.ease = (EaseType)args["easetype"];
         tw.onComplete = args["oncomplete"] as string;
         tw.onCompleteParams = args["oncompleteparams"];
         tw.onCompleteTarget = args["oncompletetarget"] as GameObject;

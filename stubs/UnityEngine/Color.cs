@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Color, Color32 and ColorUtility: plain colour values.
+// Stand-in for Unity's UnityEngine.Color and ColorUtility: plain colour values.
 using System;
 using System.Globalization;
 
@@ -19,15 +19,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Color c && Equals(c); }
         public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
-    }
-
-    [Serializable]
-    public struct Color32
-    {
-        public byte r, g, b, a;
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 
     public static class ColorUtility
@@ -51,7 +42,7 @@ namespace UnityEngine
             }
             if ((h.Length != 6 && h.Length != 8) || !uint.TryParse(h, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v)) return false;
             if (h.Length == 6) v = (v << 8) | 0xFF;
-            color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+            color = new Color((v >> 24) / 255f, (byte)(v >> 16) / 255f, (byte)(v >> 8) / 255f, (byte)v / 255f);
             return true;
         }
     }

@@ -62,7 +62,7 @@ namespace UnityEngine
             return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
         }
 
-        static bool Plain(Type t) { return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal); }
+        static bool Plain(Type t) { return t.IsPrimitive || t.IsEnum || t == typeof(string); }
         static bool Composite(Type t)
         {
             return !typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false) && ElementOf(t) == null;
@@ -107,12 +107,9 @@ namespace UnityEngine
             }
             else if (t == typeof(string)) w.WriteStringValue((string)v ?? "");
             else if (t == typeof(bool)) w.WriteBooleanValue((bool)v);
-            else if (t == typeof(char)) w.WriteNumberValue((char)v);
             else if (t.IsEnum) w.WriteNumberValue(Convert.ToInt64(v));
             else if (t == typeof(float)) w.WriteRawValue(((float)v).ToString("R", CultureInfo.InvariantCulture));
             else if (t == typeof(double)) w.WriteRawValue(((double)v).ToString("R", CultureInfo.InvariantCulture));
-            else if (t == typeof(ulong)) w.WriteNumberValue((ulong)v);
-            else if (t == typeof(decimal)) w.WriteNumberValue((decimal)v);
             else if (t.IsPrimitive) w.WriteNumberValue(Convert.ToInt64(v));
             else WriteObject(w, v ?? New(t), t, depth);
         }
@@ -166,9 +163,7 @@ namespace UnityEngine
             {
                 double d = Number(v);
                 if (t == typeof(long) && v.ValueKind == JsonValueKind.Number && v.TryGetInt64(out long l)) return l;
-                if (t == typeof(ulong) && v.ValueKind == JsonValueKind.Number && v.TryGetUInt64(out ulong ul)) return ul;
-                if (t == typeof(float) || t == typeof(double) || t == typeof(decimal)) return Convert.ChangeType(d, t, CultureInfo.InvariantCulture);
-                if (t == typeof(char)) return (char)d;
+                if (t == typeof(float) || t == typeof(double)) return Convert.ChangeType(d, t, CultureInfo.InvariantCulture);
                 return Convert.ChangeType(Math.Truncate(d), t, CultureInfo.InvariantCulture);
             }
             object o = current ?? Empty(t, depth);

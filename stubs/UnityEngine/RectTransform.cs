@@ -5,8 +5,6 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
@@ -16,20 +14,14 @@ namespace UnityEngine
         }
         public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
 
-        Vector2 ParentSize { get { return parent is RectTransform p ? p.rect.size : Vector2.zero; } }
         public Rect rect
         {
-            get
-            {
-                var ps = ParentSize;
-                float w = sizeDelta.x + (anchorMax.x - anchorMin.x) * ps.x, h = sizeDelta.y + (anchorMax.y - anchorMin.y) * ps.y;
-                return new Rect(-pivot.x * w, -pivot.y * h, w, h);
-            }
+            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
         }
         internal override void CopyTo(Transform t)
         {
             base.CopyTo(t);
-            if (t is RectTransform r) { r.sizeDelta = sizeDelta; r.anchorMin = anchorMin; r.anchorMax = anchorMax; r.pivot = pivot; }
+            if (t is RectTransform r) { r.sizeDelta = sizeDelta; r.pivot = pivot; }
         }
     }
 }

@@ -28,12 +28,8 @@ namespace strange.extensions.context.api
         START
     }
 
-    [Flags]
     public enum ContextStartupFlags
     {
-        AUTOMATIC = 0,
-        MANUAL_MAPPING = 1,
-        MANUAL_LAUNCH = 2
     }
 
     public interface IContext
@@ -59,18 +55,12 @@ namespace strange.extensions.context.impl
             get { return Live.Count > 0 ? Live[0] : null; }
         }
 
-        private readonly ContextStartupFlags flags;
-
         public Context(MonoBehaviour view, ContextStartupFlags flags)
         {
             contextView = view;
-            this.flags = flags;
             live.Add(this);
             AddCoreComponents();
-            if ((flags & ContextStartupFlags.MANUAL_MAPPING) == 0)
-            {
-                Start();
-            }
+            Start();
         }
 
         public MonoBehaviour contextView { get; private set; }
@@ -94,10 +84,7 @@ namespace strange.extensions.context.impl
             MapBindings();
             PostBindings();
             View.RegisterWaiting();
-            if ((flags & ContextStartupFlags.MANUAL_LAUNCH) == 0)
-            {
-                Launch();
-            }
+            Launch();
             return this;
         }
 
@@ -149,7 +136,7 @@ namespace strange.extensions.context.impl
 
     public class MVCSContext : CrossContext
     {
-        public MVCSContext(MonoBehaviour view) : base(view, ContextStartupFlags.AUTOMATIC)
+        public MVCSContext(MonoBehaviour view) : base(view, default(ContextStartupFlags))
         {
         }
 

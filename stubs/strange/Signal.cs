@@ -1,5 +1,5 @@
 // Stand-in for StrangeIoC's signals (strange.extensions.signal.impl), written from the game's
-// callers: typed listeners (AddListener, AddOnce, RemoveListener, RemoveAllListeners) called by
+// callers: typed listeners (AddListener, RemoveListener, RemoveAllListeners) called by
 // Dispatch, which then runs the commands bound to the signal instance.
 using System;
 using System.Collections.Generic;
@@ -26,7 +26,6 @@ namespace strange.extensions.signal.impl
     public abstract class BaseSignal<TDelegate> : BaseSignal where TDelegate : Delegate
     {
         private readonly List<TDelegate> listeners = new List<TDelegate>();
-        private readonly List<TDelegate> once = new List<TDelegate>();
 
         public void AddListener(TDelegate callback)
         {
@@ -36,33 +35,20 @@ namespace strange.extensions.signal.impl
             }
         }
 
-        public void AddOnce(TDelegate callback)
-        {
-            if (callback != null && !once.Contains(callback))
-            {
-                once.Add(callback);
-            }
-        }
-
         public void RemoveListener(TDelegate callback)
         {
             listeners.Remove(callback);
-            once.Remove(callback);
         }
 
         public void RemoveAllListeners()
         {
             listeners.Clear();
-            once.Clear();
         }
 
-        // The listeners to call for one dispatch; once-listeners are dropped.
+        // The listeners to call for one dispatch.
         protected TDelegate[] Take()
         {
-            var all = new List<TDelegate>(listeners);
-            all.AddRange(once);
-            once.Clear();
-            return all.ToArray();
+            return listeners.ToArray();
         }
     }
 

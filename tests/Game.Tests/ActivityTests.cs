@@ -39,10 +39,12 @@ namespace Game.Tests
         static void Spin()
         {
             GCPhoneDraw draw = null;
-            Singleton<ActivitySignalManager>.Instance.ViewSignalManager.StartChipTurnSignal.AddOnce(gc => draw = gc);
+            Action<GCPhoneDraw> take = gc => draw = gc;
+            Singleton<ActivitySignalManager>.Instance.ViewSignalManager.StartChipTurnSignal.AddListener(take);
             int chips = Server.phoneChip + Server.redChip, coins = global::Model.instance.baseInfo.Coin;
             Click(Chip + "Lottery/StartTurn");
             Assert.True(Booted.Until(() => IsOpen(UIDefine.Name.ClaimItem), 8f));
+            Singleton<ActivitySignalManager>.Instance.ViewSignalManager.StartChipTurnSignal.RemoveListener(take);
             Booted.Do("wait 0.1");
             // The table's slots 2, 4, 6, 8 hold chips, the others coins (PHONE_COIN 100 each).
             int chip = draw.pos % 2 == 0 ? draw.rewardNum : 0;
