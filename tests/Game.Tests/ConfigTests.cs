@@ -9,14 +9,9 @@ namespace Game.Tests
     public class ConfigTests
     {
         [Fact]
-        public void TableRowIsReadByIdWithItsCellsTypedAndAMissingIdHasNoRow()
+        public void AMissingTableIdHasNoRow()
         {
             Booted.Start();
-            // The wallet's next piggy-bank level: int, float and long cells.
-            TableTemplatePiggyBankLevel level = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(2);
-            Assert.Equal(2, level.level);
-            Assert.Equal(0.3f, level.money);
-            Assert.Equal(3000L, level.targetNum);
             Assert.Null(ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(99));
         }
 

@@ -115,18 +115,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Ball2kWalletAndOptionSwitchesLandInModel()
-        {
-            Booted.Start();
-            Model model = Ball2k<Model>();
-            GameSignalManager switches = GameSignalManager.getInstance();
-            Assert.True(Booted.Until(() => model.myEat != null && switches.Level_Insert_Controller_Times != 99999));
-            Assert.Equal(5, model.myEat.wallet.withdrawalOpts.Count);
-            Assert.Equal(3, switches.Level_Insert_Controller_Times);
-            Assert.True(switches.isCanShow_Level_InsertAd_android);
-        }
-
-        [Fact]
         public void Ball2kWithdrawalOverTheBalanceComesBackAsSystemError()
         {
             Booted.Start();

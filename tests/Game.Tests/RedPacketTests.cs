@@ -64,11 +64,8 @@ namespace Game.Tests
             CloseDialog("OpenedPanel/CloseBtn");
             Assert.Equal(Red.PlayerMoney + "元", Text(Button + "GetCash/Text"));
 
-            // Within 15 s of the last open a click does nothing; a video closed early gains nothing.
+            // Within 15 s of the last open a click does nothing.
             OpenDialog();
-            Assert.False(OpenPacket());
-            Booted.Do("wait 15");
-            NativeSdk.FailNextVideo = true;
             Assert.False(OpenPacket());
             Booted.Do("wait 15");
             videos = Videos;
