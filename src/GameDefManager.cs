@@ -527,7 +527,7 @@ public class GameDefManager
 
     private void appendSourceData<T>(JsonData jsonItems, IList<T> items) where T : RawDefBased
     {
-        if (jsonItems == null || items == null)
+        if (jsonItems == null && items == null)
         {
             return;
         }

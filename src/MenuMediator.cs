@@ -388,7 +388,7 @@ public class MenuMediator : strange.extensions.mediation.impl.EventMediator
 
     private void CheckNewCoin(){
         bool isActive = view.ReturnRedGiftActiveState();
-        if(isActive && model.myEat != null){
+        if(isActive){
             ResetNowCoinText();
         }
     }

@@ -67,8 +67,8 @@ public class NewShopUIMediator : EventMediator
 
 	void InvokeADBtnVideoComplete()
 	{
-		// Invoke resolves AddCallBack (the coin grant) by name after a one-second delay.
-		Invoke("AddCallBack", 1.0f);
+		// Invoke resolves ADBtnVideoComplete by name after a one-second delay.
+		Invoke("ADBtnVideoComplete", 1.0f);
 	}
 
 	void AddCallBack()

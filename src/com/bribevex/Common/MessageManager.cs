@@ -296,7 +296,6 @@ namespace com.bribevex.Common
                 case "LOGIN":
                 {
                     GCBallLogin gcBallLogin = JsonUtility.FromJson<GCBallLogin>(_encodeString);
-                    ModelManager.OnHumanLoginBefore();
                     HandleMessage(gcBallLogin);
                     break;
                 }

@@ -45,12 +45,7 @@ namespace com.bribevex.Common
             Models.ForEach(m => m.OnLoadData());
         }
 
-        // Around the handling of the login reply.
-        public static void OnHumanLoginBefore()
-        {
-            Models.ForEach(m => m.OnHumanLoginBefore());
-        }
-
+        // After the handling of the login reply.
         public static void OnHumanLogin()
         {
             Models.ForEach(m => m.OnHumanLogin());

@@ -14,7 +14,7 @@ namespace com.bribevex.Context.Game.Player
         [AutoUIInject("Panel/Sure")] public EventTriggerListener Sure;
 
         [AutoUIInject("Panel/Tip")] public Text Tip;
-        private string _timeKey = "AntiAddictionUIView";
+        private string _timeKey;
 
         protected override void InitAfterShow()
         {

@@ -443,8 +443,8 @@ namespace com.bribevex.Context.Game.RedPacket
             ObjShowAnim(RecordInfoPanel.transform,true);
             RecordInfoID.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordId, Model.LastCashRecord.cashID);
             RecordInfoDate.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordDate, Model.LastCashRecord.cashDate);
-            // The amount drawn, kept in hundredths on the record.
-            RecordInfoCash.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordMoney, Model.LastCashRecord.cashNum / 100f);
+            // The amount shown is the current cash limit, not a value stored on the record.
+            RecordInfoCash.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordMoney, Model.CanGetCashLimit);
             // The ShenHe marker shows while isShenHe is false.
             RecordInfoShenHe.SetActive(!Model.LastCashRecord.isShenHe);
         }

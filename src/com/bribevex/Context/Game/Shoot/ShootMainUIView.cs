@@ -254,14 +254,6 @@ namespace com.bribevex.Context.Game.Shoot
             if (Model.ShootDataDictionary.ContainsKey(xIndex)) //看上下的
             {
                 List<ShootData> verDatas = Model.ShootDataDictionary[xIndex].Datas;
-                // Checked before the upper tile is removed, so yIndex + 1 still names the tile below.
-                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
-                {
-                    count++;
-                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
-                    // The tile below is moved into the target's row position.
-                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
-                }
                 if (yIndex > 0 && verDatas.Count > yIndex - 1 && verDatas[yIndex - 1].Num == targetNum)
                 {
                     count++;
@@ -275,6 +267,14 @@ namespace com.bribevex.Context.Game.Shoot
                         // The data entry has already been removed from the list by this point, so
                         // this only shifts the index stored on that detached entry.
                         verDatas[yIndex - 1].Index--; //减1是因为在此之前 已经从集合中移除该数字
+                // Because of the removal above, yIndex + 1 is read against the shortened list.
+                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
+                {
+                    count++;
+                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
+                    // The tile below is moved into the target's row position.
+                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
+                }
                     });
                     topPos = element.RectTransform.anchoredPosition; ;
                     // Data and view lists are both trimmed at once, so rows below shift up by one

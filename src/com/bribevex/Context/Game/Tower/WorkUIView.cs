@@ -67,14 +67,13 @@ namespace com.bribevex.Context.Game.Tower
         }
 
         /// <summary>
-        /// Row timers use keys "workcountdown" plus the row index (1-based); the cached view keeps
-        /// its rows, so each row's timer is removed here.
+        /// Row timers use keys "workcountdown" plus the index; those are removed as rows are
+        /// destroyed in WorkScrollView.
         /// </summary>
         protected override void OnHide()
         {
             base.OnHide();
-            for (int i = 1; i <= WorkScrollRect.ElementCount(); i++)
-                Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc("workcountdown" + i);
+            Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc("workcountdown");
         }
     }
 }
