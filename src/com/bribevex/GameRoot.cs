@@ -40,7 +40,9 @@ namespace com.bribevex
             DontDestroyOnLoad(callBack);
             callBack.AddComponent<AllSDKCallBack>();
 
-            ModelManager.Init();
+            ModelManager.Init(Singleton<ActivityModel>.Instance, Singleton<GuangBoModel>.Instance,
+                Singleton<PlayerModel>.Instance, Singleton<RedPacketModel>.Instance, Singleton<SceneModel>.Instance,
+                Singleton<TowerModel>.Instance, Singleton<UIModel>.Instance);
             ModelManager.OnLoadData();
         }
 

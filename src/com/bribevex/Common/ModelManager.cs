@@ -1,41 +1,19 @@
 using System.Collections.Generic;
-using com.bribevex.Context.Game.GuangBo;
-using com.bribevex.Context.Game.Player;
-using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.Scene;
-using com.bribevex.Context.Game.Tower;
-using com.bribevex.Context.UI;
 
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// Runs the IModelSingleton lifecycle on every model of the game. The boot calls each step at
-    /// the moment its name says.
+    /// Runs the IModelSingleton lifecycle on the game's models, which the boot hands to Init. The
+    /// boot calls each step at the moment its name says.
     /// </summary>
     public static class ModelManager
     {
-        private static List<IModelSingleton> _models;
-
-        private static List<IModelSingleton> Models
-        {
-            get
-            {
-                return _models ?? (_models = new List<IModelSingleton>
-                {
-                    Singleton<ActivityModel>.Instance,
-                    Singleton<GuangBoModel>.Instance,
-                    Singleton<PlayerModel>.Instance,
-                    Singleton<RedPacketModel>.Instance,
-                    Singleton<SceneModel>.Instance,
-                    Singleton<TowerModel>.Instance,
-                    Singleton<UIModel>.Instance,
-                });
-            }
-        }
+        private static readonly List<IModelSingleton> Models = new List<IModelSingleton>();
 
         // After the managers exist, before the first scene change.
-        public static void Init()
+        public static void Init(params IModelSingleton[] models)
         {
+            Models.AddRange(models);
             Models.ForEach(m => m.Init());
         }
 
