@@ -117,8 +117,7 @@ namespace com.bribevex.ChannelSDK
         }
 
         /// <summary>
-        /// Text typed on the native keyboard ("keyboard" answer). No screen here opens that keyboard,
-        /// so the text is only logged.
+        /// Text typed on the native keyboard ("keyboard" answer); it is logged.
         /// </summary>
         public static void SetInputField(string text)
         {

@@ -17,7 +17,7 @@ namespace com.bribevex.Context.Game.Tower
         public Vector3 uiOffset;
         public Action callBack;
 
-        // Nothing here reads the step's type.
+        // The step's type is not kept.
         public GuideStep(int groupIndex, int step, int type)
         {
             this.groupIndex = groupIndex;
