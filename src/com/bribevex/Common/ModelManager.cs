@@ -1,52 +1,19 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// Runs the IModelSingleton lifecycle on every model of the game: each class that implements
-    /// IModelSingleton, through its Singleton Instance, in name order. The boot calls each step at
-    /// the moment its name says.
+    /// Runs the IModelSingleton lifecycle on the game's models, which the boot hands to Init. The
+    /// boot calls each step at the moment its name says.
     /// </summary>
     public static class ModelManager
     {
-        private static List<IModelSingleton> _models;
-
-        private static List<IModelSingleton> Models
-        {
-            get
-            {
-                if (_models == null)
-                {
-                    var types = new List<Type>();
-                    foreach (var type in typeof(IModelSingleton).Assembly.GetTypes())
-                    {
-                        if (type.IsClass && !type.IsAbstract && typeof(IModelSingleton).IsAssignableFrom(type))
-                        {
-                            types.Add(type);
-                        }
-                    }
-                    types.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
-
-                    _models = new List<IModelSingleton>();
-                    foreach (var type in types)
-                    {
-                        var instance = type.GetProperty("Instance",
-                            BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-                        if (instance != null)
-                        {
-                            _models.Add((IModelSingleton) instance.GetValue(null));
-                        }
-                    }
-                }
-                return _models;
-            }
-        }
+        private static readonly List<IModelSingleton> Models = new List<IModelSingleton>();
 
         // After the managers exist, before the first scene change.
-        public static void Init()
+        public static void Init(params IModelSingleton[] models)
         {
+            Models.AddRange(models);
             Models.ForEach(m => m.Init());
         }
 
@@ -56,12 +23,7 @@ namespace com.bribevex.Common
             Models.ForEach(m => m.OnLoadData());
         }
 
-        // Around the handling of the login reply.
-        public static void OnHumanLoginBefore()
-        {
-            Models.ForEach(m => m.OnHumanLoginBefore());
-        }
-
+        // After the handling of the login reply.
         public static void OnHumanLogin()
         {
             Models.ForEach(m => m.OnHumanLogin());

@@ -5,8 +5,10 @@ using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Tower
 {
-    // The guide: groups of steps (both counted from 1) shown one at a time on the Guide screen.
-    // The group reached is saved, so a finished group is not shown again.
+    /// <summary>
+    /// The guide: groups of steps (both counted from 1) shown one at a time on the Guide screen.
+    /// The group reached is saved, so a finished group is not shown again.
+    /// </summary>
     public class GuideManager : Singleton<GuideManager>
     {
         private const string GuideGroupKey = "guideGroupIndex";
@@ -15,13 +17,6 @@ namespace com.bribevex.Context.Game.Tower
         public int curGroupStep = 1;
 
         private readonly List<GuideStep> guideSteps = new List<GuideStep>();
-
-        // Steps hold live objects and callbacks, so their owners add them; no screen here adds one yet.
-        public void AddGuideStep(GuideStep guideStep)
-        {
-            guideSteps.RemoveAll(s => s.groupIndex == guideStep.groupIndex && s.step == guideStep.step);
-            guideSteps.Add(guideStep);
-        }
 
         public GuideStep GetGuideStepByIndexAndStep(int groupIndex, int step)
         {

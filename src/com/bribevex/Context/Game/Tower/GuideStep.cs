@@ -3,8 +3,10 @@ using UnityEngine;
 
 namespace com.bribevex.Context.Game.Tower
 {
-    // One step of a guide group: the tip, the object the mask opens on (none: the fixed hole),
-    // the hole's offset, the hand's offset from the object, and what a click on it does.
+    /// <summary>
+    /// One step of a guide group: the tip, the object the mask opens on (none: the fixed hole),
+    /// the hole's offset, the hand's offset from the object, and what a click on it does.
+    /// </summary>
     public class GuideStep
     {
         public int groupIndex;
@@ -15,7 +17,7 @@ namespace com.bribevex.Context.Game.Tower
         public Vector3 uiOffset;
         public Action callBack;
 
-        // Nothing here reads the step's type.
+        // The step's type is not kept.
         public GuideStep(int groupIndex, int step, int type)
         {
             this.groupIndex = groupIndex;
