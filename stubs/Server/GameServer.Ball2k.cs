@@ -15,8 +15,8 @@ namespace GameServerStandIn
         // system_error codes; 1001 is CodeDifinition.KnapsackNum_Limited on the client.
         private const string ErrLimited = "1001", ErrNoMoney = "1002", ErrInvalid = "1003", ErrNoToken = "1004", ErrArena = "1005";
 
-        // Remote switches by option id (system_getGameOptionValue); tests may change them.
-        public readonly Dictionary<string, string> Options = new Dictionary<string, string>
+        // Remote switches by option id (system_getGameOptionValue).
+        private readonly Dictionary<string, string> Options = new Dictionary<string, string>
         {
             { "7001", "1" }, { "7002", "3" }, { "7003", "3" }, { "1601", "1" }, { "1602", "1" }, { "8001", "5" },
             { "8002", "1" }, { "8003", "20" }, { "11405", "1" }, { "11406", "1" }, { "21405", "1" }, { "21406", "1" }, { "31", "1" },
