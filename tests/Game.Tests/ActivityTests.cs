@@ -10,10 +10,12 @@ using com.bribevex.SDK;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.RedPacketTests;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+    using static Game.Tests.RedPacketTests;
+
     // The activities (phone chips, server gift, wheel icon) and the marquee.
     public class ActivityTests
     {

@@ -1,17 +1,16 @@
 using System;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
 using Host;
 using RedArena;
-using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The arena ("world robbery") against the stand-in server's redArena_* state.
     public class ArenaTests
     {
@@ -27,15 +26,15 @@ namespace Game.Tests
         {
             Booted.Do("click ContextView/CanvasUI/Menu/ScreenAdaption_Menu_RightUp/ArenaButton");
             JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
-            Assert.True(Booted.Until(() => Play.Text(Home + "_ticketText") == arena["tickets"].ToString()
-                && Play.Children(Home + "_targetUserList").Length == arena["targetUsers"].AsArray().Count
-                && Play.Text(Play.Children(Home + "_targetUserList")[0], "_usernameText") == Name(arena["targetUsers"][0])));
+            Assert.True(Booted.Until(() => Text(Home + "_ticketText") == arena["tickets"].ToString()
+                && Children(Home + "_targetUserList").Length == arena["targetUsers"].AsArray().Count
+                && Text(Children(Home + "_targetUserList")[0], "_usernameText") == Name(arena["targetUsers"][0])));
             return arena;
         }
 
         static void AttackFirstTarget()
         {
-            Play.Click(Play.Find(Play.Children(Home + "_targetUserList")[0], "_attackButton"));
+            Click(Find(Children(Home + "_targetUserList")[0], "_attackButton"));
         }
 
         [Fact]
@@ -43,12 +42,12 @@ namespace Game.Tests
         {
             JsonNode arena = OpenHome();
 
-            Assert.Equal(((double)arena["targetUsers"][0]["balance"]).ToString("F") + "元", Play.Text(Play.Children(Home + "_targetUserList")[0], "_balanceText"));
-            Assert.Equal(arena["defenseRecords"].AsArray().Count, Play.Children(Home + "_defenseRecordList").Length);
+            Assert.Equal(((double)arena["targetUsers"][0]["balance"]).ToString("F") + "元", Text(Children(Home + "_targetUserList")[0], "_balanceText"));
+            Assert.Equal(arena["defenseRecords"].AsArray().Count, Children(Home + "_defenseRecordList").Length);
             Booted.Do("click " + Home + "_refreshTargetButton");
             JsonNode fresh = Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0];
             Assert.NotEqual(arena["targetUsers"][0]["id"].ToString(), fresh["id"].ToString());
-            Assert.True(Booted.Until(() => Play.Text(Play.Children(Home + "_targetUserList")[0], "_usernameText") == Name(fresh)));
+            Assert.True(Booted.Until(() => Text(Children(Home + "_targetUserList")[0], "_usernameText") == Name(fresh)));
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -57,23 +56,23 @@ namespace Game.Tests
         {
             OpenHome();
             AttackFirstTarget();
-            Assert.True(Booted.Until(() => Play.Find(A + "_guessingGameView").activeSelf));
+            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
             ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
 
             // a draw replays the round; then the hands show the server's result
             Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
             Booted.Do("wait 1");
-            while (Play.Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
             {
                 Booted.Do("wait 1.5");
                 Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
                 Booted.Do("wait 1");
             }
-            Assert.Equal(result.source.state == 1 ? "Scissors" : "Paper", Play.Find(A + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
+            Assert.Equal(result.source.state == 1 ? "Scissors" : "Paper", Find(A + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
             Booted.Do("wait 1.5");
 
-            Assert.Equal(result.source.state == 1, Play.Find(A + "_battleResultView/_winGroup").activeSelf);
-            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Play.Text(A + "_battleResultView/_amountText"));
+            Assert.Equal(result.source.state == 1, Find(A + "_battleResultView/_winGroup").activeSelf);
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
             double balance = (double)Play.Post("redHong_m103001")["wallet"]["balance"];
             Assert.True(Booted.Until(() => StrangeIocUtils.GetInstance<Model>().myEat.wallet.balance == balance));
             Booted.Do("click " + A + "_battleResultView/_closeButton");
@@ -81,8 +80,8 @@ namespace Game.Tests
             // the history lists my attacks with the count of the successful ones
             JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
             Booted.Do("click " + Home + "_historyButton");
-            Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Play.Text(A + "_attackHistoryView/_noticeText"));
-            Assert.Equal(arena["attackRecords"].AsArray().Count, Play.Children(A + "_attackHistoryView/_attackRecordList").Length);
+            Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Text(A + "_attackHistoryView/_noticeText"));
+            Assert.Equal(arena["attackRecords"].AsArray().Count, Children(A + "_attackHistoryView/_attackRecordList").Length);
             Booted.Do("click " + A + "_attackHistoryView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
@@ -97,39 +96,20 @@ namespace Game.Tests
             OpenHome();
 
             AttackFirstTarget();
-            Assert.Contains("抢夺次数已用尽", Play.Tips());
+            Assert.Contains("抢夺次数已用尽", Tips());
             Booted.Do("click " + Home + "_addTicketButton");
-            Assert.True(Booted.Until(() => Play.Text(Home + "_ticketText") == "1"));
+            Assert.True(Booted.Until(() => Text(Home + "_ticketText") == "1"));
             Booted.Do("wait 1");
             // the next add waits for the cool-down: the button counts it down (mm:ss)
-            Assert.False(Play.Find(Home + "_addTicketButton").GetComponents<Button>()[0].interactable);
-            Assert.Matches(@"^\d\d:\d\d$", Play.Text(Home + "_addTicketButton/Timer"));
+            Assert.False(Find(Home + "_addTicketButton").GetComponents<Button>()[0].interactable);
+            Assert.Matches(@"^\d\d:\d\d$", Text(Home + "_addTicketButton/Timer"));
             Booted.Do("click " + Home + "_closeButton");
         }
     }
 
-    // A player's hands on the booted game: texts on screen, clicks, and the Ball2k server's replies.
+    // This player's messages to the stand-in Ball2k server.
     internal static class Play
     {
-        public static GameObject Find(string path) => Commands.Find(path);
-
-        public static GameObject Find(GameObject parent, string name) => parent.transform.Find(name).gameObject;
-
-        public static GameObject[] Children(string path) => Find(path).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
-
-        public static string Text(string path) => Find(path).GetComponents<Text>()[0].text;
-
-        public static string Text(GameObject parent, string name) => Find(parent, name).GetComponents<Text>()[0].text;
-
-        public static string Tips() => string.Join("\n", Find("ContextView/CanvasUI/TipsUI").GetComponentsInChildren<Text>().Select(t => t.text));
-
-        // A click on an object no path names alone (list rows share their names).
-        public static void Click(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-            EngineLoop.Step();
-        }
-
         // One Ball2k message to the stand-in server as this player (or another's token); the reply's data.
         public static JsonNode Post(string type, string data = "{}", string token = null)
         {

@@ -2,23 +2,20 @@ using System.Linq;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The merge-ball board, driven as a player: press/release to aim and drop, collide for contacts.
     public class BoardTests
     {
         const string Menu = "ContextView/CanvasUI/Menu/", Props = Menu + "ScreenAdaption_Menu_";
-        static Model Model => Model.instance;
-        static GameMediator Game => Commands.Find("ContextView/ScriptsController").GetComponent<GameMediator>();
         internal static Ball[] Balls => GameObject.FindGameObjectWithTag("GameSpart").GetComponentsInChildren<Ball>().Where(b => b && b.powerNum > 0).ToArray();
         static Ball Aimed => Balls.Single(b => !b.isFire);
-        static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
-        static string Text(string path) => Commands.Find(path).GetComponents<Text>().Single().text;
 
         // Closes the Tower popups over the board (the first-login sign-in, the timed red coin...).
         static void CloseScreens()
@@ -130,7 +127,7 @@ namespace Game.Tests
                 // The menu follows: score, best, and the exp bar (which moves there in steps).
                 Assert.Equal(def.RewardScore.ToString(), Text(Menu + "curScoreText"));
                 Assert.Equal(def.RewardScore.ToString(), Text(Menu + "bestScoreText"));
-                Image bar = Commands.Find(Props + "Up/ExpProBar/ExpBarValue").GetComponent<Image>();
+                Image bar = Find(Props + "Up/ExpProBar/ExpBarValue").GetComponent<Image>();
                 Assert.Equal(def.RewardExp / (float)Model.curLevelMaxExp, bar.fillAmount, 4);
                 return;
             }
@@ -176,7 +173,7 @@ namespace Game.Tests
                 Assert.Same(GameObject.FindGameObjectWithTag("CanvasGame").transform.Find("GameSpart"), Aimed.transform.parent.parent);
                 Assert.Null(GameObject.FindGameObjectWithTag("CanvasGameOld"));
                 Assert.Equal("第" + next + "关", Text("ContextView/CanvasBg/Mission/Text"));
-                Assert.True(Commands.Find(Menu + "ScreenAdaption_Menu_Down/KeyBoxKey").activeSelf);
+                Assert.True(Find(Menu + "ScreenAdaption_Menu_Down/KeyBoxKey").activeSelf);
                 Assert.Equal(mission - 1, Model.GetKeyBoxKeyNum());
                 // The board is saved as it is after the clearance.
                 Assert.False(Model.GetIsDroping());
@@ -188,7 +185,7 @@ namespace Game.Tests
         // Every check point reports the resting ball in it, then a ball lands on it: game over.
         static void FillCheckPoints(Ball ball)
         {
-            foreach (Transform point in Commands.Find("ContextView/CheckLayer").transform)
+            foreach (Transform point in Find("ContextView/CheckLayer").transform)
             {
                 EngineLoop.Collide(point.gameObject, ball.gameObject);
             }

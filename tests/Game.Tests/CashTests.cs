@@ -1,9 +1,11 @@
 using Xunit;
-using static Game.Tests.TowerTests;
 using N = com.bribevex.Context.UI.UIDefine.Name;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+    using static Game.Tests.TowerTests;
+
     // Cash-out of red-pack coins (TiXian) against the stand-in server's balance.
     public class CashTests
     {
@@ -12,7 +14,7 @@ namespace Game.Tests
         [Fact]
         public void CashOutRefusesMoreThanTheBalancePaysATierWithinItAndRecordsIt()
         {
-            Start();
+            TowerTests.Start();
             // A free red coin first, so the balance covers the first tier (0.3 yuan).
             Click(Act + "RecRedBtn");
             Click(Red + "RecBtn");

@@ -10,6 +10,8 @@ using Assert = Xunit.Assert;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The red-envelope lottery: the day's rounds of Config/metadata-lottery, progress by collected envelopes.
     public class LotteryTests
     {
@@ -19,7 +21,7 @@ namespace Game.Tests
         {
             Booted.Do("click ContextView/CanvasUI/Menu/ScreenAdaption_Menu_DownLeft/BoxBtn");
             Booted.Do("wait 0.1");
-            return Play.Children(Home + "_questItemList");
+            return Children(Home + "_questItemList");
         }
 
         // No round runs from the last one's end (23:59) to midnight: a test that needs one waits for the next day's first.
@@ -47,9 +49,9 @@ namespace Game.Tests
             RoundDef[] rounds = StrangeIocUtils.GetInstance<RoundDefRepository>().FindAll().OrderBy(r => r.id).ToArray();
             int running = Array.FindIndex(rounds, r => DateTime.Now >= DateTime.Today.AddTimePart(r.beginTimePart) && DateTime.Now < DateTime.Today.AddTimePart(r.endTimePart));
             Assert.Equal(rounds.Length, rows.Length);
-            Assert.Equal(rounds[running].beginTimePart + "-" + rounds[running].endTimePart + "正在进行", Play.Text(rows[running], "_timeText"));
-            Assert.Equal("t" + rounds[running].id + "h", Play.Text(rows[running], "_roundText"));
-            Assert.Equal("我的ID:" + Convert.ToString(int.Parse(StrangeIocUtils.GetInstance<Model>().UserId), 16), Play.Text(Home + "_userIdText"));
+            Assert.Equal(rounds[running].beginTimePart + "-" + rounds[running].endTimePart + "正在进行", Text(rows[running], "_timeText"));
+            Assert.Equal("t" + rounds[running].id + "h", Text(rows[running], "_roundText"));
+            Assert.Equal("我的ID:" + Convert.ToString(int.Parse(StrangeIocUtils.GetInstance<Model>().UserId), 16), Text(Home + "_userIdText"));
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -57,12 +59,12 @@ namespace Game.Tests
         public void EnvelopesRaiseTheRunningRoundKeptInPlayerPrefsUntilItCanBeJoined()
         {
             AwaitARound();
-            GameObject row = OpenHome().Single(r => Play.Text(r, "_timeText").EndsWith("正在进行"));
+            GameObject row = OpenHome().Single(r => Text(r, "_timeText").EndsWith("正在进行"));
             int progress = Running().progress;
             if (!Running().IsProgressFinished)
             {
-                Play.Click(Play.Find(row, "_joinButton"));
-                Assert.Contains("您未达到参与条件", Play.Tips());
+                Click(Find(row, "_joinButton"));
+                Assert.Contains("您未达到参与条件", Tips());
             }
 
             Play.CollectRedEnvelope();
@@ -71,10 +73,10 @@ namespace Game.Tests
             {
                 Play.CollectRedEnvelope();
             }
-            Assert.True(Running().IsJoined || Booted.Until(() => Play.Text(row, "_progressText") == "您已达成抽奖条件", 1));
-            Play.Click(Play.Find(row, "_joinButton"));
+            Assert.True(Running().IsJoined || Booted.Until(() => Text(row, "_progressText") == "您已达成抽奖条件", 1));
+            Click(Find(row, "_joinButton"));
 
-            Assert.True(Booted.Until(() => Play.Text(row, "_progressText") == "等待开奖", 1));
+            Assert.True(Booted.Until(() => Text(row, "_progressText") == "等待开奖", 1));
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -94,9 +96,9 @@ namespace Game.Tests
             Booted.Do("click " + Home + "_historyButton");
             Booted.Do("wait 0.1");
 
-            GameObject first = Play.Children(L + "_historyView/_historyList")[0];
-            Assert.Equal((int)round.rewardAmount + "元", Play.Text(first, "_rewardCashText"));
-            Assert.Equal(day.AddTimePart(round.endTimePart).ToString("MM月dd日HH时") + " 已开奖", Play.Text(first, "_timeText"));
+            GameObject first = Children(L + "_historyView/_historyList")[0];
+            Assert.Equal((int)round.rewardAmount + "元", Text(first, "_rewardCashText"));
+            Assert.Equal(day.AddTimePart(round.endTimePart).ToString("MM月dd日HH时") + " 已开奖", Text(first, "_timeText"));
             Booted.Do("click " + L + "_historyView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
@@ -112,9 +114,9 @@ namespace Game.Tests
                 return "恭喜<color='#ffe74b'>" + hex.Substring(0, 2) + new string('*', hex.Length - 3) + hex[^1] + "</color>获得<color='#ffe74b'>" + winners[i].questRewardAmount + "元红包</color>";
             };
 
-            Assert.Equal(shown(0), Play.Text(Home + "_noticeText"));
-            Assert.True(Booted.Until(() => Play.Text(Home + "_noticeText") != shown(0), 8));
-            Assert.Equal(shown(1), Play.Text(Home + "_noticeText"));
+            Assert.Equal(shown(0), Text(Home + "_noticeText"));
+            Assert.True(Booted.Until(() => Text(Home + "_noticeText") != shown(0), 8));
+            Assert.Equal(shown(1), Text(Home + "_noticeText"));
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -124,10 +126,10 @@ namespace Game.Tests
             OpenHome();
             Booted.Do("click " + Home + "_ruleButton");
 
-            Assert.Equal("活动规则", Play.Text(L + "_ruleView/_titleText"));
-            Assert.StartsWith("每场领取足够的红包", Play.Text(L + "_ruleView/_bodyText"));
+            Assert.Equal("活动规则", Text(L + "_ruleView/_titleText"));
+            Assert.StartsWith("每场领取足够的红包", Text(L + "_ruleView/_bodyText"));
             Booted.Do("click " + L + "_ruleView/_closeButton");
-            Assert.True(Play.Find(Home).activeSelf);
+            Assert.True(Find(Home).activeSelf);
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -143,13 +145,13 @@ namespace Game.Tests
             while (Player.getTimes < 2);
 
             Booted.Do(close);
-            Assert.True(Play.Find(L + "_welcomeView").activeSelf);
-            Assert.False(Play.Find(L + "_welcomeView/_closeButton").activeSelf);
+            Assert.True(Find(L + "_welcomeView").activeSelf);
+            Assert.False(Find(L + "_welcomeView/_closeButton").activeSelf);
             Booted.Do("wait 2.1");
             Booted.Do("click " + L + "_welcomeView/_closeButton");
             Play.CollectRedEnvelope();
             Booted.Do(close);
-            Assert.False(Play.Find(L + "_welcomeView").activeSelf);
+            Assert.False(Find(L + "_welcomeView").activeSelf);
         }
     }
 }

@@ -2,25 +2,24 @@ using System.Linq;
 using com.bribevex;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using Host;
 using LitJson;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The Ball2k menu over the board: the settings panel and the saved board.
     public class MenuTests
     {
         const string Menu = "ContextView/CanvasUI/Menu/";
-        static Model Model => Model.instance;
-        static GameMediator Game => Commands.Find("ContextView/ScriptsController").GetComponent<GameMediator>();
 
         [Fact]
         public void SettingsPanelTogglesMusicAndVibrationAndRestarts()
         {
             BoardTests.FreshBoard();
-            GameObject panel = Commands.Find(Menu + "settingUI");
+            GameObject panel = Find(Menu + "settingUI");
             bool shown = panel.activeSelf, music = ManagerMediator.GameRecord.System.IsMusicOn;
             int shock = Model.baseInfo.Isshoc;
             Booted.Do("click " + Menu + "ScreenAdaption_Menu_RightUp/RestartButton");

@@ -3,31 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The Ball2k popups as a player clicks them, with the stand-in server answering.
     public class PopupTests
     {
-        const string Gift = "BoxGiftUI/ScreenAdaption_RedGiftUI_Center/Center/ADCon/";
-        const string Got = "NewMenu/BoxGiftUI/BoxGiftUICenter/UpCon/NewBoxCon/NewBoxBg/";
-        const string BoxIcon = "Menu/ScreenAdaption_Menu_LeftUpBox/BoxIconBtn";
-        const string Tx = "BoxTxUI/ScreenAdaption_Triangle_Center/";
+        internal const string CanvasUI = "ContextView/CanvasUI/";
+        const string Gift = CanvasUI + "BoxGiftUI/ScreenAdaption_RedGiftUI_Center/Center/ADCon/";
+        const string Got = CanvasUI + "NewMenu/BoxGiftUI/BoxGiftUICenter/UpCon/NewBoxCon/NewBoxBg/";
+        const string BoxIcon = CanvasUI + "Menu/ScreenAdaption_Menu_LeftUpBox/BoxIconBtn";
+        const string Tx = CanvasUI + "BoxTxUI/ScreenAdaption_Triangle_Center/";
 
-        internal static Model M { get { return Model.instance; } }
-        internal static IEventDispatcher Game { get { return Find("TipsUI").GetComponents<TipsUIMediator>()[0].dispatcher; } }
-        internal static GameObject Find(string path) { return Host.Commands.Find("ContextView/CanvasUI/" + path); }
-        internal static string Text(string path) { return Find(path).GetComponent<Text>().text; }
-        internal static void Click(string path) { Assert.Equal("", Booted.Do("click ContextView/CanvasUI/" + path)); }
-
-        internal static void Click(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-            Booted.Do("wait 0.1");
-        }
+        internal static IEventDispatcher Game { get { return Find(CanvasUI + "TipsUI").GetComponents<TipsUIMediator>()[0].dispatcher; } }
 
         static void Open(int screen)
         {
@@ -48,20 +40,20 @@ namespace Game.Tests
         static void ComboGift()
         {
             Booted.Start();
-            M.redGift_RemoveBall_OnBatterNum = 5;
+            Model.redGift_RemoveBall_OnBatterNum = 5;
             Game.Dispatch("UIController_GetRedGiftReceiveInfo", RedGiftState.RemoveBall);
-            Assert.True(Booted.Until(() => Find("BoxGiftUI").activeSelf));
+            Assert.True(Booted.Until(() => Find(CanvasUI + "BoxGiftUI").activeSelf));
         }
 
         // Clicks, then gives the server's open-gift reply; checks the balance took its amount.
         static ScBall_openBall OpenGift(Action click)
         {
-            ScBall_openBall before = M.TriangleInfo;
-            double balance = M.myEat.wallet.balance;
+            ScBall_openBall before = Model.TriangleInfo;
+            double balance = Model.myEat.wallet.balance;
             click();
-            Assert.True(Booted.Until(() => M.TriangleInfo != before));
-            Assert.Equal(Math.Round(balance + M.TriangleInfo.redPacketAmount, 2), M.myEat.wallet.balance);
-            return M.TriangleInfo;
+            Assert.True(Booted.Until(() => Model.TriangleInfo != before));
+            Assert.Equal(Math.Round(balance + Model.TriangleInfo.redPacketAmount, 2), Model.myEat.wallet.balance);
+            return Model.TriangleInfo;
         }
 
         [Fact]
@@ -70,10 +62,10 @@ namespace Game.Tests
             ComboGift();
             ScBall_openBall reply = OpenGift(() => Click(Gift + "BtnBg"));
 
-            Assert.False(Find("BoxGiftUI").activeSelf);
+            Assert.False(Find(CanvasUI + "BoxGiftUI").activeSelf);
             Assert.True(reply.giveUpFlag == 0 && reply.redPacketAmount > 0);
             Assert.Equal(reply.redPacketAmount + "元", Text(Got + "BoxLeftShowCon/ShowText"));
-            Assert.Equal(M.myEat.wallet.balance.ToString("0.00"), Text(BoxIcon + "/NowCoinText"));
+            Assert.Equal(Model.myEat.wallet.balance.ToString("0.00"), Text(BoxIcon + "/NowCoinText"));
             Click(Got + "TimeShowCloseBtn");
         }
 
@@ -81,10 +73,10 @@ namespace Game.Tests
         public void StayTimeGiftShowsTheCircleWhichOpensThePopup()
         {
             Booted.Start();
-            GameObject circle = Find("Menu/ScreenAdaption_Menu_Center/CircleCon/CircleBtn");
-            Assert.True(Booted.Until(() => circle.activeSelf && M.redGiftToke_StayTime != "", 40f));
+            GameObject circle = Find(CanvasUI + "Menu/ScreenAdaption_Menu_Center/CircleCon/CircleBtn");
+            Assert.True(Booted.Until(() => circle.activeSelf && Model.redGiftToke_StayTime != "", 40f));
             Click(circle);
-            Assert.Equal(RedGiftState.StayTime, M.redGiftState);
+            Assert.Equal(RedGiftState.StayTime, Model.redGiftState);
             Assert.True(OpenGift(() => Click(Gift + "BtnBg")).redPacketAmount > 0);
             Click(Got + "TimeShowCloseBtn");
         }
@@ -108,7 +100,7 @@ namespace Game.Tests
             Booted.Do("wait 2.1");
             Click(Gift + "GiveUpText");
             Booted.Do("wait 1");
-            Assert.False(Find("BoxGiftUI").activeSelf);
+            Assert.False(Find(CanvasUI + "BoxGiftUI").activeSelf);
             Assert.Equal(0, OpenGift(() => Click(BoxIcon)).giveUpFlag);
             Click(Got + "TimeShowCloseBtn");
         }
@@ -117,13 +109,13 @@ namespace Game.Tests
         public void WithdrawalChecksTermsBalanceAndFormThenSendsOrderAndListsHistory()
         {
             Booted.Start();
-            while (M.myEat.wallet.balance < 0.3)
+            while (Model.myEat.wallet.balance < 0.3)
             {
                 ComboGift();
                 OpenGift(() => Click(Gift + "BtnBg"));
             }
             Click(BoxIcon);
-            Assert.True(Booted.Until(() => Find("BoxTxUI").activeSelf));
+            Assert.True(Booted.Until(() => Find(CanvasUI + "BoxTxUI").activeSelf));
             Transform options = Find(Tx + "WithdrawOptions/Scroll View/Viewport/Content").transform;
             Assert.Equal(5, options.childCount);
 
@@ -141,38 +133,38 @@ namespace Game.Tests
             string[] form = { "NumNum", "TrueName", "PhoneNum" }, typed = { "pay@example.com", "Li Lei", "1380013" };
             for (int i = 0; i < 3; i++)
             {
-                Assert.Equal("", Booted.Do("type ContextView/CanvasUI/" + Tx + "InfoCon/DownBg/" + form[i] + " " + typed[i]));
+                Assert.Equal("", Booted.Do("type " + Tx + "InfoCon/DownBg/" + form[i] + " " + typed[i]));
             }
             Click(Tx + "InfoCon/SureBtn");
             Assert.Equal("请输入正确的手机号", Tip(Tx + "TipsCon"));
-            Booted.Do("type ContextView/CanvasUI/" + Tx + "InfoCon/DownBg/PhoneNum 13800138000");
-            double balance = M.myEat.wallet.balance;
+            Booted.Do("type " + Tx + "InfoCon/DownBg/PhoneNum 13800138000");
+            double balance = Model.myEat.wallet.balance;
             Click(Tx + "InfoCon/SureBtn");
             Assert.True(Booted.Until(() => Find(Tx + "GetSuccCon").activeSelf));
             Assert.StartsWith("W", Text(Tx + "GetSuccCon/CenterBg/YourOderNumText"));
             Assert.Equal("账号：pay@example.com", Text(Tx + "GetSuccCon/CenterBg/SmallNumNumText"));
-            Assert.Equal(Math.Round(balance - 0.3, 2), M.myEat.wallet.balance);
+            Assert.Equal(Math.Round(balance - 0.3, 2), Model.myEat.wallet.balance);
 
             Click(Tx + "TriangleNumCon/TriangleHistory");
-            const string History = "BoxTxUI/ScreenAdaption_Triangle_Center_History/HistooryCon/";
+            const string History = CanvasUI + "BoxTxUI/ScreenAdaption_Triangle_Center_History/HistooryCon/";
             Assert.True(Booted.Until(() => Find(History + "ValueBg/Scroll View/Viewport/Content").transform.childCount > 0));
             Click(History + "CloseBtn");
             for (int i = 0; i < 2; i++)
             {
-                Click("BoxTxUI/ScreenAdaption_Triangle_LeftUp/BackBtn");
+                Click(CanvasUI + "BoxTxUI/ScreenAdaption_Triangle_LeftUp/BackBtn");
             }
-            Assert.False(Find("BoxTxUI").activeSelf);
+            Assert.False(Find(CanvasUI + "BoxTxUI").activeSelf);
         }
 
         [Fact]
         public void KeyBoxOpensAtThreeKeysChestsGiveTableRewardsAndAdAddsKeys()
         {
-            const string Key = "KeyBoxUI/ScreenAdaption_OverUI_Center/";
+            const string Key = CanvasUI + "KeyBoxUI/ScreenAdaption_OverUI_Center/";
             Booted.Start();
-            M.SetKeyBoxKeyNum(2);
+            Model.SetKeyBoxKeyNum(2);
             Game.Dispatch("Menu_ShowKeyBoxIcon", true);
             Game.Dispatch("Menu_FlyKeyBoxIcon");
-            Assert.True(Find("KeyBoxUI").activeSelf);
+            Assert.True(Find(CanvasUI + "KeyBoxUI").activeSelf);
             Booted.Do("wait 0.1");
             Transform chests = Find(Key + "Center/BoxCon/Scroll View/Viewport/Content").transform;
             string[] icons = { "TurnUI_ColorBall", "TurnUI_Bomb", "TurnUI_Coin" };
@@ -182,19 +174,19 @@ namespace Game.Tests
                 {
                     Click(Key + "BtnCon/AdCon/AdBtn");
                 }
-                Assert.Equal(3 - i % 3, M.GetKeyBoxKeyNum());
-                int[] before = { M.GetPropBall_Fuse(), M.GetPropBall_Bomb(), M.GetCoin() };
+                Assert.Equal(3 - i % 3, Model.GetKeyBoxKeyNum());
+                int[] before = { Model.GetPropBall_Fuse(), Model.GetPropBall_Bomb(), Model.GetCoin() };
                 Click(chests.GetChild(i).Find("Bg").gameObject);
-                KeyBoxItem got = M.GetKeyBoxList()[i];
+                KeyBoxItem got = Model.GetKeyBoxList()[i];
                 int type = Array.IndexOf(icons, got.iconName) + 1;
                 KeyBoxDef def = GameDefManager.INSTANCE.GetKeyBoxDefs().First(d => d.minCount <= i + 1 && i + 1 <= d.maxCount);
                 Assert.Contains((type, got.num), new[] { (def.type1, def.number1), (def.type2, def.number2), (def.type3, def.number3) });
-                Assert.Equal(before[type - 1] + got.num, new[] { M.GetPropBall_Fuse(), M.GetPropBall_Bomb(), M.GetCoin() }[type - 1]);
+                Assert.Equal(before[type - 1] + got.num, new[] { Model.GetPropBall_Fuse(), Model.GetPropBall_Bomb(), Model.GetCoin() }[type - 1]);
                 Booted.Do("wait 0.6");
                 Assert.Equal(got.num.ToString(), chests.GetChild(i).Find("Bg/ShowReward/NumText").GetComponent<Text>().text);
             }
             Click(Key + "BtnCon/AdCon/GiveUpBtn");
-            Assert.False(Find("KeyBoxUI").activeSelf);
+            Assert.False(Find(CanvasUI + "KeyBoxUI").activeSelf);
         }
 
         [Fact]
@@ -202,36 +194,36 @@ namespace Game.Tests
         {
             ComboGift();
             Open(UIName.LevleUPUI);
-            Assert.False(Find("BoxGiftUI").activeSelf);
-            Assert.Equal("Lv." + M.GetLevel(), Text("LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/LevelTipsText"));
-            Click("LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/closeBtn");
-            Assert.False(Find("LevelUpUI").activeSelf);
+            Assert.False(Find(CanvasUI + "BoxGiftUI").activeSelf);
+            Assert.Equal("Lv." + Model.GetLevel(), Text(CanvasUI + "LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/LevelTipsText"));
+            Click(CanvasUI + "LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/closeBtn");
+            Assert.False(Find(CanvasUI + "LevelUpUI").activeSelf);
         }
 
         [Fact]
         public void OverShowsScoresThenContinuesOrRestartsTheBoard()
         {
-            const string Over = "OverUI/ScreenAdaption_OverUI_Center/Viewport/";
+            const string Over = CanvasUI + "OverUI/ScreenAdaption_OverUI_Center/Viewport/";
             Booted.Start();
-            M.isGameOverToOverUI = false;
+            Model.isGameOverToOverUI = false;
             Open(UIName.OverUI);
             Click(Over + "SureUI/SureBtn");
             Assert.False(Find(Over + "SureUI").activeSelf);
-            Assert.Equal(((float)M.myEat.wallet.moreXWithdrawalAmount).ToString(), Text(Over + "OverUI/UpCon/huodeTxt"));
+            Assert.Equal(((float)Model.myEat.wallet.moreXWithdrawalAmount).ToString(), Text(Over + "OverUI/UpCon/huodeTxt"));
             Click(Over + "OverUI/Btn");
-            Assert.False(Find("OverUI").activeSelf);
+            Assert.False(Find(CanvasUI + "OverUI").activeSelf);
 
-            M.isGameOverToOverUI = true;
+            Model.isGameOverToOverUI = true;
             Open(UIName.OverUI);
             Click(Over + "OverUI/restBtn");
-            Assert.False(Find("OverUI").activeSelf);
-            Assert.Equal((0, 1), (M.GetScore(), M.GetMission()));
+            Assert.False(Find(CanvasUI + "OverUI").activeSelf);
+            Assert.Equal((0, 1), (Model.GetScore(), Model.GetMission()));
         }
 
         [Fact]
         public void FullLevelGetShowsALocalizedTipThatFollowsTheLocaleAndGoOnCloses()
         {
-            const string Full = "FullLevelNowCoinUI/ScreenAdaption_FullLevelNowCoinUI_Center/", Tips = "TipsUI/ScreenAdaption_TipsUI_Center/TipsCon";
+            const string Full = CanvasUI + "FullLevelNowCoinUI/ScreenAdaption_FullLevelNowCoinUI_Center/", Tips = CanvasUI + "TipsUI/ScreenAdaption_TipsUI_Center/TipsCon";
             Open(UIName.FullLevelNowCoinUI);
             Click(Full + "GetBtn");
             Assert.Equal("还没有满级的球", Tip(Tips));
@@ -245,7 +237,7 @@ namespace Game.Tests
                 Game.Dispatch("Setting_SetItemValueReq", new KeyValuePair<SettingItemType, object>(SettingItemType.SettingLocale, "zh-CN"));
             }
             Click(Full + "GoOnBtn");
-            Assert.False(Find("FullLevelNowCoinUI").activeSelf);
+            Assert.False(Find(CanvasUI + "FullLevelNowCoinUI").activeSelf);
         }
     }
 }

@@ -3,12 +3,13 @@ using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The red packet (cash reward) from the main screen, with the stand-in red-packet server.
     public class RedPacketTests
     {
@@ -18,10 +19,6 @@ namespace Game.Tests
 
         static RedPacketModel Red { get { return Singleton<RedPacketModel>.Instance; } }
         internal static int Videos { get { return Singleton<TowerModel>.Instance.playerInfo.intData.videoCount; } }
-        internal static GameObject Find(string path) { return Host.Commands.Find(path); }
-        internal static string Text(string path) { return Find(path).GetComponent<Text>().text; }
-        internal static bool IsOpen(UIDefine.Name name) { return Singleton<UIModel>.Instance.IsUIActive(name); }
-        internal static void Click(string path) { Assert.Equal("", Booted.Do("click " + path)); }
 
         static void CloseDialog(string button)
         {

@@ -1,4 +1,3 @@
-using System.Linq;
 using com.bribevex;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
@@ -16,6 +15,8 @@ using N = com.bribevex.Context.UI.UIDefine.Name;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     // The Tower screens, clicked through the host against the stand-in server.
     public class TowerTests
     {
@@ -33,20 +34,9 @@ namespace Game.Tests
             Assert.True(Booted.Until(() => View(N.TowerMain).GetComponents<TowerMainUIMediator>().Length > 0));
         }
 
-        internal static UIView View(N name) => Singleton<UIModel>.Instance.ActiveUIViews.Find(s => s.UIName == name).UIView;
-        internal static bool IsOpen(N name) => Singleton<UIModel>.Instance.IsUIActive(name);
-        internal static string Text(string path) => Commands.Find(path).GetComponents<Text>().First().text;
-        internal static void Click(string path) => Assert.Equal("", Booted.Do("click " + path));
-
         internal static void Opened(N name)
         {
             Assert.True(Booted.Until(() => IsOpen(name)));
-            Booted.Do("wait 0.1");
-        }
-
-        static void Open(N name, params object[] showParams)
-        {
-            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = showParams });
             Booted.Do("wait 0.1");
         }
 
@@ -84,7 +74,7 @@ namespace Game.Tests
             Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(N.SevenDaySign);
 
             Click(Main + "ShopBtn/ShopBtnIcon");
-            Assert.True(Commands.Find("ContextView/CanvasUI/NewShopUI").activeSelf);
+            Assert.True(Find("ContextView/CanvasUI/NewShopUI").activeSelf);
             Click("ContextView/CanvasUI/NewShopUI/Bg/title/exit");
         }
 
@@ -138,7 +128,7 @@ namespace Game.Tests
             int reward = M.playerInfo.intListData.redPackCoinSignReward[day - 1];
             Assert.Equal(coins + reward, Coins);
             Assert.Equal("获取<color=#FB4445>" + reward + "</color>", Text(Reward + "Text1"));
-            Assert.True(Commands.Find(Sign + "Day" + day + "/Gou").activeSelf);
+            Assert.True(Find(Sign + "Day" + day + "/Gou").activeSelf);
             Click(Reward + "RecBtn");
             Assert.Equal("已签到", PromptOf(Sign + "SignBtn"));
             MessageManager.Instance.SendSevenDaySign();
@@ -262,7 +252,7 @@ namespace Game.Tests
             Assert.True(Booted.Until(() => data.dailyCount > daily));
             Booted.Do("wait 0.5");
             Assert.Equal(daily + 1, data.dailyCount);
-            float angle = Commands.Find(Wheel + "TurnTablePanel/CenterPoint").transform.eulerAngles.z;
+            float angle = Find(Wheel + "TurnTablePanel/CenterPoint").transform.eulerAngles.z;
             return ManagerMediator.DataManager.GetTableData<TableTemplateTurntable>(Mathf.RoundToInt(angle / 45) % 8 + 1);
         }
 

@@ -6,20 +6,11 @@ using Xunit;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+
     public class UITests
     {
         static UIModel UI => Singleton<UIModel>.Instance;
-
-        static UIView View(UIDefine.Name name)
-        {
-            return UI.ActiveUIViews.Find(state => state.UIName == name).UIView;
-        }
-
-        static void Open(UIDefine.Name name)
-        {
-            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name });
-            Booted.Do("wait 0.1");
-        }
 
         static void Close(UIDefine.Name name)
         {

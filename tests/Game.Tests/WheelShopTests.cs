@@ -2,17 +2,19 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.PopupTests;
 
 namespace Game.Tests
 {
+    using static Game.Tests.Booted;
+    using static Game.Tests.PopupTests;
+
     // The prize wheel and the new shop, clicked from the menu.
     public class WheelShopTests
     {
-        const string Wheel = "TurnUI/Center/", Shop = "NewShopUI/Bg/", Skins = "NewShopUI/Bg/center/itemSelect/Slot";
+        const string Wheel = CanvasUI + "TurnUI/Center/", Shop = CanvasUI + "NewShopUI/Bg/", Skins = Shop + "center/itemSelect/Slot";
 
         // Fuse balls, bombs and coins (reward types 1, 2, 3).
-        static int[] Stock() { return new[] { M.GetPropBall_Fuse(), M.GetPropBall_Bomb(), M.GetCoin() }; }
+        static int[] Stock() { return new[] { Model.GetPropBall_Fuse(), Model.GetPropBall_Bomb(), Model.GetCoin() }; }
 
         // One spin: the wheel stops on a table item, whose reward comes when its fly effect lands.
         static void Spin(string button)
@@ -32,52 +34,52 @@ namespace Game.Tests
         public void WheelGivesOneFreeSpinADayThenAdSpinsUpToTheDailyLimit()
         {
             Booted.Start();
-            M.SetTurnLastFreeTurnTime(0);
-            M.SetTurnYetTimes(0);
-            Click("Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
+            Model.SetTurnLastFreeTurnTime(0);
+            Model.SetTurnYetTimes(0);
+            Click(CanvasUI + "Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
             Assert.False(Find(Wheel + "AdBtn").activeSelf);
             Spin("FreeBtn");
             Assert.False(Find(Wheel + "FreeBtn").activeSelf);
             Spin("AdBtn");
             Assert.Equal("8", Text(Wheel + "TimesText"));
 
-            M.SetTurnYetTimes(10);
-            Click("TurnUI/CloseBtn");
-            Click("Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
+            Model.SetTurnYetTimes(10);
+            Click(CanvasUI + "TurnUI/CloseBtn");
+            Click(CanvasUI + "Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
             int[] before = Stock();
             Click(Wheel + "AdBtn");
             Booted.Do("wait 7");
             Assert.Equal(before, Stock());
-            Click("TurnUI/CloseBtn");
-            Assert.False(Find("TurnUI").activeSelf);
+            Click(CanvasUI + "TurnUI/CloseBtn");
+            Assert.False(Find(CanvasUI + "TurnUI").activeSelf);
         }
 
         [Fact]
         public void WheelGiftBoxOpensAfterFiveSpinsAndGivesItsRewardOnce()
         {
             Booted.Start();
-            M.SetTurnLastFreeTurnTime(0);
-            M.SetTurnGiftBoxYetTimes(4);
-            Click("Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
+            Model.SetTurnLastFreeTurnTime(0);
+            Model.SetTurnGiftBoxYetTimes(4);
+            Click(CanvasUI + "Menu/ScreenAdaption_Menu_DownRight/TurnBtn");
             Spin("FreeBtn");
             Assert.Equal("5/5", Text(Wheel + "GiftBox/Text"));
-            int coins = M.GetCoin() + GameDefManager.INSTANCE.GameOptions.Turn_GiftBoxNum;
+            int coins = Model.GetCoin() + GameDefManager.INSTANCE.GameOptions.Turn_GiftBoxNum;
             for (int i = 0; i < 2; i++)
             {
                 Click(Wheel + "GiftBox");
                 Booted.Do("wait 2");
-                Assert.Equal(coins, M.GetCoin());
+                Assert.Equal(coins, Model.GetCoin());
             }
             Assert.Equal("0/5", Text(Wheel + "GiftBox/Text"));
-            Assert.Equal(coins.ToString(), Text("TopUI/ScreenAdaption_TopUI_RightUp/CoinCon/CoinConText"));
-            Click("TurnUI/CloseBtn");
+            Assert.Equal(coins.ToString(), Text(CanvasUI + "TopUI/ScreenAdaption_TopUI_RightUp/CoinCon/CoinConText"));
+            Click(CanvasUI + "TurnUI/CloseBtn");
         }
 
         [Fact]
         public void ShopDrawUnlocksARandomLockedSkinAndOwnedItemsApplyWhenSelected()
         {
             Booted.Start();
-            Click("Menu/ScreenAdaption_Menu_LeftUp/ShopBtn");
+            Click(CanvasUI + "Menu/ScreenAdaption_Menu_LeftUp/ShopBtn");
             Assert.False(Find(Skins + "4").activeSelf);
             Assert.True(Find(Skins + "2/Item/Button/lock").activeSelf && Find(Skins + "3/Item/Button/lock").activeSelf);
 
@@ -87,7 +89,7 @@ namespace Game.Tests
             Assert.Contains(drawn, new[] { 2002, 2003 });
             Assert.True(PlayerPrefs.HasKey("NewShopUIView_Item_AlreadyGet_" + drawn));
             Assert.False(Find(Skins + (drawn - 2000) + "/Item/Button/lock").activeSelf);
-            Image left = Host.Commands.Find("ContextView/CanvasBg/BgImage/LeftBgImage").GetComponent<Image>();
+            Image left = Find("ContextView/CanvasBg/BgImage/LeftBgImage").GetComponent<Image>();
             Assert.Same(Resources.Load("NewSkin/skin/" + drawn + "/leftBg", typeof(Sprite)), left.sprite);
 
             Click(Skins + "1/Item/Button");
@@ -96,9 +98,9 @@ namespace Game.Tests
             Click(Shop + "title/typeSelect/stamp");
             Assert.False(Find(Shop + "center/itemSelect").activeSelf);
             Click(Shop + "center/itemSelect3/Slot1/Item/Button");
-            Assert.Equal("3001", Host.Commands.Find("ContextView/CanvasBg/BgImage/grain").GetComponent<Image>().sprite.name);
+            Assert.Equal("3001", Find("ContextView/CanvasBg/BgImage/grain").GetComponent<Image>().sprite.name);
             Click(Shop + "title/exit");
-            Assert.False(Find("NewShopUI").activeSelf);
+            Assert.False(Find(CanvasUI + "NewShopUI").activeSelf);
         }
     }
 }
