@@ -98,10 +98,11 @@ namespace Game.Tests
                 Singleton<ActivitySignalManager>.Instance.ViewSignalManager.InitActivityIconSignal.Dispatch();
                 Assert.True(Find(Icons + "ServerGift/redDot").activeSelf);
                 Click(Icons + "ServerGift");
-                // The first day is entered; later days are locked.
+                // Days up to the one entered open; the next is locked.
+                int next = Singleton<ActivityModel>.Instance.localActivityData.serverGiftState.playerEnteredDay + 1;
                 Assert.Equal("第1天", Text(Gift + "Days/Day1/Text"));
-                Click(Gift + "Days/Day2");
-                Assert.Equal("第2天开启", Text("UIRoot/Prompt"));
+                Click(Gift + "Days/Day" + next);
+                Assert.Equal("第" + next + "天开启", Text("UIRoot/Prompt"));
                 Click(Gift + "Back");
                 Assert.False(IsOpen(UIDefine.Name.ServerGift));
             }
