@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
+using GameServerStandIn;
 using Host;
 using RedArena;
 using UnityEngine;
@@ -104,6 +105,59 @@ namespace Game.Tests
             // the next add waits for the cool-down: the button counts it down (mm:ss)
             Assert.False(Play.Find(Home + "_addTicketButton").GetComponents<Button>()[0].interactable);
             Assert.Matches(@"^\d\d:\d\d$", Play.Text(Home + "_addTicketButton/Timer"));
+            Booted.Do("click " + Home + "_closeButton");
+        }
+
+        [Fact]
+        public void RevengeOnADefenceRecordPlaysTheRoundAgainstTheRobber()
+        {
+            // this player's envelope opened elsewhere gives it money; another account attacks it until a win takes some
+            string gift = (string)Play.Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
+            Play.Post("redHong_m103003", "{\"redPacketToken\":\"" + gift + "\"}");
+            string me = StrangeIocUtils.GetInstance<Model>().UserId;
+            JsonNode rival = Play.Post("account_sign_in_social", "{\"providerId\":\"20\",\"providerUserId\":\"rival\"}");
+            string token = (string)rival["accessToken"];
+            int robbed = Play.Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count;
+            while (Play.Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count == robbed)
+            {
+                JsonNode arena = Play.Post("redArena_getTargetUsers", "{\"refreshFlag\":1}", token)["redArena"];
+                if ((int)arena["tickets"] == 0) // one more after the add-ticket cool-down
+                {
+                    Booted.Do("wait 601");
+                    Play.Post("redArena_addTicket", "{}", token);
+                }
+                string id = (string)arena["targetUsers"].AsArray().First(t => t["userId"].ToString() == me)["id"];
+                Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + id + "\"}", token);
+            }
+
+            // the revenge's ticket, added once the cool-down on the server's clock is over (the add-ticket
+            // button's countdown compares with the device clock, which the engine-tied server clock runs ahead of)
+            JsonNode mine = Play.Post("redArena_getRedArena")["redArena"];
+            if ((int)mine["tickets"] < 3)
+            {
+                Booted.Do("wait " + Math.Max(0, Math.Ceiling((DateTime.Parse((string)mine["addTicketReadyTime"]) - GameServer.Clock()).TotalSeconds) + 1));
+                Assert.Equal((int)mine["tickets"] + 1, (int)Play.Post("redArena_addTicket")["redArena"]["tickets"]);
+            }
+
+            OpenHome();
+            Assert.True(Booted.Until(() => Play.Children(Home + "_defenseRecordList").Length == robbed + 1));
+            GameObject record = Play.Children(Home + "_defenseRecordList")[0]; // the newest first
+            Assert.Equal(Name(rival), Play.Text(record, "_usernameText"));
+            Play.Click(Play.Find(record, "_attackButton"));
+            Assert.True(Booted.Until(() => Play.Find(A + "_guessingGameView").activeSelf));
+            ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
+            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+            Booted.Do("wait 1");
+            while (Play.Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            {
+                Booted.Do("wait 1.5");
+                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+                Booted.Do("wait 1");
+            }
+            Booted.Do("wait 1.5");
+            Assert.Equal((long)rival["userId"], result.source.userId);
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Play.Text(A + "_battleResultView/_amountText"));
+            Booted.Do("click " + A + "_battleResultView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
     }
