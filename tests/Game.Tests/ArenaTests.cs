@@ -1,10 +1,12 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
 using GameServerStandIn;
 using Host;
 using RedArena;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -139,15 +141,15 @@ namespace Game.Tests
             }
 
             OpenHome();
-            Assert.True(Booted.Until(() => Play.Children(Home + "_defenseRecordList").Length == robbed + 1));
-            GameObject record = Play.Children(Home + "_defenseRecordList")[0]; // the newest first
-            Assert.Equal(Name(rival), Play.Text(record, "_usernameText"));
-            Play.Click(Play.Find(record, "_attackButton"));
-            Assert.True(Booted.Until(() => Play.Find(A + "_guessingGameView").activeSelf));
+            Assert.True(Booted.Until(() => Children(Home + "_defenseRecordList").Length == robbed + 1));
+            GameObject record = Children(Home + "_defenseRecordList")[0]; // the newest first
+            Assert.Equal(Name(rival), Text(record, "_usernameText"));
+            Click(Find(record, "_attackButton"));
+            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
             ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
             Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
             Booted.Do("wait 1");
-            while (Play.Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
             {
                 Booted.Do("wait 1.5");
                 Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
@@ -155,7 +157,7 @@ namespace Game.Tests
             }
             Booted.Do("wait 1.5");
             Assert.Equal((long)rival["userId"], result.source.userId);
-            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Play.Text(A + "_battleResultView/_amountText"));
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
             Booted.Do("click " + A + "_battleResultView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
