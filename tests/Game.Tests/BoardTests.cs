@@ -182,14 +182,15 @@ namespace Game.Tests
             CloseScreens();
         }
 
-        // Every check point reports the resting ball in it, then a ball lands on it: game over.
-        static void FillCheckPoints(Ball ball)
+        // Every check point reports the resting ball in it, then a ball lands on the landing one (bigger than a
+        // dropped ball can be, so they do not merge): game over.
+        static void FillCheckPoints(Ball ball, Ball landing)
         {
             foreach (Transform point in Find("ContextView/CheckLayer").transform)
             {
                 EngineLoop.Collide(point.gameObject, ball.gameObject);
             }
-            EngineLoop.Collide(Drop(0).gameObject, ball.gameObject);
+            EngineLoop.Collide(Drop(0).gameObject, landing.gameObject);
             Booted.Do("wait 0.2");
             Assert.True(IsOpen(UIDefine.Name.ReStart));
         }
@@ -208,7 +209,7 @@ namespace Game.Tests
             FreshBoard();
             int start = GameDefManager.INSTANCE.GetMissionDef(1).GetMaxCreatBall();
             Ball big = Place(start + 1, 1.5f);
-            FillCheckPoints(Place(start, 0.6f));
+            FillCheckPoints(Place(start, 0.6f), big);
             // Continue (after a video): the fired balls of start powers go, the bigger one stays,
             // and the check points they filled are free again.
             Booted.Do("click UIRoot/ReStart/ReStart/ContinueBtn");
@@ -219,7 +220,7 @@ namespace Game.Tests
 
             // Restart: the board, its save and the score are cleared, the best is kept.
             int best = Model.GetHighestScore();
-            FillCheckPoints(big);
+            FillCheckPoints(big, big);
             Booted.Do("click UIRoot/ReStart/ReStart/CloseBtn");
             Assert.Equal(0, Model.GetScore());
             Assert.Equal(best, Model.GetHighestScore());

@@ -63,11 +63,10 @@ namespace Game.Tests
             // chargeId 19: the smallest pocket-money tier; this player has no pocket money.
             MessageManager.Instance.SendWeChatCash(19);
             Assert.True(Ui.UIBlockRaycastShow);
-            Booted.Do("wait 0.5");
+            Assert.True(Booted.Until(() => !Ui.UIBlockRaycastShow));
 
             Assert.Equal(2, MessageManager.Instance.errorCode);
             Assert.Equal("余额不足", Prompt());
-            Assert.False(Ui.UIBlockRaycastShow);
         }
 
         [Fact]
