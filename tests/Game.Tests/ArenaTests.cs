@@ -40,6 +40,21 @@ namespace Game.Tests
             Click(Find(Children(Home + "_targetUserList")[0], "_attackButton"));
         }
 
+        // The rock-paper-scissors round of an attack (a draw replays it); the server's result.
+        static ArenaMemberInfo PlayRound()
+        {
+            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
+            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+            Booted.Do("wait 1");
+            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            {
+                Booted.Do("wait 1.5");
+                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+                Booted.Do("wait 1");
+            }
+            return StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
+        }
+
         [Fact]
         public void HomeShowsTheServersArenaAndRefreshGivesNewTargets()
         {
@@ -59,18 +74,8 @@ namespace Game.Tests
         {
             OpenHome();
             AttackFirstTarget();
-            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
-            ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
-
-            // a draw replays the round; then the hands show the server's result
-            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
-            Booted.Do("wait 1");
-            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
-            {
-                Booted.Do("wait 1.5");
-                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
-                Booted.Do("wait 1");
-            }
+            ArenaMemberInfo result = PlayRound();
+            // then the hands show the server's result
             Assert.Equal(result.source.state == 1 ? "Scissors" : "Paper", Find(A + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
             Booted.Do("wait 1.5");
 
@@ -145,16 +150,7 @@ namespace Game.Tests
             GameObject record = Children(Home + "_defenseRecordList")[0]; // the newest first
             Assert.Equal(Name(rival), Text(record, "_usernameText"));
             Click(Find(record, "_attackButton"));
-            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
-            ArenaMemberInfo result = StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
-            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
-            Booted.Do("wait 1");
-            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
-            {
-                Booted.Do("wait 1.5");
-                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
-                Booted.Do("wait 1");
-            }
+            ArenaMemberInfo result = PlayRound();
             Booted.Do("wait 1.5");
             Assert.Equal((long)rival["userId"], result.source.userId);
             Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
