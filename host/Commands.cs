@@ -168,8 +168,8 @@ namespace Host
             return "";
         }
 
-        // The stand-in for the screen: every active object under PATH (or every root) with its text, or the
-        // textures its mesh shows (a ball's pattern and number).
+        // The stand-in for the screen: every active object under PATH (or every root) with its text, the
+        // textures its mesh shows (a ball's pattern and number) and its image's sprite.
         static string Show(string path)
         {
             var output = new StringBuilder();
@@ -199,7 +199,9 @@ namespace Host
             string path = prefix + Name(node);
             Text text = node.GetComponents<Text>().FirstOrDefault();
             MeshRenderer mesh = node.GetComponents<MeshRenderer>().FirstOrDefault();
+            Image image = node.GetComponents<Image>().FirstOrDefault();
             string[] textures = mesh == null ? new string[0] : mesh.materials.Where(m => m != null && m.mainTexture != null).Select(m => m.mainTexture.name).ToArray();
+            textures = image == null || image.sprite == null ? textures : textures.Append(image.sprite.name).ToArray();
             output.Append(path).Append(text != null && text.text.Length > 0 ? " \"" + text.text + "\"" : "")
                 .Append(textures.Length > 0 ? " [" + string.Join(" ", textures) + "]" : "").Append('\n');
             foreach (Transform child in node)

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using GameServerStandIn;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -29,10 +30,11 @@ namespace Host
             new[] { "ContextView/UnderRight", "UnderRight", null },
             new[] { "ContextView/LockRing", "LockRing", null },
             new[] { "ContextView/GameCamera", "GameCamera", null },
-            new[] { "ContextView/ScriptsController", "ScriptsController", "GameView" },
             new[] { "ContextView/CanvasUI", "CanvasUI", "UnityEngine.Canvas" },
             new[] { "ContextView/CanvasUI/TopUI", null, "TopUIView" },
             new[] { "ContextView/CanvasUI/Menu", null, "MenuView" },
+            // The board wakes after the menu, which hears its launch checks (the key icon).
+            new[] { "ContextView/ScriptsController", "ScriptsController", "GameView" },
             new[] { "ContextView/CanvasUI/NewMenu", null, "NewMenuView" },
             new[] { "ContextView/CanvasUI/TipsUI", null, "TipsUIView" },
             new[] { "ContextView/CanvasUI/SystemUI", null, "SystemUIView" },
@@ -121,6 +123,12 @@ namespace Host
                 Resources.Load<GameObject>(part[0]).transform.Find(part[1]).gameObject.SetActive(false);
             }
             Prefabs();
+            // The arena's tabs are one group: one is on at a time.
+            ToggleGroup tabs = Content("ContextView/CanvasUI/ArenaView/_homeView/_tabBar").gameObject.AddComponent<ToggleGroup>();
+            foreach (string tab in new[] { "TargetTab", "EnemyTab" })
+            {
+                tabs.transform.Find(tab).GetComponent<Toggle>().group = tabs;
+            }
             for (int i = 0; i < Objects.Length; i++)
             {
                 if (Objects[i][2] != null)

@@ -69,6 +69,7 @@ namespace UnityEngine.EventSystems
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
         {
             if (target == null || !target.activeInHierarchy) return false;
+            EngineLoop.Own();
             var handlers = target.GetComponents<T>().Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToList();
             foreach (var h in handlers) functor(h, eventData);
             return handlers.Count > 0;

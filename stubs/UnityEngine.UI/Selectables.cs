@@ -1,5 +1,6 @@
-// Stand-in for Unity's UnityEngine.UI controls (Selectable, Button, Toggle, Slider, InputField, ScrollRect):
-// state holders; Button and Toggle react to a click delivered as IPointerClickHandler.OnPointerClick.
+// Stand-in for Unity's UnityEngine.UI controls (Selectable, Button, Toggle, ToggleGroup, Slider, InputField,
+// ScrollRect): state holders; Button and Toggle react to a click delivered as IPointerClickHandler.OnPointerClick.
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -39,19 +40,41 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         bool state;
+        ToggleGroup toggleGroup;
 
         public ToggleEvent onValueChanged { get; } = new ToggleEvent();
         public bool isOn
         {
             get { return state; }
-            set { if (state == value) return; state = value; onValueChanged.Invoke(value); }
+            set
+            {
+                if (state == value) return;
+                state = value;
+                if (value && toggleGroup != null)
+                    foreach (var other in toggleGroup.toggles.ToArray()) if (other != this) other.isOn = false;
+                onValueChanged.Invoke(value);
+            }
         }
         public void SetIsOnWithoutNotify(bool value) { state = value; }
 
+        // The group a prefab puts the toggle in.
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set { toggleGroup?.toggles.Remove(this); toggleGroup = value; value?.toggles.Add(this); }
+        }
+
+        // In a group, a click on the toggle that is on leaves it on.
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable()) isOn = !isOn;
+            if (IsActive() && IsInteractable() && !(isOn && toggleGroup != null)) isOn = !isOn;
         }
+    }
+
+    // Toggles of which one is on at a time: turning one on turns the others off.
+    public class ToggleGroup : UIBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
     public class Slider : Selectable

@@ -3,8 +3,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -31,9 +33,54 @@ namespace UnityEngine
             public float due, repeat;
         }
 
+        // Work the loop started that still goes on elsewhere: HTTP exchanges from request to reply (as the
+        // System.Net.Http activities count them), and threads that run work flowed from the loop (the handler
+        // of a reply on a worker, such as the game's own HttpWebRequest callback that hands the reply to the
+        // loop). Each frame first waits for them, so a reply is handled in the frame after it is given,
+        // however fast the frames run.
+        static int exchanges;
+        static readonly HashSet<Thread> workers = new HashSet<Thread>();
+        static readonly object fromLoop = new object();
+        static readonly AsyncLocal<object> flow = new AsyncLocal<object>(e =>
+        {
+            if (!e.ThreadContextChanged) return;
+            lock (workers) { if (e.CurrentValue != null) workers.Add(Thread.CurrentThread); else workers.Remove(Thread.CurrentThread); }
+        });
+        static readonly ActivityListener http = new ActivityListener
+        {
+            ShouldListenTo = source => source.Name == "System.Net.Http",
+            Sample = (ref ActivityCreationOptions<ActivityContext> options) => ActivitySamplingResult.PropagationData,
+            ActivityStarted = activity => Interlocked.Increment(ref exchanges),
+            ActivityStopped = activity => Interlocked.Decrement(ref exchanges),
+        };
+
+        static EngineLoop() { ActivitySource.AddActivityListener(http); }
+
+        // Work the calling thread starts from here on counts as the loop's (frames, and the clicks and contacts
+        // the host delivers between them).
+        internal static void Own() { flow.Value = fromLoop; }
+
+        // At most ten seconds, for work that never ends.
+        static void AwaitWork()
+        {
+            Own();
+            long end = Environment.TickCount64 + 10000;
+            while ((Volatile.Read(ref exchanges) > 0 || Busy()) && Environment.TickCount64 < end) Thread.Sleep(1);
+        }
+
+        static bool Busy()
+        {
+            lock (workers)
+            {
+                foreach (var thread in workers) if (thread != Thread.CurrentThread) return true;
+                return false;
+            }
+        }
+
         // ---- host surface
         public static void Step()
         {
+            AwaitWork();
             Time.Advance(StepSeconds);
             Input.BeginFrame();
 
@@ -83,6 +130,7 @@ namespace UnityEngine
         // else OnCollisionEnter(Collision), on both objects' live behaviours.
         public static void Collide(GameObject a, GameObject b)
         {
+            Own();
             Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
             bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
             foreach (var pair in new[] { (a, cb), (b, ca) })

@@ -25,7 +25,8 @@ namespace UnityEngine
             if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
                 asset = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
             else if (systemTypeInstance != typeof(TextAsset))
-                asset = Placeholders.Asset(systemTypeInstance, path.Split('/').Last());
+                // a blank sprite is named after its whole path, so images from different folders tell apart
+                asset = Placeholders.Asset(systemTypeInstance, systemTypeInstance == typeof(Sprite) ? path : path.Split('/').Last());
             return cache[key] = asset;
         }
 

@@ -62,7 +62,11 @@ namespace Game.Tests
 
             Assert.Equal(((double)arena["targetUsers"][0]["balance"]).ToString("F") + "元", Text(Children(Home + "_targetUserList")[0], "_balanceText"));
             Assert.Equal(arena["defenseRecords"].AsArray().Count, Children(Home + "_defenseRecordList").Length);
-            Booted.Do("click " + Home + "_refreshTargetButton");
+            // The tabs: the enemy page hides the refresh button; one click on the target tab shows it again.
+            Click(Home + "_tabBar/EnemyTab");
+            Assert.False(Find(Home + "_refreshTargetButton").activeSelf);
+            Click(Home + "_tabBar/TargetTab");
+            Click(Home + "_refreshTargetButton");
             JsonNode fresh = Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0];
             Assert.NotEqual(arena["targetUsers"][0]["id"].ToString(), fresh["id"].ToString());
             Assert.True(Booted.Until(() => Text(Children(Home + "_targetUserList")[0], "_usernameText") == Name(fresh)));

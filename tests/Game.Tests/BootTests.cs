@@ -17,6 +17,8 @@ namespace Game.Tests
             Assert.False(string.IsNullOrEmpty(AccessTokenHolder.AccessToken));
             Assert.Single(Host.Commands.Find("ContextView/CanvasUI/Menu").GetComponents<MenuMediator>());
             Assert.Single(Host.Commands.Find("ContextView/ScriptsController").GetComponents<GameMediator>());
+            // The menu hears the board's launch check: a fresh player (no level counted since a key) sees no key icon.
+            Assert.DoesNotContain("KeyBoxKey", Booted.Launch);
             // com.bribevex: WeChat sign-in -> LOGIN -> GotoLogin -> hall scene with TowerMain, loading closed.
             Assert.True(Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
             Assert.False(Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.SceneLoading));

@@ -36,7 +36,11 @@ namespace Game.Tests
             Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain)
                 && UnityEngine.Object.FindObjectOfType<TowerMainUIMediator>() != null
                 && !string.IsNullOrEmpty(AccessTokenHolder.AccessToken), 20f);
+            Launch = Commands.Run("show ContextView/CanvasUI/Menu/ScreenAdaption_Menu_Down");
         }
+
+        // What the menu's bottom showed at launch.
+        internal static string Launch { get; private set; }
 
         // Runs a host command line and gives what it printed.
         public static string Do(string line)

@@ -115,7 +115,9 @@ namespace Game.Tests
                 OpenGift(() => Click(Gift + "BtnBg"));
             }
             Click(BoxIcon);
-            Assert.True(Booted.Until(() => Find(CanvasUI + "BoxTxUI").activeSelf));
+            // The wallet's reply comes on a worker thread and is handled within the wait.
+            Booted.Do("wait 0.1");
+            Assert.True(Find(CanvasUI + "BoxTxUI").activeSelf);
             Transform options = Find(Tx + "WithdrawOptions/Scroll View/Viewport/Content").transform;
             Assert.Equal(5, options.childCount);
 

@@ -89,8 +89,9 @@ namespace Game.Tests
             Assert.Contains(drawn, new[] { 2002, 2003 });
             Assert.True(PlayerPrefs.HasKey("NewShopUIView_Item_AlreadyGet_" + drawn));
             Assert.False(Find(Skins + (drawn - 2000) + "/Item/Button/lock").activeSelf);
+            // The screen shows the drawn skin's images.
+            Assert.Contains("LeftBgImage [NewSkin/skin/" + drawn + "/leftBg]\n", Booted.Do("show ContextView/CanvasBg/BgImage"));
             Image left = Find("ContextView/CanvasBg/BgImage/LeftBgImage").GetComponent<Image>();
-            Assert.Same(Resources.Load("NewSkin/skin/" + drawn + "/leftBg", typeof(Sprite)), left.sprite);
 
             Click(Skins + "1/Item/Button");
             Assert.Equal(2001, PlayerPrefs.GetInt("NewShopUIView_Item_totalSelect_Type2"));
@@ -98,7 +99,7 @@ namespace Game.Tests
             Click(Shop + "title/typeSelect/stamp");
             Assert.False(Find(Shop + "center/itemSelect").activeSelf);
             Click(Shop + "center/itemSelect3/Slot1/Item/Button");
-            Assert.Equal("3001", Find("ContextView/CanvasBg/BgImage/grain").GetComponent<Image>().sprite.name);
+            Assert.Equal("NewSkin/stamp/3001", Find("ContextView/CanvasBg/BgImage/grain").GetComponent<Image>().sprite.name);
             Click(Shop + "title/exit");
             Assert.False(Find(CanvasUI + "NewShopUI").activeSelf);
         }
