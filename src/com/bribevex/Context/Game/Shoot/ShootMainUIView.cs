@@ -267,14 +267,6 @@ namespace com.bribevex.Context.Game.Shoot
                         // The data entry has already been removed from the list by this point, so
                         // this only shifts the index stored on that detached entry.
                         verDatas[yIndex - 1].Index--; //减1是因为在此之前 已经从集合中移除该数字
-                // Because of the removal above, yIndex + 1 is read against the shortened list.
-                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
-                {
-                    count++;
-                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
-                    // The tile below is moved into the target's row position.
-                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
-                }
                     });
                     topPos = element.RectTransform.anchoredPosition; ;
                     // Data and view lists are both trimmed at once, so rows below shift up by one
@@ -282,6 +274,14 @@ namespace com.bribevex.Context.Game.Shoot
                     ShootElements[xIndex].RemoveAt(yIndex - 1);
                     Model.ShootDataDictionary[xIndex].Datas.RemoveAt(yIndex - 1);
                     Model.SaveData();
+                }
+                // Because of the removal above, yIndex + 1 is read against the shortened list.
+                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
+                {
+                    count++;
+                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
+                    // The tile below is moved into the target's row position.
+                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
                 }
             }
             //延时 让需要合的数字都合完再合新的数字
