@@ -239,7 +239,6 @@ namespace com.bribevex.Context.Game.Tower
         {
             if (ManagerMediator.GameRecord.System.IsMusicOn)
             {
-            ManagerMediator.GameRecord.System.IsMusicOn = true;
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Bgm);
             }
         }
