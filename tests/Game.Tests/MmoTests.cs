@@ -49,14 +49,18 @@ namespace Game.Tests
             Assert.Equal(0, new DefaultRepositoryFactory().GetRepository<ScoreRepository>().Count());
         }
 
+        static SavedScoreRepository NewLaunch() => new DefaultRepositoryFactory().GetRepository<SavedScoreRepository>();
+
         [Fact]
-        public void PlayerPrefsRepositoryIsReadBackByANewRepository()
+        public void PlayerPrefsRowsStoredBeforeStayWhenANewLaunchFirstSavesOrDeletes()
         {
             Booted.Start(); // PlayerPrefs in the tests' data folder
-            var repository = Repository<SavedScoreRepository>(2);
-            repository.Delete(repository.FindById(1));
+            Repository<SavedScoreRepository>(2);
+            NewLaunch().Save(new Score { id = 5 });
+            Assert.Equal(3, NewLaunch().FindAll().Count());
+            NewLaunch().DeleteById(1);
 
-            Assert.Equal(new[] { 2 }, new DefaultRepositoryFactory().GetRepository<SavedScoreRepository>().FindAll().Select(s => s.id));
+            Assert.Equal(new[] { 2, 5 }, NewLaunch().FindAll().Select(s => s.id));
         }
 
         [Fact]

@@ -35,6 +35,7 @@ namespace Mmo.Data
         public T Update<T>(object key, T objectToUpdate)
         {
 
+            listener?.OnBeforeRead(ResolveKeySpace(objectToUpdate.GetType()), objectToUpdate.GetType(), _keyValueStore);
             store[key] = objectToUpdate;
 
             string keyspace = ResolveKeySpace(objectToUpdate.GetType());
@@ -103,6 +104,7 @@ namespace Mmo.Data
         public T DeleteById<T>(object id, System.Type entityType)
         {
 
+            listener?.OnBeforeRead(ResolveKeySpace(entityType), entityType, _keyValueStore);
             if (store.Contains(id))
             {
                 T result = (T)store[id];
