@@ -4,9 +4,9 @@ using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 
 /// <summary>
-/// The board's view, on the ScriptsController object: the ball looks by power (from the balls
-/// table unless the scene sets them), the goal ball label, screen fitting, and the goal-ball
-/// clearance that starts the level-clear fall.
+/// The board's view, on the ScriptsController object: the ball looks by power (unless the scene
+/// sets them, the textures the balls table names and blank colours), the goal ball label, screen
+/// fitting, and the goal-ball clearance that starts the level-clear fall.
 /// </summary>
 public class GameView : View
 {
@@ -41,8 +41,8 @@ public class GameView : View
     }
 
     /// <summary>
-    /// Fills the look arrays the scene left empty from the balls table and the textures under
-    /// MyImg/Ball.
+    /// Fills the look arrays the scene left empty: the textures under MyImg/Ball that the balls
+    /// table names, and one colour per ball of the table (and one more), all left zero.
     /// </summary>
     internal void InitBallData()
     {

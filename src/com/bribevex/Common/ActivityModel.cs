@@ -120,10 +120,6 @@ namespace com.bribevex.Common
         {
         }
 
-        public void OnHumanLoginBefore()
-        {
-        }
-
         public void OnHumanLogin()
         {
         }

@@ -8,7 +8,7 @@ namespace com.bribevex.Common
     public class AntiAddictionManager : Singleton<AntiAddictionManager>
     {
         // When the ban ends, in ms.
-        public long EndTime { get; set; }
+        public long EndTime { get; private set; }
 
         // Seconds until EndTime.
         public float RemainEndTime

@@ -8,7 +8,6 @@ namespace com.bribevex.Common
         void Init();
         void Clear();
         void OnLoadData();
-        void OnHumanLoginBefore();
         void OnHumanLogin();
         void OnHumanLoginAfter();
         void AfterEnterHallScene();

@@ -149,7 +149,21 @@ namespace com.bribevex.Context.UI
             GetRedPacket,
 
             EditorBuilder,
-            RectangleJewel, TankReplace, StairJourney, Boss, GuideTitle, MingJiang, NvShen, // screens of the older game, named by UIView.CanBackOpenTo only
+
+            // The seven below are named by UIView.CanBackOpenTo only.
+            RectangleJewel,
+
+            TankReplace,
+
+            StairJourney,
+
+            Boss,
+
+            GuideTitle,
+
+            MingJiang,
+
+            NvShen,
         }
 
         /// <summary>

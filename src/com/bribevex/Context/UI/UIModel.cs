@@ -206,10 +206,6 @@ namespace com.bribevex.Context.UI
         {
         }
 
-        public void OnHumanLoginBefore()
-        {
-        }
-
         public void OnHumanLogin()
         {
         }
