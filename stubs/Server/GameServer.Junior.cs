@@ -363,7 +363,7 @@ namespace GameServerStandIn
                 case "redPackInfo":
                     return Ok("id", u.Id, "redPackTotal", u.Total, "redPackExist", u.Pending);
                 case "redPackRand":
-                    u.Pending = u.Pending || u.OpenedToday < 20;
+                    u.Pending = u.Pending || u.OpenedToday < 40;
                     return Ok("redPackExist", u.Pending);
                 case "redPackGain":
                 {

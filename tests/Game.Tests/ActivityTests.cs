@@ -14,7 +14,6 @@ using Xunit;
 namespace Game.Tests
 {
     using static Game.Tests.Booted;
-    using static Game.Tests.RedPacketTests;
 
     // The activities (phone chips, server gift, wheel icon) and the marquee.
     public class ActivityTests
@@ -82,7 +81,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ServerGiftOpensFromFloorFiveWithTodaysTasksAndTheWheelIconOpensTheWheel()
+        public void ServerGiftOpensFromFloorFiveUpToTheDayEnteredAndTheWheelIconOpensTheWheel()
         {
             Booted.Start();
             Click(Icons + "Turntable");

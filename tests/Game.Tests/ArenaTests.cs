@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Text.Json.Nodes;
 using GameServerStandIn;
-using Host;
 using RedArena;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,7 +25,7 @@ namespace Game.Tests
         static JsonNode OpenHome()
         {
             Booted.Do("click ContextView/CanvasUI/Menu/ScreenAdaption_Menu_RightUp/ArenaButton");
-            JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
+            JsonNode arena = Post("redArena_getRedArena")["redArena"];
             Assert.True(Booted.Until(() => Text(Home + "_ticketText") == arena["tickets"].ToString()
                 && Children(Home + "_targetUserList").Length == arena["targetUsers"].AsArray().Count
                 && Text(Children(Home + "_targetUserList")[0], "_usernameText") == Name(arena["targetUsers"][0])));
@@ -63,7 +60,7 @@ namespace Game.Tests
             Assert.Equal(((double)arena["targetUsers"][0]["balance"]).ToString("F") + "元", Text(Children(Home + "_targetUserList")[0], "_balanceText"));
             Assert.Equal(arena["defenseRecords"].AsArray().Count, Children(Home + "_defenseRecordList").Length);
             Booted.Do("click " + Home + "_refreshTargetButton");
-            JsonNode fresh = Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0];
+            JsonNode fresh = Post("redArena_getRedArena")["redArena"]["targetUsers"][0];
             Assert.NotEqual(arena["targetUsers"][0]["id"].ToString(), fresh["id"].ToString());
             Assert.True(Booted.Until(() => Text(Children(Home + "_targetUserList")[0], "_usernameText") == Name(fresh)));
             Booted.Do("click " + Home + "_closeButton");
@@ -81,12 +78,12 @@ namespace Game.Tests
 
             Assert.Equal(result.source.state == 1, Find(A + "_battleResultView/_winGroup").activeSelf);
             Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
-            double balance = (double)Play.Post("redHong_m103001")["wallet"]["balance"];
+            double balance = (double)Post("redHong_m103001")["wallet"]["balance"];
             Assert.True(Booted.Until(() => StrangeIocUtils.GetInstance<Model>().myEat.wallet.balance == balance));
             Booted.Do("click " + A + "_battleResultView/_closeButton");
 
             // the history lists my attacks with the count of the successful ones
-            JsonNode arena = Play.Post("redArena_getRedArena")["redArena"];
+            JsonNode arena = Post("redArena_getRedArena")["redArena"];
             Booted.Do("click " + Home + "_historyButton");
             Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Text(A + "_attackHistoryView/_noticeText"));
             Assert.Equal(arena["attackRecords"].AsArray().Count, Children(A + "_attackHistoryView/_attackRecordList").Length);
@@ -99,7 +96,7 @@ namespace Game.Tests
         {
             for (int i = (int)OpenHome()["tickets"]; i > 0; i--) // the tickets are used up elsewhere
             {
-                Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + Play.Post("redArena_getRedArena")["redArena"]["targetUsers"][0]["id"] + "\"}");
+                Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + Post("redArena_getRedArena")["redArena"]["targetUsers"][0]["id"] + "\"}");
             }
             OpenHome();
 
@@ -118,31 +115,31 @@ namespace Game.Tests
         public void RevengeOnADefenceRecordPlaysTheRoundAgainstTheRobber()
         {
             // this player's envelope opened elsewhere gives it money; another account attacks it until a win takes some
-            string gift = (string)Play.Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
-            Play.Post("redHong_m103003", "{\"redPacketToken\":\"" + gift + "\"}");
+            string gift = (string)Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
+            Post("redHong_m103003", "{\"redPacketToken\":\"" + gift + "\"}");
             string me = StrangeIocUtils.GetInstance<Model>().UserId;
-            JsonNode rival = Play.Post("account_sign_in_social", "{\"providerId\":\"20\",\"providerUserId\":\"rival\"}");
+            JsonNode rival = Post("account_sign_in_social", "{\"providerId\":\"20\",\"providerUserId\":\"rival\"}");
             string token = (string)rival["accessToken"];
-            int robbed = Play.Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count;
-            while (Play.Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count == robbed)
+            int robbed = Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count;
+            while (Post("redArena_getRedArena")["redArena"]["defenseRecords"].AsArray().Count == robbed)
             {
-                JsonNode arena = Play.Post("redArena_getTargetUsers", "{\"refreshFlag\":1}", token)["redArena"];
+                JsonNode arena = Post("redArena_getTargetUsers", "{\"refreshFlag\":1}", token)["redArena"];
                 if ((int)arena["tickets"] == 0) // one more after the add-ticket cool-down
                 {
                     Booted.Do("wait 601");
-                    Play.Post("redArena_addTicket", "{}", token);
+                    Post("redArena_addTicket", "{}", token);
                 }
                 string id = (string)arena["targetUsers"].AsArray().First(t => t["userId"].ToString() == me)["id"];
-                Play.Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + id + "\"}", token);
+                Post("redArena_attackTarget", "{\"recordType\":1,\"recordId\":\"" + id + "\"}", token);
             }
 
             // the revenge's ticket, added once the cool-down on the server's clock is over (the add-ticket
             // button's countdown compares with the device clock, which the engine-tied server clock runs ahead of)
-            JsonNode mine = Play.Post("redArena_getRedArena")["redArena"];
+            JsonNode mine = Post("redArena_getRedArena")["redArena"];
             if ((int)mine["tickets"] < 3)
             {
                 Booted.Do("wait " + Math.Max(0, Math.Ceiling((DateTime.Parse((string)mine["addTicketReadyTime"]) - GameServer.Clock()).TotalSeconds) + 1));
-                Assert.Equal((int)mine["tickets"] + 1, (int)Play.Post("redArena_addTicket")["redArena"]["tickets"]);
+                Assert.Equal((int)mine["tickets"] + 1, (int)Post("redArena_addTicket")["redArena"]["tickets"]);
             }
 
             OpenHome();
@@ -156,29 +153,6 @@ namespace Game.Tests
             Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
             Booted.Do("click " + A + "_battleResultView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
-        }
-    }
-
-    // This player's messages to the stand-in Ball2k server.
-    internal static class Play
-    {
-        // One Ball2k message to the stand-in server as this player (or another's token); the reply's data.
-        public static JsonNode Post(string type, string data = "{}", string token = null)
-        {
-            Booted.Start();
-            using var client = new HttpClient();
-            var body = new StringContent("[{\"type\":\"" + type + "\",\"data\":" + data + "}]", Encoding.UTF8);
-            string url = "http://127.0.0.1:" + Scene.Server.Port + "/api/messages?accessToken=" + (token ?? AccessTokenHolder.AccessToken);
-            return JsonNode.Parse(client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result)[0]["data"];
-        }
-
-        // A red envelope the server gives for staying in the game, opened through the game's sender.
-        public static void CollectRedEnvelope()
-        {
-            string token = (string)Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
-            int times = Player.getTimes;
-            StrangeIocUtils.GetInstance<Ball2kMessageSender>().SengBall_openBall(token);
-            Assert.True(Booted.Until(() => Player.getTimes > times));
         }
     }
 }

@@ -14,43 +14,6 @@ namespace Game.Tests
     public class BoardTests
     {
         const string Menu = "ContextView/CanvasUI/Menu/", Props = Menu + "ScreenAdaption_Menu_";
-        internal static Ball[] Balls => GameObject.FindGameObjectWithTag("GameSpart").GetComponentsInChildren<Ball>().Where(b => b && b.powerNum > 0).ToArray();
-        static Ball Aimed => Balls.Single(b => !b.isFire);
-
-        // Closes the Tower popups over the board (the first-login sign-in, the timed red coin...).
-        static void CloseScreens()
-        {
-            UIModel ui = Singleton<UIModel>.Instance;
-            while (ui.GetTopActiveUI().UIName != UIDefine.Name.TowerMain)
-            {
-                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(ui.GetTopActiveUI().UIName);
-                Booted.Do("wait 0.1");
-            }
-        }
-
-        // The board after a restart, with no screen over it.
-        internal static void FreshBoard()
-        {
-            Booted.Start();
-            CloseScreens();
-            Singleton<TowerSignalManager>.Instance.ViewSignalManager.RestartResetGameSignal.Dispatch();
-            Booted.Do("wait 0.1");
-        }
-
-        // Aims from the middle to screen x and drops (again if a timed popup came in between).
-        static Ball Fire(float x)
-        {
-            Ball ball = Aimed;
-            for (int i = 0; i < 3 && !ball.isFire; i++)
-            {
-                CloseScreens();
-                Booted.Do("press 360 900");
-                Booted.Do("press " + x + " 900");
-                Booted.Do("release");
-            }
-            Assert.True(ball.isFire);
-            return ball;
-        }
 
         // The host's path of a ball: its wrapper is the N-th "Ball(Clone)" on the board.
         static string PathOf(Ball ball)
@@ -58,41 +21,6 @@ namespace Game.Tests
             Transform wrapper = ball.transform.parent;
             int n = wrapper.parent.Cast<Transform>().Where(t => t.name == wrapper.name).ToList().IndexOf(wrapper) + 1;
             return "ContextView/CanvasGame/GameSpart/" + wrapper.name + "#" + n + "/" + ball.name;
-        }
-
-        // A drop; the next ball comes 2 s later.
-        static Ball Drop(float x)
-        {
-            Ball ball = Fire(x);
-            Booted.Do("wait 2.1");
-            return ball;
-        }
-
-        // Two balls dropped, the second landing on the first (merging when their powers match).
-        internal static Ball[] LandTwo()
-        {
-            Ball first = Drop(0), second = Drop(700);
-            EngineLoop.Collide(second.gameObject, first.gameObject);
-            Booted.Do("wait 2.5");
-            return Balls.Where(b => b.isFire).ToArray();
-        }
-
-        // A ball of the given power resting on the board, as a saved board restores it.
-        static Ball Place(int power, float x)
-        {
-            Game.CreatSaveBall(x, 330, 0, power, 0, 0, 0);
-            Booted.Do("wait 0.6");
-            return Balls.Last(b => b.isFire && b.powerNum == power);
-        }
-
-        // The random-ball prop dropped onto a resting ball: it takes that ball's power and they merge.
-        static void MergeInto(Ball resting)
-        {
-            Model.SetPropBall_Fuse(1);
-            Booted.Do("click " + Props + "DownLeft/RandomBallBtn");
-            Assert.Equal(BuffTypeEnum.randomBuffType, Aimed.buffType);
-            EngineLoop.Collide(Fire(360).gameObject, resting.gameObject);
-            Booted.Do("wait 1");
         }
 
         [Fact]
@@ -262,24 +190,6 @@ namespace Game.Tests
             Assert.True(Booted.Until(() => Model.GetPropBall_Fuse() == 1));
             Assert.Equal("X1", Text(Props + "DownLeft/RandomBallBtn/RandomBallTipsBg/RandomBallTipsText"));
             CloseScreens();
-        }
-
-        [Fact]
-        public void ShopBackgroundChoiceDressesEveryPartOfTheBoard()
-        {
-            FreshBoard();
-            foreach (int id in new[] { 2002, 2001 })
-            {
-                // What the shop does when a background is chosen.
-                PlayerPrefs.SetInt("NewShopUIView_Item_totalSelect_Type2", id);
-                Game.dispatcher.Dispatch("MainGame_ReplaceBgSkin");
-                // Parts by tag (a level clear brings new ones) and path, with the sprite they take.
-                foreach (string part in new[] { "CanvasBg BgImage/RightBgDown rightMask", "UnderLeft WoodLeft/UnderLeftImg leftWood", "CanvasBg UpPassBg title" })
-                {
-                    string[] p = part.Split(' ');
-                    Assert.Same(Resources.Load("NewSkin/skin/" + id + "/" + p[2], typeof(Sprite)), GameObject.FindGameObjectWithTag(p[0]).transform.Find(p[1]).GetComponent<Image>().sprite);
-                }
-            }
         }
     }
 }

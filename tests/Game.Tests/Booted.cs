@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
 using System.Threading;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
@@ -96,6 +99,122 @@ namespace Game.Tests
         {
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = showParams });
             Do("wait 0.1");
+        }
+
+        // Booted once TowerMain has its mediator (a screen joins its context on Start, a frame on).
+        internal static void StartOnMain()
+        {
+            Start();
+            Assert.True(Until(() => View(UIDefine.Name.TowerMain).GetComponents<TowerMainUIMediator>().Length > 0));
+        }
+
+        internal static void Opened(UIDefine.Name name)
+        {
+            Assert.True(Until(() => IsOpen(name)));
+            Do("wait 0.1");
+        }
+
+        internal static string PromptOf(string path)
+        {
+            Singleton<UIModel>.Instance.GetLayerObject(SortingLayerType.End, "Prompt").TouchComponent<Text>().text = "";
+            Click(path);
+            return Text("UIRoot/Prompt");
+        }
+
+        internal static int Videos { get { return Singleton<TowerModel>.Instance.playerInfo.intData.videoCount; } }
+
+        // The merge-ball board: its balls, the one to aim, drops and landings.
+        internal static Ball[] Balls => GameObject.FindGameObjectWithTag("GameSpart").GetComponentsInChildren<Ball>().Where(b => b && b.powerNum > 0).ToArray();
+
+        internal static Ball Aimed => Balls.Single(b => !b.isFire);
+
+        // Closes the Tower popups over the board (the first-login sign-in, the timed red coin...).
+        internal static void CloseScreens()
+        {
+            UIModel ui = Singleton<UIModel>.Instance;
+            while (ui.GetTopActiveUI().UIName != UIDefine.Name.TowerMain)
+            {
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(ui.GetTopActiveUI().UIName);
+                Do("wait 0.1");
+            }
+        }
+
+        // The board after a restart, with no screen over it.
+        internal static void FreshBoard()
+        {
+            Start();
+            CloseScreens();
+            Singleton<TowerSignalManager>.Instance.ViewSignalManager.RestartResetGameSignal.Dispatch();
+            Do("wait 0.1");
+        }
+
+        // Aims from the middle to screen x and drops (again if a timed popup came in between).
+        internal static Ball Fire(float x)
+        {
+            Ball ball = Aimed;
+            for (int i = 0; i < 3 && !ball.isFire; i++)
+            {
+                CloseScreens();
+                Do("press 360 900");
+                Do("press " + x + " 900");
+                Do("release");
+            }
+            Assert.True(ball.isFire);
+            return ball;
+        }
+
+        // A drop; the next ball comes 2 s later.
+        internal static Ball Drop(float x)
+        {
+            Ball ball = Fire(x);
+            Do("wait 2.1");
+            return ball;
+        }
+
+        // Two balls dropped, the second landing on the first (merging when their powers match).
+        internal static Ball[] LandTwo()
+        {
+            Ball first = Drop(0), second = Drop(700);
+            EngineLoop.Collide(second.gameObject, first.gameObject);
+            Do("wait 2.5");
+            return Balls.Where(b => b.isFire).ToArray();
+        }
+
+        // A ball of the given power resting on the board, as a saved board restores it.
+        internal static Ball Place(int power, float x)
+        {
+            Game.CreatSaveBall(x, 330, 0, power, 0, 0, 0);
+            Do("wait 0.6");
+            return Balls.Last(b => b.isFire && b.powerNum == power);
+        }
+
+        // The random-ball prop dropped onto a resting ball: it takes that ball's power and they merge.
+        internal static void MergeInto(Ball resting)
+        {
+            Model.SetPropBall_Fuse(1);
+            Do("click ContextView/CanvasUI/Menu/ScreenAdaption_Menu_DownLeft/RandomBallBtn");
+            Assert.Equal(BuffTypeEnum.randomBuffType, Aimed.buffType);
+            EngineLoop.Collide(Fire(360).gameObject, resting.gameObject);
+            Do("wait 1");
+        }
+
+        // One Ball2k message to the stand-in server as this player (or another's token); the reply's data.
+        internal static JsonNode Post(string type, string data = "{}", string token = null)
+        {
+            Start();
+            using var client = new HttpClient();
+            var body = new StringContent("[{\"type\":\"" + type + "\",\"data\":" + data + "}]", Encoding.UTF8);
+            string url = "http://127.0.0.1:" + Scene.Server.Port + "/api/messages?accessToken=" + (token ?? AccessTokenHolder.AccessToken);
+            return JsonNode.Parse(client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result)[0]["data"];
+        }
+
+        // A red envelope the server gives for staying in the game, opened through the game's sender.
+        internal static void CollectRedEnvelope()
+        {
+            string token = (string)Post("redHong_m103002", "{\"redPacketType\":2}")["redPacketToken"];
+            int times = Player.getTimes;
+            StrangeIocUtils.GetInstance<Ball2kMessageSender>().SengBall_openBall(token);
+            Assert.True(Until(() => Player.getTimes > times));
         }
     }
 }

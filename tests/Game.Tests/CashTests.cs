@@ -14,7 +14,7 @@ namespace Game.Tests
         [Fact]
         public void CashOutRefusesMoreThanTheBalancePaysATierWithinItAndRecordsIt()
         {
-            TowerTests.Start();
+            StartOnMain();
             // A free red coin first, so the balance covers the first tier (0.3 yuan).
             Click(Act + "RecRedBtn");
             Click(Red + "RecBtn");

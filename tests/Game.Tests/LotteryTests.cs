@@ -67,11 +67,11 @@ namespace Game.Tests
                 Assert.Contains("您未达到参与条件", Tips());
             }
 
-            Play.CollectRedEnvelope();
+            CollectRedEnvelope();
             Assert.Equal(progress + 1, new DefaultRepositoryFactory().GetRepository<UserQuestResultRepository>().FindById(Running().id).progress);
             while (!Running().IsProgressFinished)
             {
-                Play.CollectRedEnvelope();
+                CollectRedEnvelope();
             }
             Assert.True(Running().IsJoined || Booted.Until(() => Text(row, "_progressText") == "您已达成抽奖条件", 1));
             Click(Find(row, "_joinButton"));
@@ -140,7 +140,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("LastRedTime", StringUtils.GetTimeStamp() - 86401); // last shown a day ago
             do
             {
-                Play.CollectRedEnvelope();
+                CollectRedEnvelope();
             }
             while (Player.getTimes < 2);
 
@@ -149,7 +149,7 @@ namespace Game.Tests
             Assert.False(Find(L + "_welcomeView/_closeButton").activeSelf);
             Booted.Do("wait 2.1");
             Booted.Do("click " + L + "_welcomeView/_closeButton");
-            Play.CollectRedEnvelope();
+            CollectRedEnvelope();
             Booted.Do(close);
             Assert.False(Find(L + "_welcomeView").activeSelf);
         }

@@ -18,7 +18,7 @@ namespace Game.Tests
         [Fact]
         public void SettingsPanelTogglesMusicAndVibrationAndRestarts()
         {
-            BoardTests.FreshBoard();
+            FreshBoard();
             GameObject panel = Find(Menu + "settingUI");
             bool shown = panel.activeSelf, music = ManagerMediator.GameRecord.System.IsMusicOn;
             int shock = Model.baseInfo.Isshoc;
@@ -45,8 +45,8 @@ namespace Game.Tests
         [Fact]
         public void BoardIsSavedInBaseInfoAndRestoredOnTheNextStart()
         {
-            BoardTests.FreshBoard();
-            Ball[] landed = BoardTests.LandTwo();
+            FreshBoard();
+            Ball[] landed = LandTwo();
             BaseInfo saved = JsonMapper.ToObject<BaseInfo>(PlayerPrefs.GetString("BASE_INFO"));
             Assert.Equal(landed.Select(b => b.powerNum), saved.CurBallsInfo.Split(';', System.StringSplitOptions.RemoveEmptyEntries).Select(r => int.Parse(r.Split(':')[3])));
 
@@ -59,7 +59,7 @@ namespace Game.Tests
             Booted.Do("wait 0.1");
             Game.LoadBalls();
             Booted.Do("wait 0.6");
-            Assert.Equal(looks, BoardTests.Balls.Where(b => b.isFire).Select(b => (b.powerNum, b.transform.parent.localPosition)));
+            Assert.Equal(looks, Balls.Where(b => b.isFire).Select(b => (b.powerNum, b.transform.parent.localPosition)));
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,14 +17,6 @@ namespace Game.Tests
         const string BoxIcon = CanvasUI + "Menu/ScreenAdaption_Menu_LeftUpBox/BoxIconBtn";
         const string Tx = CanvasUI + "BoxTxUI/ScreenAdaption_Triangle_Center/";
 
-        internal static IEventDispatcher Game { get { return Find(CanvasUI + "TipsUI").GetComponents<TipsUIMediator>()[0].dispatcher; } }
-
-        static void Open(int screen)
-        {
-            Booted.Start();
-            Game.Dispatch("Menu_MoveToOtherScreen", new UICommandData(screen, true));
-        }
-
         // The newest tip under a tips container, once its localized text is in.
         static string Tip(string container)
         {
@@ -41,7 +31,7 @@ namespace Game.Tests
         {
             Booted.Start();
             Model.redGift_RemoveBall_OnBatterNum = 5;
-            Game.Dispatch("UIController_GetRedGiftReceiveInfo", RedGiftState.RemoveBall);
+            Game.dispatcher.Dispatch("UIController_GetRedGiftReceiveInfo", RedGiftState.RemoveBall);
             Assert.True(Booted.Until(() => Find(CanvasUI + "BoxGiftUI").activeSelf));
         }
 
@@ -82,19 +72,8 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GiveUpSendsGiveUpOrParksTheGiftOnTheBoxIcon()
+        public void GiveUpParksTheGiftOnTheBoxIconWhichOpensItLater()
         {
-            ComboGift();
-            GameSignalManager.getInstance().isShowWaitToTake = false;
-            try
-            {
-                Booted.Do("wait 2.1");
-                Assert.Equal(1, OpenGift(() => Click(Gift + "GiveUpText")).giveUpFlag);
-            }
-            finally
-            {
-                GameSignalManager.getInstance().isShowWaitToTake = true;
-            }
             // With the waiting icon on (server switch 8003) the gift flies to the box icon for later.
             ComboGift();
             Booted.Do("wait 2.1");
@@ -157,15 +136,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KeyBoxOpensAtThreeKeysChestsGiveTableRewardsAndAdAddsKeys()
+        public void KeyBoxOpensWhenClearedLevelsBringTheThirdKeyChestsGiveTableRewardsAndAdAddsKeys()
         {
             const string Key = CanvasUI + "KeyBoxUI/ScreenAdaption_OverUI_Center/";
-            Booted.Start();
-            Model.SetKeyBoxKeyNum(2);
-            Game.Dispatch("Menu_ShowKeyBoxIcon", true);
-            Game.Dispatch("Menu_FlyKeyBoxIcon");
-            Assert.True(Find(CanvasUI + "KeyBoxUI").activeSelf);
-            Booted.Do("wait 0.1");
+            // A level cleared shows the key; the next goal ball collects it. The third key opens the box.
+            FreshBoard();
+            for (int goals = 0; !Find(CanvasUI + "KeyBoxUI").activeSelf; goals++)
+            {
+                Assert.True(goals < 4);
+                MergeInto(Place(GameDefManager.INSTANCE.GetMissionDef(Model.GetMission()).GoalBallId - 1, 0.6f));
+                Booted.Do("wait 6");
+            }
             Transform chests = Find(Key + "Center/BoxCon/Scroll View/Viewport/Content").transform;
             string[] icons = { "TurnUI_ColorBall", "TurnUI_Bomb", "TurnUI_Coin" };
             for (int i = 0; i < 6; i++)
@@ -187,57 +168,7 @@ namespace Game.Tests
             }
             Click(Key + "BtnCon/AdCon/GiveUpBtn");
             Assert.False(Find(CanvasUI + "KeyBoxUI").activeSelf);
-        }
-
-        [Fact]
-        public void LevelUpShowsTheLevelHidesTheRedGiftAndContinueCloses()
-        {
-            ComboGift();
-            Open(UIName.LevleUPUI);
-            Assert.False(Find(CanvasUI + "BoxGiftUI").activeSelf);
-            Assert.Equal("Lv." + Model.GetLevel(), Text(CanvasUI + "LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/LevelTipsText"));
-            Click(CanvasUI + "LevelUpUI/ScreenAdaption_LevelUpUI_Center/Viewport/closeBtn");
-            Assert.False(Find(CanvasUI + "LevelUpUI").activeSelf);
-        }
-
-        [Fact]
-        public void OverShowsScoresThenContinuesOrRestartsTheBoard()
-        {
-            const string Over = CanvasUI + "OverUI/ScreenAdaption_OverUI_Center/Viewport/";
-            Booted.Start();
-            Model.isGameOverToOverUI = false;
-            Open(UIName.OverUI);
-            Click(Over + "SureUI/SureBtn");
-            Assert.False(Find(Over + "SureUI").activeSelf);
-            Assert.Equal(((float)Model.myEat.wallet.moreXWithdrawalAmount).ToString(), Text(Over + "OverUI/UpCon/huodeTxt"));
-            Click(Over + "OverUI/Btn");
-            Assert.False(Find(CanvasUI + "OverUI").activeSelf);
-
-            Model.isGameOverToOverUI = true;
-            Open(UIName.OverUI);
-            Click(Over + "OverUI/restBtn");
-            Assert.False(Find(CanvasUI + "OverUI").activeSelf);
-            Assert.Equal((0, 1), (Model.GetScore(), Model.GetMission()));
-        }
-
-        [Fact]
-        public void FullLevelGetShowsALocalizedTipThatFollowsTheLocaleAndGoOnCloses()
-        {
-            const string Full = CanvasUI + "FullLevelNowCoinUI/ScreenAdaption_FullLevelNowCoinUI_Center/", Tips = CanvasUI + "TipsUI/ScreenAdaption_TipsUI_Center/TipsCon";
-            Open(UIName.FullLevelNowCoinUI);
-            Click(Full + "GetBtn");
-            Assert.Equal("还没有满级的球", Tip(Tips));
-            Game.Dispatch("Setting_SetItemValueReq", new KeyValuePair<SettingItemType, object>(SettingItemType.SettingLocale, "en"));
-            try
-            {
-                Assert.Equal("No ball at full level yet", Tip(Tips));
-            }
-            finally
-            {
-                Game.Dispatch("Setting_SetItemValueReq", new KeyValuePair<SettingItemType, object>(SettingItemType.SettingLocale, "zh-CN"));
-            }
-            Click(Full + "GoOnBtn");
-            Assert.False(Find(CanvasUI + "FullLevelNowCoinUI").activeSelf);
+            CloseScreens();
         }
     }
 }

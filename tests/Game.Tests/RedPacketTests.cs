@@ -1,7 +1,6 @@
 using System;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
 using UnityEngine.UI;
 using Xunit;
@@ -18,7 +17,6 @@ namespace Game.Tests
         const string Wallet = "UIRoot/MoneyMain/MoneyMain/Panel/";
 
         static RedPacketModel Red { get { return Singleton<RedPacketModel>.Instance; } }
-        internal static int Videos { get { return Singleton<TowerModel>.Instance.playerInfo.intData.videoCount; } }
 
         static void CloseDialog(string button)
         {
@@ -71,12 +69,18 @@ namespace Game.Tests
             CloseDialog("OpenedPanel/CloseBtn");
         }
 
-        [Fact]
-        public void DrawUnderTheLimitIsRefusedWithinItIsRecordedAndListed()
+        // The next packet, 15 s after the last one was opened.
+        static void OpenNextPacket()
         {
             OpenDialog();
             Booted.Do("wait 15");
             Assert.True(OpenPacket());
+        }
+
+        [Fact]
+        public void DrawUnderTheLimitIsRefusedWithinItIsRecordedAndListed()
+        {
+            OpenNextPacket();
             Click(Dialog + "OpenedPanel/GetCash");
             Assert.Equal(Red.PlayerMoney + "元", Text(Wallet + "Money"));
 
@@ -85,37 +89,37 @@ namespace Game.Tests
             Click(Wallet + "TiXian");
             Assert.Equal("余额满30元才可提现", Text(Dialog + "TipPanel/TipPanel/Text"));
             CloseDialog("TipPanel/TipPanel/Confirm");
+            Click(Wallet + "Close");
 
-            // With a limit the balance reaches: the form (checked), the order kept by the server, the record listed.
-            int limit = Red.CanGetCashLimit;
-            Red.CanGetCashLimit = (int)Red.PlayerMoney;
-            try
+            // More packets, smaller as the balance nears the limit, until it reaches it: the form (checked),
+            // the order kept by the server, the record listed.
+            OpenNextPacket();
+            while (Red.PlayerMoney < Red.CanGetCashLimit)
             {
-                float drawn = Red.PlayerMoney;
-                string form = Dialog + "FillInfoPanel/FillInfoPanel/", record = Dialog + "RecordInfoPanel/RecordInfoPanel/";
-                Click(Wallet + "TiXian");
-                Find(form + "InputAcount").GetComponent<InputField>().text = "pay@example.com";
-                Find(form + "InputName").GetComponent<InputField>().text = "张三";
-                Find(form + "InputPhone").GetComponent<InputField>().text = "1380000000";
-                Click(form + "SubFillInfo");
-                Assert.Equal("请输入11位手机号", Text("UIRoot/Prompt"));
-                Find(form + "InputPhone").GetComponent<InputField>().text = "13800000000";
-                Click(form + "SubFillInfo");
-                Assert.True(Booted.Until(() => Find(Dialog + "SubInfoPanel").activeSelf));
-                Assert.Equal("0元", Text(Wallet + "Money"));
-                string order = Text(Dialog + "SubInfoPanel/SubInfoPanel/Id");
-                Assert.True(Booted.Until(() => Red.LastCashRecord != null && Red.LastCashRecord.cashID == order));
-                CloseDialog("SubInfoPanel/SubInfoPanel/Close");
+                CloseDialog("OpenedPanel/CloseBtn");
+                OpenNextPacket();
+            }
+            Click(Dialog + "OpenedPanel/GetCash");
+            string form = Dialog + "FillInfoPanel/FillInfoPanel/", record = Dialog + "RecordInfoPanel/RecordInfoPanel/";
+            Click(Wallet + "TiXian");
+            Find(form + "InputAcount").GetComponent<InputField>().text = "pay@example.com";
+            Find(form + "InputName").GetComponent<InputField>().text = "张三";
+            Find(form + "InputPhone").GetComponent<InputField>().text = "1380000000";
+            Click(form + "SubFillInfo");
+            Assert.Equal("请输入11位手机号", Text("UIRoot/Prompt"));
+            Find(form + "InputPhone").GetComponent<InputField>().text = "13800000000";
+            Click(form + "SubFillInfo");
+            Assert.True(Booted.Until(() => Find(Dialog + "SubInfoPanel").activeSelf));
+            Assert.Equal("0元", Text(Wallet + "Money"));
+            string order = Text(Dialog + "SubInfoPanel/SubInfoPanel/Id");
+            Assert.True(Booted.Until(() => Red.LastCashRecord != null && Red.LastCashRecord.cashID == order));
+            CloseDialog("SubInfoPanel/SubInfoPanel/Close");
 
-                Click(Wallet + "Record");
-                Assert.Equal("订单号：" + order, Text(record + "ID"));
-                Assert.Equal("金额：" + drawn + "元", Text(record + "Cash"));
-                CloseDialog("RecordInfoPanel/RecordInfoPanel/Close");
-            }
-            finally
-            {
-                Red.CanGetCashLimit = limit;
-            }
+            // The record shows the order and, as its amount, the limit.
+            Click(Wallet + "Record");
+            Assert.Equal("订单号：" + order, Text(record + "ID"));
+            Assert.Equal("金额：30元", Text(record + "Cash"));
+            CloseDialog("RecordInfoPanel/RecordInfoPanel/Close");
             Click(Wallet + "Close");
             Assert.False(IsOpen(UIDefine.Name.MoneyMain));
         }

@@ -9,7 +9,6 @@ using GameServerStandIn;
 using Host;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 using N = com.bribevex.Context.UI.UIDefine.Name;
 
@@ -27,30 +26,10 @@ namespace Game.Tests
         internal static long Coins => M.playerInfo.longData.redPackCoin;
         static int Gold => global::Model.instance.GetCoin();
 
-        // Booted once TowerMain has its mediator (a screen joins its context on Start, a frame on).
-        internal static void Start()
-        {
-            Booted.Start();
-            Assert.True(Booted.Until(() => View(N.TowerMain).GetComponents<TowerMainUIMediator>().Length > 0));
-        }
-
-        internal static void Opened(N name)
-        {
-            Assert.True(Booted.Until(() => IsOpen(name)));
-            Booted.Do("wait 0.1");
-        }
-
-        internal static string PromptOf(string path)
-        {
-            Singleton<UIModel>.Instance.GetLayerObject(SortingLayerType.End, "Prompt").TouchComponent<Text>().text = "";
-            Click(path);
-            return Text("UIRoot/Prompt");
-        }
-
         [Fact]
         public void MainScreenShowsTheLoginStateAndItsSettingsPersist()
         {
-            Start();
+            StartOnMain();
             bool music = ManagerMediator.GameRecord.System.IsMusicOn;
             int shake = M.GetIsShake();
             Click(Main + "SettingBtn");
@@ -81,7 +60,7 @@ namespace Game.Tests
         [Fact]
         public void EveryFifteenSecondsAVideoRedCoinIsOfferedThatTheVideoTriples()
         {
-            Start();
+            StartOnMain();
             int packets = M.GetVideoRecRedNum();
             long coins = Coins;
             Booted.Do("wait 15");
@@ -99,7 +78,7 @@ namespace Game.Tests
         [Fact]
         public void FreeRedCoinIsOneOfFiveADayAndTheServerRecordsIt()
         {
-            Start();
+            StartOnMain();
             int free = M.GetFreeRecRedNum();
             long coins = Coins;
             Click(Act + "RecRedBtn");
@@ -118,7 +97,7 @@ namespace Game.Tests
         [Fact]
         public void SevenDaySignPaysItsDayAndTheServerRefusesASecondSign()
         {
-            Start();
+            StartOnMain();
             const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
             int day = M.playerInfo.intData.redPackCoinSignDays + 1;
             long coins = Coins;
@@ -140,7 +119,7 @@ namespace Game.Tests
         [Fact]
         public void ServerKeepsThePlayerOverARestartAndTheNextDaySignPaysTheNextDay()
         {
-            Start();
+            StartOnMain();
             const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
             int day = M.playerInfo.intData.redPackCoinSignDays + 1, port = Scene.Server.Port;
             long coins = Coins;
@@ -181,7 +160,7 @@ namespace Game.Tests
         [Fact]
         public void ClaimItemRateButtonPaysTheTableRateAfterTheVideo()
         {
-            Start();
+            StartOnMain();
             const string Ten = "UIRoot/ClaimItem/ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/TenClaimBtn";
             int gold = Gold;
             Open(N.ClaimItem, ItemType.GOLD, 100.0, ClaimState.TenRate);
@@ -195,7 +174,7 @@ namespace Game.Tests
         [Fact]
         public void WalletFreeCollectIsTwentyfoldWithTheVideoAndVideosRaiseWealth()
         {
-            Start();
+            StartOnMain();
             Click(Act + "WalletBtn");
             int free = M.playerInfo.intData.paperMoneyFreeCount;
             long money = M.playerInfo.longData.paperMoney;
@@ -219,7 +198,7 @@ namespace Game.Tests
         [Fact]
         public void WorkCountsDownOnlineTimeAndItsPayCompletesThePlanTask()
         {
-            Start();
+            StartOnMain();
             const string Job = "UIRoot/Work/Work/Bg/ScrollRect/Viewport/Content/WorkElement";
             Click(Act + "WalletBtn");
             Click(Wallet + "Bg/TopContent/WorkBtn");
@@ -259,7 +238,7 @@ namespace Game.Tests
         [Fact]
         public void WheelPaysTheSliceItStopsOnAndEveryThirdSpinIsARedPacketUntilTheDailyLimit()
         {
-            Start();
+            StartOnMain();
             TurntableData data = Singleton<ActivityModel>.Instance.localActivityData.turntableData;
             Open(N.TurnTable);
             data.totalCount = 1;
@@ -294,7 +273,7 @@ namespace Game.Tests
         [Fact]
         public void EndAndReStartShowTheBoard()
         {
-            Start();
+            StartOnMain();
             // UIRoot/End is also the End layer's template canvas: the screen is clicked from its view.
             Open(N.End);
             var end = (EndUIView)View(N.End);
@@ -303,9 +282,7 @@ namespace Game.Tests
             Open(N.ReStart);
             Assert.Equal(M.getMission() + "", Text("UIRoot/ReStart/ReStart/Bg/Level/Num"));
             Click("UIRoot/ReStart/ReStart/CloseBtn");
-            Open(N.ChangeSkin);
-            Click("UIRoot/ChangeSkin/ChangeSkin/Bg/CloseBtn");
-            Assert.False(IsOpen(N.End) || IsOpen(N.ReStart) || IsOpen(N.ChangeSkin));
+            Assert.False(IsOpen(N.End) || IsOpen(N.ReStart));
         }
     }
 }

@@ -1,7 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using com.bribevex;
 using Xunit;
 
 namespace Game.Tests
@@ -21,31 +20,31 @@ namespace Game.Tests
         [Fact]
         public void OpenedScreenGetsItsMediatorRunsClicksAndReopensFromTheCache()
         {
-            Booted.Start();
-            bool music = ManagerMediator.GameRecord.System.IsMusicOn;
+            StartOnMain();
 
-            Open(UIDefine.Name.Setting);
-            Assert.True(UI.IsUIActive(UIDefine.Name.Setting));
+            Click(TowerTests.Act + "WalletBtn");
+            Assert.True(UI.IsUIActive(UIDefine.Name.Wallet));
             Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
-            SettingUIView view = (SettingUIView)View(UIDefine.Name.Setting);
-            Assert.Single(view.GetComponents<SettingUIMediator>());
+            WalletUIView view = (WalletUIView)View(UIDefine.Name.Wallet);
+            Assert.Single(view.GetComponents<WalletUIMediator>());
 
-            // The music switch: the mediator maps its listener to MusicEvent.
-            Assert.Equal("", Booted.Do("click UIRoot/Setting/Setting/Bg/Content/Music/Btn"));
-            Assert.Equal(!music, ManagerMediator.GameRecord.System.IsMusicOn);
-            Assert.Equal(!music, view.MusicRight.activeSelf);
+            // The plan button: the mediator maps its listener to PlanBtnEvent.
+            Click(TowerTests.Wallet + "Bg/TopContent/PlanBtn");
+            Assert.True(UI.IsUIActive(UIDefine.Name.Plan));
+            Click("UIRoot/Plan/Plan/Bg/CloseBtn");
 
             // The close button closes it; the view waits in the cache and comes back from there.
-            Booted.Do("click UIRoot/Setting/Setting/Bg/CloseBtn");
-            Assert.False(UI.IsUIActive(UIDefine.Name.Setting));
-            Assert.True(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Setting));
-            Open(UIDefine.Name.Setting);
-            Assert.Same(view, View(UIDefine.Name.Setting));
-            Assert.False(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Setting));
-            Assert.Single(view.GetComponents<SettingUIMediator>());
-            Booted.Do("click UIRoot/Setting/Setting/Bg/Content/Music/Btn");
-            Assert.Equal(music, ManagerMediator.GameRecord.System.IsMusicOn);
-            Close(UIDefine.Name.Setting);
+            Click(TowerTests.Wallet + "Bg/CloseBtn");
+            Assert.False(UI.IsUIActive(UIDefine.Name.Wallet));
+            Assert.True(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Wallet));
+            Click(TowerTests.Act + "WalletBtn");
+            Assert.Same(view, View(UIDefine.Name.Wallet));
+            Assert.False(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Wallet));
+            Assert.Single(view.GetComponents<WalletUIMediator>());
+            Click(TowerTests.Wallet + "Bg/TopContent/PlanBtn");
+            Assert.True(UI.IsUIActive(UIDefine.Name.Plan));
+            Click("UIRoot/Plan/Plan/Bg/CloseBtn");
+            Click(TowerTests.Wallet + "Bg/CloseBtn");
 
             // A screen with no config row opens nothing.
             int active = UI.ActiveUIViews.Count;
