@@ -55,22 +55,22 @@ namespace Game.Tests
         [Fact]
         public void FullScreenCoversTheFormerOneAndClosingItBringsItBackWithItsPopups()
         {
-            Booted.Start();
-            Open(UIDefine.Name.Setting);
+            StartOnMain();
+            Click(TowerTests.Act + "WalletBtn");
 
             Open(UIDefine.Name.Login);
             Assert.True(UI.IsUIActive(UIDefine.Name.Login));
             Assert.False(UI.IsUIActive(UIDefine.Name.TowerMain));
-            Assert.False(UI.IsUIActive(UIDefine.Name.Setting));
-            Assert.Contains(UIDefine.Name.Setting, UI.PopupUINames[UIDefine.Name.TowerMain]);
+            Assert.False(UI.IsUIActive(UIDefine.Name.Wallet));
+            Assert.Contains(UIDefine.Name.Wallet, UI.PopupUINames[UIDefine.Name.TowerMain]);
 
             Close(UIDefine.Name.Login);
             Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
-            Assert.True(UI.IsUIActive(UIDefine.Name.Setting));
+            Assert.True(UI.IsUIActive(UIDefine.Name.Wallet));
             Assert.Equal(UIDefine.Name.TowerMain, UI.FullScreenUINames[UI.FullScreenUINames.Count - 1]);
             // TowerMain's own show opens the sign-in popup while a sign-in is unclaimed.
             Close(UIDefine.Name.SevenDaySign);
-            Close(UIDefine.Name.Setting);
+            Close(UIDefine.Name.Wallet);
             Assert.True(UI.IsUIActive(UIDefine.Name.TowerMain));
         }
 
