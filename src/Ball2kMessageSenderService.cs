@@ -164,7 +164,7 @@ public class Ball2kMessageSender
             return;
         }
 
-        // The report is built but never passed to HttpService, so nothing is sent.
+        // The report is built and passed to HttpService.
         var data = new CsSystemClientReport();
         data.key = key;
         // Optional values that were not given are converted with NullSafeToString.
@@ -173,6 +173,7 @@ public class Ball2kMessageSender
         data.value3 = ObjectUtils.NullSafeToString(value3, false);
         data.value4 = ObjectUtils.NullSafeToString(value4, false);
         data.value5 = ObjectUtils.NullSafeToString(value5, false);
+        HttpService.SendMessage(data);
 
     }
 
