@@ -656,9 +656,9 @@ public static class SaveDataDeal
             // added.
             if (infoStr.IndexOf(BaseInitData[i].Name) == -1)
             {
-                // Everything after the first '}' is dropped, so this only works for an object
-                // without nested objects.
-                string info = infoStr.Split('}')[0];
+                // Everything from the last '}' on is dropped, so nested objects are kept.
+                int end = infoStr.LastIndexOf('}');
+                string info = end >= 0 ? infoStr.Substring(0, end) : infoStr;
                 if (!BaseInitData[i].isBool)
                 {
                     // Appends with escaped quotes, e.g. {\"Coin\":5} becomes
@@ -678,10 +678,9 @@ public static class SaveDataDeal
                     }
                     infoStr = info + ",\\\"" + BaseInitData[i].Name + "\\\":" + isbool + "}";
                 }
-                // Keeps only the text between the first three backslashes and drops the rest. This
-                // assumes exactly the backslashes just added; any backslash earlier in the string
-                // cuts the result short.
-                infoStr = infoStr.Split('\\')[0] + infoStr.Split('\\')[1] + infoStr.Split('\\')[2];
+                // Removes the backslashes just appended; any backslash earlier in the string is
+                // kept.
+                infoStr = info + infoStr.Substring(info.Length).Replace("\\", "");
             }
         }
 
