@@ -232,6 +232,11 @@ public class BoxTxUIView : View
             for (int i = 0; i < itemCon.transform.childCount; i++)
             {
                 Transform child = itemCon.transform.GetChild(i);
+                child.gameObject.SetActive(i < info.wallet.withdrawalOpts.Count);
+                if (i >= info.wallet.withdrawalOpts.Count)
+                {
+                    continue;
+                }
                 child.Find("Bg").gameObject.SetActive(false);
                 child.Find("TriangleLevelText").GetComponent<I18nedText>().SetParams(new object[] { info.wallet.withdrawalOpts[i].amount.ToString() });
                 child.Find("TriangleLevelText").GetComponent<Text>().color = noChoiceTextColor;
