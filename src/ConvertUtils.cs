@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using LitJson;
 using UnityEngine;
 
@@ -39,9 +40,8 @@ public class ConvertUtils
                                     || targetType == typeof(Double));
         try
         {
-            // A null format provider means the current culture, so "1.5" may fail to parse as
-            // double on comma-decimal locales.
-            return ((IConvertible)sourceValue).ToType(targetType, null);
+            // The invariant culture is used, so "1.5" parses as double regardless of device locale.
+            return ((IConvertible)sourceValue).ToType(targetType, CultureInfo.InvariantCulture);
         }
         catch (Exception ex)
         {
