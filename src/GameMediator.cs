@@ -1382,9 +1382,9 @@ public class GameMediator : EventMediator
                 {
                     if (maxBallObj)
                     {
-                        // maxBallObj is a GameObject while ball is a Ball component, so this test
-                        // compares Unity objects of different kinds.
-                        if (maxBallObj != ball)
+                        // maxBallObj is the wrapper GameObject of the goal ball, so it is compared
+                        // with the wrapper of this ball.
+                        if (maxBallObj != ballObj.gameObject)
                         {
                             ball.ClearBall();
                         }
