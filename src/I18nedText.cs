@@ -72,6 +72,12 @@ public class I18nedText : MonoBehaviour
 		UpdateText ();
 	}
 
+	void OnDestroy() {
+		if (EventDispatcher != null) {
+			EventDispatcher.RemoveListener ("Setting_LocaleChanged", OnLocaleChanged);
+		}
+	}
+
     /// <summary>
     /// 用Message内容 => 目标Text对象
     /// </summary>
