@@ -42,6 +42,9 @@ public class Loom : MonoBehaviour
 
     private static bool _initialized;
 
+    // Time.time as of the latest main-thread frame, readable from any thread.
+    private volatile float _frameTime;
+
     /// <summary>
     /// Creates a persistent host object on first use; after shutdown starts it creates none, and
     /// Instance returns null.
@@ -74,7 +77,7 @@ public class Loom : MonoBehaviour
             {
                 Instance._delayed.Add(new DelayedQueueItem
                 {
-                    time = Time.time + delayTime,
+                    time = Instance._frameTime + delayTime,
                     action = action
                 });
             }
@@ -139,6 +142,7 @@ public class Loom : MonoBehaviour
         applicationIsQuitting = false;
         sharedInstance = this;
         _initialized = true;
+        _frameTime = Time.time;
     }
 
     public void OnDestroy()
@@ -161,6 +165,7 @@ public class Loom : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        _frameTime = Time.time;
         // Actions are copied out under the lock and run outside it, so an action may queue more
         // work, which runs next frame.
         lock (_actions)
