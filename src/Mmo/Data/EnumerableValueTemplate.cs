@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 
 namespace Mmo.Data
 {
@@ -38,6 +39,11 @@ namespace Mmo.Data
 
         public T Update<T>(object key, T value)
         {
+            T existing = FindById<T>(key);
+            if (existing != null)
+            {
+                store.Remove(existing);
+            }
             store.Add(value);
             return value;
         }
@@ -65,7 +71,7 @@ namespace Mmo.Data
 
         public override IEnumerable<T> FindAll<T>()
         {
-            return (IEnumerable<T>)store;
+            return store.OfType<T>();
         }
 
         public void DeleteAll(Type entityType)
@@ -73,7 +79,14 @@ namespace Mmo.Data
 
             if (store is IList)
             {
-               ((IList)store).Clear();
+               IList list = (IList)store;
+               for (int i = list.Count - 1; i >= 0; i--)
+               {
+                   if (entityType.IsInstanceOfType(list[i]))
+                   {
+                       list.RemoveAt(i);
+                   }
+               }
             } else if (store is IDictionary)
             {
 
