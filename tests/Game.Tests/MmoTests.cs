@@ -61,6 +61,8 @@ namespace Game.Tests
             NewLaunch().DeleteById(1);
 
             Assert.Equal(new[] { 2, 5 }, NewLaunch().FindAll().Select(s => s.id));
+            NewLaunch().DeleteAll();
+            Assert.Empty(NewLaunch().FindAll());
         }
 
         [Fact]

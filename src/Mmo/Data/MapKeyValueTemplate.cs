@@ -99,6 +99,8 @@ namespace Mmo.Data
         public void DeleteAll(System.Type entityType)
         {
             store.Clear();
+            string keySpace = ResolveKeySpace(entityType);
+            listener?.OnAfterWrite(keySpace, entityType, _keyValueStore);
         }
 
         public T DeleteById<T>(object id, System.Type entityType)
