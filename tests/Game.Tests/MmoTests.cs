@@ -75,6 +75,7 @@ namespace Game.Tests
 
             Assert.Equal(new[] { 3, 2, 1 }, page.content.Concat(last.content).Select(s => s.id));
             Assert.Equal(new long[] { 5, 5 }, new[] { page.totalElements, last.totalElements });
+            Assert.Equal(2, repository.findAll(PageRequest.Of(0, 2)).content.Count);
         }
 
         [Fact]

@@ -81,6 +81,6 @@ namespace Mmo.Data
             return !IsSorted();
         }
 
-        private static readonly Sort UNSORTED = By(new List<Order>(0));
+        private static readonly Sort UNSORTED = new Sort(new List<Order>(0));
     }
 }
