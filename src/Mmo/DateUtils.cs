@@ -34,9 +34,8 @@ namespace Mmo
         /// </summary>
         public static bool IsToday(long timestamp)
         {
-            // Compares a UTC date with the local date, so near midnight the answer depends on the
-            // time zone offset.
-            return IsToday(FromTimeMillis(timestamp));
+            // Converts the UTC time to local time before comparing with the local date.
+            return IsToday(FromTimeMillis(timestamp).ToLocalTime());
         }
 
         /// <summary>
