@@ -30,9 +30,10 @@ namespace Mmo
             // equals 7.
             if (int.TryParse(returnStr, out int result1))
             {
-                if (Enum.IsDefined(typeof(T), result1))
+                object enumObj = Enum.ToObject(typeof(T), result1);
+                if (Enum.IsDefined(typeof(T), enumObj) && Convert.ToDecimal(enumObj) == result1)
                 {
-                    returnVal = (T) Enum.ToObject(typeof(T), result1);
+                    returnVal = (T) enumObj;
                     return true;
                 }
             }
