@@ -15,10 +15,9 @@ namespace Mmo
 
         public static Color RgbToColor(int rgb)
         {
-            // The hex text carries no leading zeros, so values below 0x100000 give fewer than six
-            // digits: for example 0x00FF00 becomes "#ff00", read as RGBA. On parse failure the
-            // color stays default.
-            ColorUtility.TryParseHtmlString("#" + Convert.ToString(rgb, 16), out Color color);
+            // The hex text is zero-padded to six digits: for example 0x00FF00 becomes "#00ff00".
+            // On parse failure the color stays default.
+            ColorUtility.TryParseHtmlString("#" + rgb.ToString("x6"), out Color color);
             return color;
         }
 
