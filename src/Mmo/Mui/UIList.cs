@@ -39,8 +39,8 @@ namespace Mmo.Mui
         public void ReplaceAll(IList source)
         {
             RemoveAll();
-            // The caller's list is kept by reference, so later item edits here modify it.
-            _source = source;
+            // A copy of the caller's list is kept, so later item edits here leave it untouched.
+            _source = new ArrayList(source);
             foreach (var item in source)
             {
                 // Each prefab must carry a component of itemRendererType, or the cast below fails.
