@@ -126,8 +126,7 @@ public class Model
         }
         else
         {
-            // On a parse failure, baseInfo keeps whatever value it had, null on a fresh Model, and
-            // later accessors throw.
+            // On a parse failure, baseInfo falls back to the defaults.
             try
             {
                 baseInfo = JsonMapper.ToObject<BaseInfo>(baseInfoJson);
@@ -135,6 +134,7 @@ public class Model
             catch(Exception e)
             {
                 Console.WriteLine(e);
+                BaseInfoInit();
             }
         }
         Debug.Log(string.Format("[Model] Load BASE_INFO \nRaw:{0}\n Decoded:{1}", baseInfoJson, baseInfo));
@@ -218,10 +218,10 @@ public class Model
     private void CheckNewSkin()
     {
         var shopDefs = GameDefManager.INSTANCE.GetShopItemDefs();
+        List<ShopItemDef> ballShopDefs = new List<ShopItemDef>();
+        List<ShopItemDef> bgShopDefs = new List<ShopItemDef>();
         foreach (ShopItemDef shopDef in shopDefs)
         {
-            List<ShopItemDef> ballShopDefs = new List<ShopItemDef>();
-            List<ShopItemDef> bgShopDefs = new List<ShopItemDef>();
             if (shopDef.Type == 1)
             {
                 ballShopDefs.Add(shopDef);
@@ -230,20 +230,20 @@ public class Model
             {
                 bgShopDefs.Add(shopDef);
             }
+        }
             
-            if (ballShopDefs.Count > skinData.buyBallSkinArr.Count)
+        if (ballShopDefs.Count > skinData.buyBallSkinArr.Count)
+        {
+            for (int i = skinData.buyBallSkinArr.Count; i < ballShopDefs.Count; i++)
             {
-                for (int i = skinData.buyBallSkinArr.Count; i < ballShopDefs.Count; i++)
-                {
-                    skinData.InitBallData(shopDef);
-                }
+                skinData.InitBallData(ballShopDefs[i]);
             }
-            if (bgShopDefs.Count > skinData.buyBgSkinArr.Count)
+        }
+        if (bgShopDefs.Count > skinData.buyBgSkinArr.Count)
+        {
+            for (int i = skinData.buyBgSkinArr.Count; i < bgShopDefs.Count; i++)
             {
-                for (int i = skinData.buyBgSkinArr.Count; i < bgShopDefs.Count; i++)
-                {
-                    skinData.InitBgData(shopDef);
-                }
+                skinData.InitBgData(bgShopDefs[i]);
             }
         }
     }
