@@ -120,6 +120,8 @@ public class NewMenuMediator : EventMediator
 	{
 		base.OnRemove();
 		Singleton<TowerSignalManager>.Instance.ViewSignalManager.SetcanvasUICanvasCameraSignal.RemoveListener(view.SetcanvasUICanvasCamera);
+		dispatcher.RemoveListener("Box_SuccBackSingle", Box_SuccBackSingle);
+		dispatcher.RemoveListener("Check_Level_Box_Con_Visible",CheckLevelConAndBoxCon);
 	}
 	
 }
