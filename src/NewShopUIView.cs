@@ -465,9 +465,9 @@ public class NewShopUIView : View
         // Only the key's existence marks the unlock; the value 0 is not meaningful.
         PlayerPrefs.SetInt("NewShopUIView_Item_AlreadyGet_" + temporarI.id, 0);
         PlayerPrefs.SetInt("NewShopUIView_Item_totalSelect_Type" + temporarI.type, temporarI.id);
-        // Assumes ChouJiangCout still belongs to the drawn type; switching tabs reloads it from
-        // the other type's key.
-        ChouJiangCout++;
+        // Reads the drawn type's count from its own key, since the visible tab may have changed
+        // while the draw was running; the current tab's count is reloaded below.
+        ChouJiangCout = PlayerPrefs.GetInt("NewShopUIView_ChouJiangCoutType" + temporarI.type, 0) + 1;
         PlayerPrefs.SetInt("NewShopUIView_ChouJiangCoutType" + temporarI.type, ChouJiangCout);
         if (temporarI.type == 2)
         {

@@ -100,6 +100,13 @@ namespace Game.Tests
             Assert.False(Find(Shop + "center/itemSelect").activeSelf);
             Click(Shop + "center/itemSelect3/Slot1/Item/Button");
             Assert.Equal("NewSkin/stamp/3001", Find("ContextView/CanvasBg/BgImage/grain").GetComponent<Image>().sprite.name);
+            // A stamp draw counts under its own type when the skin tab is picked while it runs.
+            int videos = Videos;
+            Click(Shop + "bottom/choujang");
+            Assert.True(Booted.Until(() => Videos > videos, 20f));
+            Click(Shop + "title/typeSelect/skin");
+            Assert.True(Booted.Until(() => PlayerPrefs.GetInt("NewShopUIView_ChouJiangCoutType3") > 0, 20f));
+            Assert.Equal(new[] { 1, 1 }, new[] { 2, 3 }.Select(t => PlayerPrefs.GetInt("NewShopUIView_ChouJiangCoutType" + t)));
             Click(Shop + "title/exit");
             Assert.False(Find(CanvasUI + "NewShopUI").activeSelf);
         }
