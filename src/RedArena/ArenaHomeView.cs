@@ -137,9 +137,8 @@ public class ArenaHomeView : ArenaBaseView {
     private void SetViewStackSelectedIndex(GameObject go, int index) {
         for (int i = 0; i < go.transform.childCount; i++) {
             go.transform.GetChild(i).gameObject.SetActive(i == index);
-            // Showing the view stack hides the revenge tip whenever a child named "Group2" exists,
-            // whatever index is selected.
-            if (go.transform.GetChild(i).gameObject.name == ("Group2")) {
+            // Selecting the child named "Group2" hides the revenge tip.
+            if (i == index && go.transform.GetChild(i).gameObject.name == ("Group2")) {
                 _enemyRevengeTip.SetActive(false);
             }
         }
