@@ -109,7 +109,7 @@ public class ArenaMediator : EventMediator {
             dispatcher.Dispatch("UIController_Send_BallGetMyEat");
             // The notice is held back while the guessing game or any lottery panel is showing so
             // it does not cover them; that record is not announced again later.
-            if (!arenaView.guessingGameView.gameObject.activeInHierarchy && !lotteryView.ReturnAnyViewGameObjectActive()) {
+            if (!arenaView.guessingGameView.gameObject.activeInHierarchy && (lotteryView == null || !lotteryView.ReturnAnyViewGameObjectActive())) {
                 OpenView(arenaView.defenseNoticeView, false);
                 arenaView.defenseNoticeView.SetNotice(recorder.displayUsername, recorder.source.loss);
             }
