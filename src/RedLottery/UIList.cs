@@ -29,7 +29,14 @@ namespace RedLottery
         /// </summary>
         public Type itemRendererType
         {
-            get { return _itemRendererType; }
+            get
+            {
+                if (_itemRendererType == null && !string.IsNullOrEmpty(_itemRendererTypeName))
+                {
+                    _itemRendererType = Type.GetType(_itemRendererTypeName);
+                }
+                return _itemRendererType;
+            }
             set
             {
                 _itemRendererType = value;
