@@ -188,8 +188,7 @@ namespace com.bribevex.Activity
         public void RefershPhone()
         {
             ProgressText.text = ManagerMediator.TextDict.GetString(TextDictType.PhoneProgressExchangeDes, serverData.phoneChip, _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM);
-            // Draws with _redProgressWidth; _phoneProgressWidth is never read in this class.
-            RectTransformHelper.SetProgress(Progress, serverData.phoneChip, _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM, _redProgressWidth, true);
+            RectTransformHelper.SetProgress(Progress, serverData.phoneChip, _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM, _phoneProgressWidth, true);
         }
 
         private void SetDaily(int index, int signDay)
