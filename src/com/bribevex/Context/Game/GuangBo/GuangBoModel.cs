@@ -140,9 +140,15 @@ namespace com.bribevex.Context.Game.GuangBo
                 var info = DefaultChannelGuangBoInfos[DefaultGuangBoInfoIndex];
                 _currentPlayingGuangBoInfo = info;
                    // While notices are hidden, controllable client notices are skipped, wrapping
-                   // to 0 at the end. If every entry is such a notice, this loop never ends.
+                   // to 0 at the end. If every entry is such a notice, nothing is shown.
+                   int skipped = 0;
                    while (!Singleton<LoginModel>.Instance.IsGuangBoShow&& info.IsClientGuangBo && info.IsCanControl)
                 {
+                    if (++skipped >= DefaultChannelGuangBoInfos.Count)
+                    {
+                        _currentPlayingGuangBoInfo = null;
+                        return ;
+                    }
                     DefaultGuangBoInfoIndex += 1;
                     if (DefaultGuangBoInfoIndex == DefaultChannelGuangBoInfos.Count)
                     {
