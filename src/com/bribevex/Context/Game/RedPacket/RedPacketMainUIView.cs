@@ -421,9 +421,9 @@ namespace com.bribevex.Context.Game.RedPacket
             _alipayAccount = FillInfoInputAcount.text;
             Model.IsHaveSub = true;
             // The whole balance is requested, converted to an integer in hundredths, so 12.34 is
-            // sent as 1234. The cast truncates, so a float just under the true value loses one
-            // unit.
-            RedPacketHandleMessage.SendRedPackDrawMsg((int)(Model.PlayerMoney*100), _alipayAccount, FillInfoInputName.text, FillInfoInputPhone.text);
+            // sent as 1234. The value is rounded to the nearest unit, so a float just under the
+            // true value still sends the full amount.
+            RedPacketHandleMessage.SendRedPackDrawMsg(Mathf.RoundToInt(Model.PlayerMoney*100), _alipayAccount, FillInfoInputName.text, FillInfoInputPhone.text);
             
         }
 
