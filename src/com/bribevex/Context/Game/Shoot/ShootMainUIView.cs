@@ -275,13 +275,15 @@ namespace com.bribevex.Context.Game.Shoot
                     Model.ShootDataDictionary[xIndex].Datas.RemoveAt(yIndex - 1);
                     Model.SaveData();
                 }
-                // Because of the removal above, yIndex + 1 is read against the shortened list.
-                if (verDatas.Count > yIndex + 1 && verDatas[yIndex + 1].Num == targetNum)
+                // After the removal above, the tile below the target sits at yIndex in the shortened
+                // list.
+                int belowIndex = isTop ? yIndex : yIndex + 1;
+                if (verDatas.Count > belowIndex && verDatas[belowIndex].Num == targetNum)
                 {
                     count++;
-                    ShootElementView element = ShootElements[xIndex][yIndex + 1];
+                    ShootElementView element = ShootElements[xIndex][belowIndex];
                     // The tile below is moved into the target's row position.
-                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, yIndex + 1, 0);
+                    Composite(verDatas, element, new Vector2(0, -yIndex * (_height + _spacingY)), xIndex, belowIndex, 0);
                 }
             }
             //延时 让需要合的数字都合完再合新的数字
@@ -369,9 +371,9 @@ namespace com.bribevex.Context.Game.Shoot
             Model.SaveData();
             element.PlayTween(element.RectTransform.anchoredPosition, targetVt2, 0.4f, () =>
             {
-                // Relies on the child order under Numbers matching list order; the removed tile is
-                // still child yIndex until it is destroyed.
-                GameObjectHelper.Destroy(Numbers[xIndex].GetChild(yIndex).gameObject);
+                // Destroys the merged tile's own object, so it does not depend on the child order
+                // under Numbers.
+                GameObjectHelper.Destroy(element.gameObject);
                 for (int i = yIndex; i < datas.Count; i++)
                 {
                     int i1 = i;
@@ -379,9 +381,9 @@ namespace com.bribevex.Context.Game.Shoot
                     IsCompo = true;
                     shootElement.PlayTween(shootElement.RectTransform.anchoredPosition, new Vector2(0, -i * (_height + _spacingY)), 0.4f, () =>
                     {
-                        // Passes index through so the moved tiles do not look back toward the
-                        // column that merged them.
-                        Composite(xIndex, i1, index);
+                        // Passes the opposite of index so the moved tiles do not look back toward
+                        // the column that merged them.
+                        Composite(xIndex, i1, -index);
                     });
                     datas[i].Index = i;
                 }
