@@ -55,8 +55,8 @@ namespace com.bribevex.Context.Game.Tower
             {
                 CoinEffect.gameObject.SetActive(false);
                 CoinEffect.localPosition = Vector3.zero;
-                CoinEffect.GetChild(0).GetComponent<LinkImageText>().DOFade(255f, 0f);
-                CoinEffect.GetChild(0).GetChild(0).GetComponent<Image>().DOFade(255f, 0f);
+                CoinEffect.GetChild(0).GetComponent<LinkImageText>().DOFade(1f, 0f);
+                CoinEffect.GetChild(0).GetChild(0).GetComponent<Image>().DOFade(1f, 0f);
             });
         }
 
