@@ -600,6 +600,10 @@ namespace com.bribevex.Context.Game.Tower
         }
         public bool IsWorking()
         {
+            if (playerInfo.taskList.Count == 0)
+            {
+                return false;
+            }
             for (int i = 0; i < 5; i++)
             {
                 var tableData = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankWork>(i + 1);
@@ -612,6 +616,10 @@ namespace com.bribevex.Context.Game.Tower
         }
         public bool IsWorkCanRec()
         {
+            if (playerInfo.taskList.Count == 0)
+            {
+                return false;
+            }
             for (int i = 0; i < 5; i++)
             {
                 var tableData = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankWork>(i + 1);
