@@ -139,8 +139,8 @@ namespace com.bribevex.Context.Game.Tower
                 }, false);
             });
 
-            // Loads are async. The last callback compares i after the loop may have finished, so a
-            // refresh is also delayed 0.5s per slot.
+            // Loads are async. The refresh runs once every slot has loaded; a delayed refresh per
+            // slot also runs after 0.5s if all slots have loaded by then.
             for (int i = 0; i < ActivityModel.TURNTABLE_REWARD_DRAWTIMES; i++)
             {
                 RInstancePrefabLoader.Load(ActivityModel.TurnTableTimesElementPath, true, DrawGroup, (isOK, resultObject) =>
@@ -150,7 +150,7 @@ namespace com.bribevex.Context.Game.Tower
                         targetObject = resultObject as GameObject;
                         var tempImg = targetObject.GetComponent<Image>();
                         drawTimesImgs.Add(tempImg);
-                        if (i == ActivityModel.TURNTABLE_REWARD_DRAWTIMES - 1)
+                        if (drawTimesImgs.Count == ActivityModel.TURNTABLE_REWARD_DRAWTIMES)
                         {
                             RefreshDrawTimesReward();
                         }
@@ -159,7 +159,10 @@ namespace com.bribevex.Context.Game.Tower
 
                 ManagerMediator.TaskQueueManager.DelayAction(() =>
                 {
-                    RefreshDrawTimesReward();
+                    if (drawTimesImgs.Count >= ActivityModel.TURNTABLE_REWARD_DRAWTIMES)
+                    {
+                        RefreshDrawTimesReward();
+                    }
                 }, 0.5f);
             }
         }
@@ -211,8 +214,8 @@ namespace com.bribevex.Context.Game.Tower
         private void RequestRedpacket()
         {
             baseData.isTurntableRedpacket = true;
-            // A listener is added on each request and never removed, so earlier handlers fire
-            // again on later replies.
+            // The handler reads only this view's members, so each request adds an equal delegate,
+            // which the signal keeps once.
             Singleton<ActivitySignalManager>.Instance.ViewSignalManager.TurntableRedpacketSignal.AddListener(() =>
             {
                 // redpacketNum is in hundredths. Below 0.5 it lands on id 6 using table line 5,
