@@ -61,6 +61,8 @@ namespace Game.Tests
             NewLaunch().DeleteById(1);
 
             Assert.Equal(new[] { 2, 5 }, NewLaunch().FindAll().Select(s => s.id));
+            NewLaunch().DeleteAll();
+            Assert.Empty(NewLaunch().FindAll());
         }
 
         [Fact]
@@ -73,6 +75,7 @@ namespace Game.Tests
 
             Assert.Equal(new[] { 3, 2, 1 }, page.content.Concat(last.content).Select(s => s.id));
             Assert.Equal(new long[] { 5, 5 }, new[] { page.totalElements, last.totalElements });
+            Assert.Equal(2, repository.findAll(PageRequest.Of(0, 2)).content.Count);
         }
 
         [Fact]
