@@ -10,8 +10,8 @@ public class BallLineDg : MonoBehaviour {
 	public List<Transform> pointList = new List<Transform>();
 	private void Awake()
 	{
-		GameObject gg = GameObject.Find("CanvasUI");
-		gg.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -5.6f, 0);
+		GameObject canvasUI = GameObject.Find("CanvasUI");
+		canvasUI.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -5.6f, 0);
 	}
 
 	//设置小球的颜色

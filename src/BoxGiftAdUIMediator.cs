@@ -103,17 +103,17 @@ public class BoxGiftAdUIMediator : EventMediator
     /// </summary>
     internal void ShowReadyToGetRedGiftDG()
     {
-        string sss = "";
+        string giftToken = "";
         if (model.redGiftState == RedGiftState.RemoveBall)
         {
-            sss = model.redGiftToke_RemoveBall;
+            giftToken = model.redGiftToke_RemoveBall;
         }
         else
         {
-            sss = model.redGiftToke_StayTime;
+            giftToken = model.redGiftToke_StayTime;
         }
         dispatcher.Dispatch("Menu_WaitTakeRedGiftWaitTime");
-        dispatcher.Dispatch("Menu_WaitTakeRedGiftIconToken", sss);
+        dispatcher.Dispatch("Menu_WaitTakeRedGiftIconToken", giftToken);
         // Cleared after the dispatch above, so listeners still receive the stay-time token before
         // it is emptied.
         model.redGiftToke_StayTime = "";

@@ -63,9 +63,9 @@ public class FuseEffect : MonoBehaviour
 	{
 		if (BubblePool.Count > 0)
 		{
-			GameObject rsut = BubblePool[0];
+			GameObject pooled = BubblePool[0];
 			BubblePool.Remove(BubblePool[0]);
-			return rsut;
+			return pooled;
 		}
 		else
 		{
@@ -89,9 +89,9 @@ public class FuseEffect : MonoBehaviour
 	{
 		if (BubbleEffectPool.Count > 0)
 		{
-			GameObject rsut = BubbleEffectPool[0];
+			GameObject pooled = BubbleEffectPool[0];
 			BubbleEffectPool.Remove(BubbleEffectPool[0]);
-			return rsut;
+			return pooled;
 		}
 		else
 		{
@@ -104,9 +104,9 @@ public class FuseEffect : MonoBehaviour
 	{
 		if (BoomPool.Count > 0)
 		{
-			GameObject rsut = BoomPool[0];
+			GameObject pooled = BoomPool[0];
 			BoomPool.Remove(BoomPool[0]);
-			return rsut;
+			return pooled;
 		}
 		else
 		{
@@ -341,27 +341,27 @@ public class FuseEffect : MonoBehaviour
 
 	Vector3 GetRandomRotate()
 	{
-		Vector3 rsut = Vector3.zero;
+		Vector3 rotation = Vector3.zero;
 		// Range gives 0 to 4, and 4 matches no case, so it returns the zero vector and the sign
 		// flip has no effect.
 		int num = UnityEngine.Random.Range(0, 5);
 		switch (num)
 		{
 			case 0:
-				rsut = new Vector3(90f, 0f, 0f);
+				rotation = new Vector3(90f, 0f, 0f);
 				break;
 			case 1:
-				rsut = new Vector3(0f, 90f, 0f);
+				rotation = new Vector3(0f, 90f, 0f);
 				break;
 			case 3:
-				rsut = new Vector3(10f, 90f, 0f);
+				rotation = new Vector3(10f, 90f, 0f);
 				break;
 			case 2:
-				rsut = new Vector3(90f, 10f, 0f);
+				rotation = new Vector3(90f, 10f, 0f);
 				break;
 		}
 		int random = UnityEngine.Random.Range(0, 2);
-		rsut = rsut * (float)((random == 0) ? -1 : 1);
-		return rsut;
+		rotation = rotation * (float)((random == 0) ? -1 : 1);
+		return rotation;
 	}
 }

@@ -361,26 +361,26 @@ public class GameMediator : EventMediator
         if (creatRbody && creatBall)
         {
             Transform target = creatBall.transform.Find("Ball_Gem_0");
-            Ball AB = target.GetComponent<Ball>();
+            Ball ball = target.GetComponent<Ball>();
             // A ball fires only once. isCanFire lets the Ball itself block a drop. The prop count
             // is charged only on the actual drop, not when the prop ball is spawned.
-            if (!AB.isFire && AB.isCanFire)
+            if (!ball.isFire && ball.isCanFire)
             {
-                AB.isFire = true;
+                ball.isFire = true;
                 creatRbody.WakeUp();
                 creatRbody.useGravity = true;
                 target.GetComponent<MeshCollider>().isTrigger = false;
                 target.GetComponent<SphereCollider>().isTrigger = false;
 
-                AB.hideTrail();
+                ball.hideTrail();
 
-                if (AB.buffType == BuffTypeEnum.weightBuffType)
+                if (ball.buffType == BuffTypeEnum.weightBuffType)
                 {
                     model.AddPropBall_Bomb(-1, "");
                     dispatcher.Dispatch("Menu_ResetBombData");
 					MessageManager.Instance.SendUseBomb();
                 }
-                else if (AB.buffType == BuffTypeEnum.randomBuffType)
+                else if (ball.buffType == BuffTypeEnum.randomBuffType)
                 {
                     model.AddPropBall_Fuse(-1, "");
                     dispatcher.Dispatch("Menu_ResetRandomBallData");

@@ -56,8 +56,8 @@ public class KeyBoxUIMediator : EventMediator
         model.SetKeyBoxList(id, keyBoxItem);
 
         // Caps the flying icons at 10, e.g. a prize of 50 coins still flies only 10 icons.
-        int q = num > 10 ? 10 : num;
-        FlyEffectData flyEffectData = new FlyEffectData(q, view.GetVluePosition(id), "coin", 100f, 0.8f);
+        int flyCount = num > 10 ? 10 : num;
+        FlyEffectData flyEffectData = new FlyEffectData(flyCount, view.GetVluePosition(id), "coin", 100f, 0.8f);
         flyEffectData.SetImg(keyBoxItem.iconName, keyBoxItem.iconPath);
         dispatcher.Dispatch("TopUI_Command_FlyEffect", flyEffectData);
 

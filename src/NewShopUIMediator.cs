@@ -51,13 +51,13 @@ public class NewShopUIMediator : EventMediator
 	void BuyItem()
 	{
 		// ShopType 2 picks the skin placement; any other value falls back to the stamp placement.
-		var Xfly = view.ShopType == 2? "SkinShopLottery": "StampShopLottery";
+		var reportValue = view.ShopType == 2? "SkinShopLottery": "StampShopLottery";
 		Singleton<TowerModel>.Instance.ShowVideNormal(delegate
 		{
 			// The item is granted only from the video callback, and the ShopType is read when the
 			// callback runs.
 			view.getItem(view.ShopType);
-		},null, Xfly, VideoType.NORMAL);
+		},null, reportValue, VideoType.NORMAL);
 	}
 
 	void WatchAd()

@@ -65,7 +65,7 @@ public class ArenaHomeView : ArenaBaseView {
     }
 
     public void SetTargetUsers(IList targetUsers) {
-        _targetUserList.ReplaceAll2(targetUsers);
+        _targetUserList.ReplaceAllInPlace(targetUsers);
     }
 
     /// <summary>
@@ -79,7 +79,7 @@ public class ArenaHomeView : ArenaBaseView {
                 reverse.Add((ArenaMemberInfo)targetUsers[i]);
             }
         }
-        _defenseRecordList.ReplaceAll2(reverse);
+        _defenseRecordList.ReplaceAllInPlace(reverse);
         bool isEmpty = targetUsers == null || targetUsers.Count == 0;
         _emptyDefenseText.SetActive(isEmpty);
     }

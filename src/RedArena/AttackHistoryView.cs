@@ -29,7 +29,7 @@ public class AttackHistoryView : ArenaBaseView {
     }
 
     public void SetAttackRecords(IList data) {
-        _attackRecordList.ReplaceAll2(data);
+        _attackRecordList.ReplaceAllInPlace(data);
     }
 
     /// <summary>

@@ -112,13 +112,13 @@ namespace RedLottery
         /// </summary>
         public IList<WinningUser> FindWinningUsers()
         {
-            return FindWinningUsers1();
+            return FakeWinningUsers();
         }
 
 
         private readonly int _winningUserNumber = 10;
 
-        private IList<WinningUser> FindWinningUsers1()
+        private IList<WinningUser> FakeWinningUsers()
         {
             // Seeded with the day's date digits, so the list is the same all day and changes the
             // next day. Ten draws are made, and repeated ids are skipped rather than redrawn, so

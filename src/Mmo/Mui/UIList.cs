@@ -50,7 +50,7 @@ namespace Mmo.Mui
             }
         }
 
-        public void ReplaceAll2(IList newSource)
+        public void ReplaceAllInPlace(IList newSource)
         {
             int newLen = newSource.Count;
             int len = _source.Count;
@@ -109,7 +109,7 @@ namespace Mmo.Mui
             _source.Insert(index, item);
             GameObject child = Instantiate(_itemPrefab, transform);
             // Appended rather than inserted, so only adds at the end keep views aligned, as
-            // ReplaceAll2 does.
+            // ReplaceAllInPlace does.
             _children.Add(child);
 
             ((IItemRenderer)child.GetComponent(itemRendererType)).data = item;
