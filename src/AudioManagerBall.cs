@@ -15,10 +15,10 @@ public class AudioManagerBall : MonoBehaviour {
     void Awake()
     {
         _instance = this;
-        // isPlayMusic true means sound is off: DoMute pauses and PlayEffectSound skips. Awake
+        // While isMuted, DoMute pauses and PlayEffectSound skips. Awake
         // reads the saved value inverted, and Start's SwitchMuteState flips it back. After Start,
         // saved 0 means on and 1 means off.
-        isPlayMusic=  PlayerPrefs.GetInt("isPlayMusic", 0) != 0 ? false : true;
+        isMuted=  PlayerPrefs.GetInt("isPlayMusic", 0) != 0 ? false : true;
         // Camera.main must carry an AudioSource, or this throws.
         bgmAudioSource = Camera.main.GetComponent<AudioSource>();
         bgmAudioSource.loop = true;
@@ -27,12 +27,12 @@ public class AudioManagerBall : MonoBehaviour {
 
 #region ifMuteMusic
 
-    private bool isPlayMusic;
+    private bool isMuted;
     public bool IsMute
     {
         get
         {
-            return isPlayMusic;
+            return isMuted;
         }
     }
     [HideInInspector]
@@ -73,7 +73,7 @@ public class AudioManagerBall : MonoBehaviour {
         // The list is created here, so AddClipPlaySpacing must not run before Start.
         // playEffectHandler tolerates the null.
         clipTimePlayArr = new List<VoiceLimitation>();
-        SwitchMuteState(isPlayMusic);
+        SwitchMuteState(isMuted);
     }
 	
 	// Update is called once per frame
@@ -99,13 +99,13 @@ public class AudioManagerBall : MonoBehaviour {
 
     public void SwitchMuteState(bool isOn)
     {
-        isPlayMusic = !isOn;
+        isMuted = !isOn;
         PlayerPrefs.SetInt("isPlayMusic", isOn ? 0 : 1);
         DoMute();
     }
     void DoMute()
     {
-        if (isPlayMusic)
+        if (isMuted)
         {
             bgmAudioSource.Pause();
         }
@@ -117,7 +117,7 @@ public class AudioManagerBall : MonoBehaviour {
 
     public void PlayEffectSound(AudioClip clip)
     {
-        if (!isPlayMusic)
+        if (!isMuted)
         {
             // Effects are never played on the iOS player.
             if (Application.platform != RuntimePlatform.IPhonePlayer)
@@ -145,7 +145,7 @@ public class AudioManagerBall : MonoBehaviour {
     public void ChangeBgm(AudioClip bgm, bool bgmIsMute = true,float volume=1f)
     {
         // Does nothing while sound is off. With the default bgmIsMute=true, it stops the music.
-        if (!isPlayMusic)
+        if (!isMuted)
         {
             isMuteBgm = bgmIsMute;
             if (!isMuteBgm)

@@ -1351,8 +1351,8 @@ public class GameMediator : EventMediator
         for (int i = 0; i < sparObj.transform.childCount; i++)
         {
             Ball b = sparObj.transform.GetChild(i).transform.Find("Ball_Gem_0").GetComponent<Ball>();
-            int maxNum = missionDef.GetMinCreatBall();
-            if (b.isFire && b.powerNum <= maxNum)
+            int minCreatPower = missionDef.GetMinCreatBall();
+            if (b.isFire && b.powerNum <= minCreatPower)
             {
                 b.DieHandler();
             }

@@ -94,20 +94,20 @@ public class LevelUpUIView : strange.extensions.mediation.impl.View
     /// </summary>
     void CheckIfShowBanner(){
         bool ifShowBanner = true;
-        strange.extensions.mediation.impl.View cameraViewObject;
-        if (model.UI_View_Dic.TryGetValue(UIName.TurnUI, out cameraViewObject)){
+        strange.extensions.mediation.impl.View openView;
+        if (model.UI_View_Dic.TryGetValue(UIName.TurnUI, out openView)){
             // The Unity null check covers views that were registered and then destroyed.
-            if(cameraViewObject && cameraViewObject.gameObject.activeSelf){
+            if(openView && openView.gameObject.activeSelf){
 				ifShowBanner = false;
             }	
         }
-        if (model.UI_View_Dic.TryGetValue(UIName.ShopUI, out cameraViewObject)){
-            if(cameraViewObject && cameraViewObject.gameObject.activeSelf){
+        if (model.UI_View_Dic.TryGetValue(UIName.ShopUI, out openView)){
+            if(openView && openView.gameObject.activeSelf){
                 ifShowBanner = false;
             }	
 		}
-		if (model.UI_View_Dic.TryGetValue(UIName.OverUI, out cameraViewObject)){
-            if(cameraViewObject && cameraViewObject.gameObject.activeSelf){
+		if (model.UI_View_Dic.TryGetValue(UIName.OverUI, out openView)){
+            if(openView && openView.gameObject.activeSelf){
                 ifShowBanner = false;
             }	
 		}

@@ -58,9 +58,9 @@ public class OverUIView : View
         closeBtn.AddComponent<Button>().onClick.AddListener(OnClickCloseBtn);
         // Stretches the confirm panel's background to the full screen width in pixels, e.g. 1080
         // on a 1080-wide screen; height is kept.
-        var wid = nameBg.GetComponent<RectTransform>().sizeDelta;
-        wid.x = Screen.width;
-        nameBg.GetComponent<RectTransform>().sizeDelta = wid;
+        var size = nameBg.GetComponent<RectTransform>().sizeDelta;
+        size.x = Screen.width;
+        nameBg.GetComponent<RectTransform>().sizeDelta = size;
 
 
 

@@ -27,13 +27,13 @@ namespace Mmo.Data
             T instance;
             // The repository type needs a public parameterless constructor.
             instance = (T) Activator.CreateInstance(repositoryClass);
-            Type openType = typeof(KeyValueRepository<,>).MakeGenericType(repositoryMetadata.domainType, repositoryMetadata.idType);
+            Type keyValueRepositoryType = typeof(KeyValueRepository<,>).MakeGenericType(repositoryMetadata.domainType, repositoryMetadata.idType);
 
             object entityInformation = _mappingContext.GetEntityInformation(repositoryMetadata.domainType);
 
             // Only key-value repositories get operations and entityInformation injected; others
             // come back bare.
-            bool isKeyValue = openType.IsAssignableFrom(repositoryClass);
+            bool isKeyValue = keyValueRepositoryType.IsAssignableFrom(repositoryClass);
 
             if (isKeyValue)
             {

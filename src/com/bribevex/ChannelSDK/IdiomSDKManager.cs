@@ -67,7 +67,7 @@ namespace com.bribevex.ChannelSDK
 
         public static bool readyInterstitialPicAd() { return Ads.readyInterstitialPicAd(); }
         public static void loadInterstitialPicAd() { Ads.loadInterstitialPicAd(null); }
-        public static void showInterstitialPicAd(Action onHike) { Ads.showInterstitialPicAd(onHike); }
+        public static void showInterstitialPicAd(Action showsuccess) { Ads.showInterstitialPicAd(showsuccess); }
 
         public static bool readyNative() { return Ads.readyNative(); }
         public static void loadNative() { Ads.loadNative(); }

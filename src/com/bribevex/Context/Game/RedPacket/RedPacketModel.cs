@@ -142,9 +142,9 @@ namespace com.bribevex.Context.Game.RedPacket
 
 		public void MessageInit()
 		{
-			bool isNormal = ConfigManager.AppInfoConfig.IsNextVersion(); //渠道不弹红包
+			bool isNextVersion = ConfigManager.AppInfoConfig.IsNextVersion(); //渠道不弹红包
 				                
-			if (!isNormal)
+			if (!isNextVersion)
 			{
 				if (MessageManager.Instance == null)
 				{

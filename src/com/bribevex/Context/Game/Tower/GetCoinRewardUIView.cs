@@ -50,7 +50,7 @@ namespace com.bribevex.Context.Game.Tower
                 {
                     ManagerMediator.TaskQueueManager.DelayAction(() =>
                     {
-                        ChannelSDK.IdiomSDKManager.showInterstitialPicAd(onHike: () =>
+                        ChannelSDK.IdiomSDKManager.showInterstitialPicAd(showsuccess: () =>
                         {
                             ChannelSDK.AllSDKManager.FullScreenPicReport("show", "RedPackCoinEachThird");
                         });

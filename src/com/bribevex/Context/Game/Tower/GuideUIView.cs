@@ -118,7 +118,7 @@ namespace com.bribevex.Context.Game.Tower
                 JianTou.position = Hand.position - guideData.uiOffset + new Vector3(0, 0.4f, 0);
             }
 
-            JianTouYDownMove();
+            JianTouBigger();
             HandBigger();
         }
 
@@ -148,18 +148,18 @@ namespace com.bribevex.Context.Game.Tower
             Hand.DOLocalMoveY(-160, 1).SetLoops(600);
         }
         
-        private void JianTouYDownMove()
+        private void JianTouBigger()
         {
             JianTou.DOScale(new Vector3(1,1,1), 0.5f).OnComplete((() => {
-                JianTouYUpMove();
+                JianTouSmaller();
             }));
         }
 
-        private void JianTouYUpMove()
+        private void JianTouSmaller()
         {
             JianTou.DOScale(new Vector3(0.9f,0.9f,1), 0.5f).OnComplete((() =>
             {
-                JianTouYDownMove();
+                JianTouBigger();
             }));
         }
 

@@ -694,15 +694,15 @@ namespace com.bribevex.Context.Game.Tower
         }
         public int GetTiXianSecondCount()
         {
-            int _ptFirstCount = 0;
+            int _ptSecondCount = 0;
             for (int i = 0; i < playerInfo.intListData.paymentList.Count; i++)
             {
                 if (playerInfo.intListData.paymentList[i] > 6 && playerInfo.intListData.paymentList[i] < 10)
                 {
-                    _ptFirstCount++;
+                    _ptSecondCount++;
                 }
             }
-            return _ptFirstCount;
+            return _ptSecondCount;
         }
 
         public void SortTaskList(List<BallPlayerInfo.Work> _taskList)

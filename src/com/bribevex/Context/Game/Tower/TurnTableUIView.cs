@@ -299,13 +299,13 @@ namespace com.bribevex.Context.Game.Tower
             int randomItem = -1;
             // Weights are matched against a roll from 0 to 999. If the weights add up to 1000 or
             // less, a roll at or above the sum returns -1, and targetItem is left stale.
-            int targetSeed = UnityEngine.Random.Range(0, 1000);
+            int roll = UnityEngine.Random.Range(0, 1000);
             int accumulationNum = 0;
 
             foreach (TableTemplateTurntable item in ManagerMediator.DataManager.GetTable<TableTemplateTurntable>().Values)
             {
                 accumulationNum += item.weight;
-                if (accumulationNum > targetSeed)
+                if (accumulationNum > roll)
                 {
                     targetItem = item;
                     randomItem = item.TemplateId;
