@@ -360,7 +360,7 @@ public class ScSystemClientReport : BasedProtoMsg
 /// <summary>
 /// 三角球领取金额
 /// </summary>
-public class CsBallFieldscak : BasedProtoMsg
+public class CsBallWithdraw : BasedProtoMsg
 {
     /// <summary>
     /// 金额
@@ -382,7 +382,7 @@ public class CsBallFieldscak : BasedProtoMsg
 /// <summary>
 /// Withdrawal reply carrying the new order and the updated wallet.
 /// </summary>
-public class ScBallFieldscak : BasedProtoMsg
+public class ScBallWithdraw : BasedProtoMsg
 {
 
     /// <summary>

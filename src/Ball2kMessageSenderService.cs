@@ -180,7 +180,7 @@ public class Ball2kMessageSender
     /// <summary>
     ///三角球领取金额
     /// </summary>
-    public void Cs_Ball_Fieldscak(CsBallFieldscak message)
+    public void Cs_Ball_Withdraw(CsBallWithdraw message)
     {
         //未绑定账号不发
         if (string.IsNullOrEmpty(AccessTokenHolder.AccessToken))

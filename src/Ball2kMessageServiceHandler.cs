@@ -35,7 +35,7 @@ public class Ball2kMessageHandler
         MessageDispatcher.AddListener(MessageTypeEum.Ball_getMyEat, Ball_getMyEat);
         MessageDispatcher.AddListener(MessageTypeEum.Ball_getBallState, Ball_getBallState);
         MessageDispatcher.AddListener(MessageTypeEum.Ball_openBall, Ball_openBall);
-        MessageDispatcher.AddListener(MessageTypeEum.Ball_Fieldscak, Ball_Fieldscak);
+        MessageDispatcher.AddListener(MessageTypeEum.Ball_Withdraw, Ball_Withdraw);
         MessageDispatcher.AddListener(MessageTypeEum.Ball_getKnapsackOrders, ScKnapsackOrdersHistory);
         MessageDispatcher.AddListener(MessageTypeEum.system_getGameOptionValue, ScSystem_VersionController);
     }
@@ -134,9 +134,9 @@ public class Ball2kMessageHandler
     /// 三角球领取金额,返回
     /// </summary>
     /// <param name="e"></param>
-    private void Ball_Fieldscak(IEvent e)
+    private void Ball_Withdraw(IEvent e)
     {
-        var message = (ScBallFieldscak)e.data;
+        var message = (ScBallWithdraw)e.data;
         Debug.LogFormat("[NetMessage] 获得消息返回 {0}", message);
         ContextDispatcher.Dispatch("UIController_Triangle_GetNowCoinBack", message);
 

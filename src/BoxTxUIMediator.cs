@@ -96,7 +96,7 @@ public class BoxTxUIMediator : EventMediator {
     //点击发送申请
     void Event_OnClickSendOrderBtn()
     {
-        CsBallFieldscak info = new CsBallFieldscak();
+        CsBallWithdraw info = new CsBallWithdraw();
         // The amount comes from the chosen option, not from typed input, so it always matches an
         // offered value.
         info.amount = model.myEat.wallet.withdrawalOpts[view.choiceNumInt].amount;

@@ -26,7 +26,7 @@
         public static readonly string Ball_getBallState = "redHong_m103002";
 
         public static readonly string Ball_openBall = "redHong_m103003";
-        public static readonly string Ball_Fieldscak = "redHong_m103004";
+        public static readonly string Ball_Withdraw = "redHong_m103004";
         public static readonly string Ball_getKnapsackOrders = "redHong_m103005";
 
         public static readonly string system_getGameOptionValue = "system_getGameOptionValue";

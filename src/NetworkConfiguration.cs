@@ -63,7 +63,7 @@ public class NetworkConfiguration
 		mapping.AddMapping(MessageTypeEum.Ball_getMyEat, typeof(CsBallGetMyEat), typeof(ScBallGetMyEat));
 		mapping.AddMapping(MessageTypeEum.Ball_getBallState, typeof(CsBallGetBallState), typeof(ScBallGetBalltate));
 		mapping.AddMapping(MessageTypeEum.Ball_openBall, typeof(CsBall_openBall), typeof(ScBall_openBall));
-		mapping.AddMapping(MessageTypeEum.Ball_Fieldscak, typeof(CsBallFieldscak), typeof(ScBallFieldscak));
+		mapping.AddMapping(MessageTypeEum.Ball_Withdraw, typeof(CsBallWithdraw), typeof(ScBallWithdraw));
 		mapping.AddMapping(MessageTypeEum.Ball_getKnapsackOrders, typeof(CsKnapsackOrdersHistory), typeof(ScKnapsackOrdersHistory));
 
 		mapping.AddMapping(MessageTypeEum.system_getGameOptionValue, typeof(CsSystem_VersionController), typeof(ScSystem_VersionController));

@@ -201,12 +201,12 @@ public class UICommand : EventCommand
 
     private void Triangle_SendUserInfo(IEvent e)
     {
-        MessageSender.Cs_Ball_Fieldscak(e.data as CsBallFieldscak);
+        MessageSender.Cs_Ball_Withdraw(e.data as CsBallWithdraw);
     }
 
     private void Triangle_BackUserInfo(IEvent e)
     {
-        ScBallFieldscak back = (ScBallFieldscak)e.data;
+        ScBallWithdraw back = (ScBallWithdraw)e.data;
         // The whole wallet is replaced, not just the balance, before the coin text is refreshed.
         model.myEat.wallet = back.wallet;
         dispatcher.Dispatch(ApplicationCmd.Menu_ResetNowCoinText);

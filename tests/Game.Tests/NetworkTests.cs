@@ -123,7 +123,7 @@ namespace Game.Tests
             dispatcher.AddListener("Server_SystemError", seen);
             try
             {
-                Ball2k<Ball2kMessageSender>().Cs_Ball_Fieldscak(new CsBallFieldscak
+                Ball2k<Ball2kMessageSender>().Cs_Ball_Withdraw(new CsBallWithdraw
                 {
                     amount = 100, alipayAccount = "a@b.cn", realName = "Li", mobilePhone = "13800000000"
                 });
