@@ -639,7 +639,7 @@ public class GameMediator : EventMediator
     public void UpdateMaxBall(GameObject ballObj)
     {
         int powNum = ballObj.transform.Find("Ball_Gem_0").GetComponent<Ball>().powerNum;
-        UpdataBallPower(ballObj, powNum, 0, true);
+        UpdataBallPower(ballObj, powNum, BuffTypeEnum.noBuff, true);
 
         //连击
         if (IsInvoking("CheckBatter"))

@@ -42,7 +42,7 @@ using System.Runtime.CompilerServices;
         /// </summary>
         public static DateTime ConvertTimeMillis(long timeInMillis)
         {
-            return new DateTime(1970, 1, 1, 0, 0, 0)
+            return Jan1st1970
                 .AddMilliseconds(timeInMillis);
         }
 

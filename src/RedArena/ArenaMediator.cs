@@ -119,7 +119,7 @@ public class ArenaMediator : EventMediator {
     private void OnAttackResult(IEvent payload) {
         Debug.LogFormat("[RedArena] OnAttackResult.");
         var attackResult = (ArenaMemberInfo)payload.data;
-        bool win = attackResult.source.state == 1;
+        bool win = attackResult.source.state == ArenaConsts.MemberStateWin;
         // The guessing game opens over the home view and plays toward the already known outcome;
         // the result panel waits for GuessingGameEnd.
         OpenView(arenaView.guessingGameView, false);

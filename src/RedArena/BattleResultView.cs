@@ -19,7 +19,7 @@ public class BattleResultView : ArenaBaseView {
             Close();
         });
         // Starts in the loss layout with a zero amount until a real result arrives.
-        SetAmount(2, 0);
+        SetAmount(ArenaConsts.MemberStateLoss, 0);
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ public class BattleResultView : ArenaBaseView {
     /// either way.
     /// </summary>
     public void SetAmount(int state, object amount) {
-        bool won = state == 1;
+        bool won = state == ArenaConsts.MemberStateWin;
         _winGroup.SetActive(won);
         _lossGroup.SetActive(!won);
         _amountText.text = string.Format("+{0:F}元", amount);

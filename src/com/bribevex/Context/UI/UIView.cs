@@ -413,7 +413,7 @@ namespace com.bribevex.Context.UI
 
             // Each show adds 30 to the extra cache time, so a view that is opened often stays
             // cached longer. DestroyUI resets this to 0.
-            UIData.ExtraCacheTime += 30L;
+            UIData.ExtraCacheTime += UIConfig.UIData.ExtraCacheTimePerOpen;
 
           
             

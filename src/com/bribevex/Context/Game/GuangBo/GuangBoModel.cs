@@ -177,7 +177,7 @@ namespace com.bribevex.Context.Game.GuangBo
             // each cycle lasts 5 + 3 = 8 seconds.
             StringUtils.GetStrWight(showContent, "UI/Fonts/SimHei/SimHei", 20, delegate (int length)
             {
-                Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(ToString(), GuangBoCDTime(length)+3f, delegate (int pTime)
+                Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(ToString(), GuangBoCDTime(length)+GuangBoIntervalTime, delegate (int pTime)
                 {
                     // When the countdown ends, the playing marker is cleared first, because
                     // QueuePlayGuangBo returns early while a notice is playing.
@@ -189,7 +189,7 @@ namespace com.bribevex.Context.Game.GuangBo
 
                     // With 3 seconds left the column is hidden, which gives the 3 second gap
                     // between notices.
-                    if (Math.Abs(pTime - 3f) < 0.1f)
+                    if (Math.Abs(pTime - GuangBoIntervalTime) < 0.1f)
                     {
                         GameObjectHelper.SetActiveSilent(Singleton<UIModel>.Instance.GuangBoColumn, false);
                     }

@@ -72,9 +72,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             LanguageManager.SetText(ItemTitleTxt, itemType.ToString());
             HasClaimedBtn.gameObject.SetActiveSilent(rewardClaimState == ClaimState.HasClaimed);
-            // Compares against the enum's zero value, so the single claim button shows for every
-            // state except that one.
-            SingleClaimBtn.gameObject.SetActiveSilent(rewardClaimState != 0);
+            SingleClaimBtn.gameObject.SetActiveSilent(rewardClaimState != ClaimState.HasClaimed);
             DoubleClaimBtn.gameObject.SetActiveSilent(rewardClaimState == ClaimState.DoubleRate ||
                                                       rewardClaimState == ClaimState.AirDropDouble);
             FiveClaimBtn.gameObject.SetActiveSilent(rewardClaimState == ClaimState.FiveRate);
