@@ -305,7 +305,7 @@ public class Ball : strange.extensions.mediation.impl.EventMediator {
             GetComponent<MeshRenderer>()
                 .materials[0].SetColor("_Color",color);
 
-            int mashImg = (int)GameDefManager.INSTANCE.GetBallDef(powerNum).meshImg;
+            int mashImg = GameDefManager.INSTANCE.GetBallDef(powerNum).meshImg;
             GetComponent<MeshRenderer>().materials[0].mainTexture = GameObject.FindGameObjectWithTag("ScriptsController").GetComponent<GameMediator>().view.ballColorMeshSkins[mashImg-1];
             if (buffType == BuffTypeEnum.noBuff)
             {

@@ -455,9 +455,9 @@ public class BoxTxUIView : View
         {
             GameObject item = Object.Instantiate<GameObject>(historyItem);
             item.transform.parent = historyContent.transform;
-            item.transform.Find("BgUp").Find("OrderNumText").GetComponent<I18nedText>().SetParams(new object[] { ((object)payload.orders[i].id).ToString() });
-            item.transform.Find("BgDown").Find("DateText").GetComponent<I18nedText>().SetParams(new object[] { ((object)payload.orders[i].createdAt).ToString() });
-            item.transform.Find("BgDown").Find("NowCoinNumText").GetComponent<I18nedText>().SetParams(new object[] { ((object)payload.orders[i].amount).ToString() });
+            item.transform.Find("BgUp").Find("OrderNumText").GetComponent<I18nedText>().SetParams(new object[] { payload.orders[i].id.ToString() });
+            item.transform.Find("BgDown").Find("DateText").GetComponent<I18nedText>().SetParams(new object[] { payload.orders[i].createdAt.ToString() });
+            item.transform.Find("BgDown").Find("NowCoinNumText").GetComponent<I18nedText>().SetParams(new object[] { payload.orders[i].amount.ToString() });
             item.transform.localScale = Vector3.one;
         }
     }

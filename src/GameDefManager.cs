@@ -401,8 +401,7 @@ public class GameDefManager
         }
 
         // The ratios must be convertible to float for the array cast to succeed.
-        var sizes = (float[])CollectionUtils.ToArray(srcSizes.Values, typeof(float));
-        _ballSizeFactorsAsc = sizes;
+        _ballSizeFactorsAsc = (float[])CollectionUtils.ToArray(srcSizes.Values, typeof(float));
     }
 
     private void InitializeGameOption(List<RawDefOption> rawOptions)

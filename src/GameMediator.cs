@@ -500,7 +500,7 @@ public class GameMediator : EventMediator
         ballTransform.GetComponent<TrailRenderer>().material.color = view.ballColors[powNum - 1];
         // Trail width scales with the ball against the power-4 size. A ball whose ratio equals the
         // power-4 ratio gets 0.5, and one twice as large gets 1.0.
-        ballTransform.GetComponent<TrailRenderer>().startWidth = 0.5f * (float)(scaleNum / missionDef.GetBallSizeRatio(4));
+        ballTransform.GetComponent<TrailRenderer>().startWidth = 0.5f * (scaleNum / missionDef.GetBallSizeRatio(4));
 
 
         if (buffType == BuffTypeEnum.noBuff)

@@ -631,8 +631,7 @@ public class Model
             
             for (int i = 0; i < 9; i++)
             {
-                var tmp = new KeyBoxItem();
-                baseInfo.KeyBoxList.Add(tmp);
+                baseInfo.KeyBoxList.Add(new KeyBoxItem());
             }
         }
         baseInfo.KeyBoxList[index] = item;
@@ -642,8 +641,7 @@ public class Model
         baseInfo.KeyBoxList = new List<KeyBoxItem>();
         for (int i = 0; i < 9; i++)
         {
-            var tmp = new KeyBoxItem();
-            baseInfo.KeyBoxList.Add(tmp);
+            baseInfo.KeyBoxList.Add(new KeyBoxItem());
         }
     }
     /// <summary>
@@ -656,8 +654,7 @@ public class Model
             
             for (int i = 0; i < 9; i++)
             {
-                var tmp = new KeyBoxItem();
-                baseInfo.KeyBoxList.Add(tmp);
+                baseInfo.KeyBoxList.Add(new KeyBoxItem());
             }
         }
         return baseInfo.KeyBoxList;

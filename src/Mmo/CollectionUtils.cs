@@ -81,8 +81,7 @@ namespace Mmo
             int _ = 0;
             foreach (T element in collection)
             {
-                object e = element;
-                array.SetValue(ConvertUtils.ConvertTo(e, t), _++);
+                array.SetValue(ConvertUtils.ConvertTo(element, t), _++);
             }
 
             return (T[]) (array);

@@ -120,9 +120,7 @@ namespace Mmo
             Vector2 sizePoint = objSize * objPivot;
             // Moves from the pivot to the bottom-left corner: with size 100x50 and pivot 0.5, this
             // subtracts (50, 25).
-            Vector2 v2 = canvasPos - sizePoint;
-
-            Vector2 leftBottom = v2;
+            Vector2 leftBottom = canvasPos - sizePoint;
             Vector2 rightTop = leftBottom + objSize;
 
             // Turns canvas units into pixels.

@@ -79,12 +79,11 @@ namespace Mmo.Data
 
             if (store is IList)
             {
-               IList list = (IList)store;
-               for (int i = list.Count - 1; i >= 0; i--)
+               for (int i = store.Count - 1; i >= 0; i--)
                {
-                   if (entityType.IsInstanceOfType(list[i]))
+                   if (entityType.IsInstanceOfType(store[i]))
                    {
-                       list.RemoveAt(i);
+                       store.RemoveAt(i);
                    }
                }
             } else if (store is IDictionary)

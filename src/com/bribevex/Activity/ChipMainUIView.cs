@@ -229,10 +229,10 @@ namespace com.bribevex.Activity
                     {
                         // The coin payout is _count times PHONE_COIN times the tower ctx value,
                         // e.g. 5 × 100 × 2 = 1000. _count is then overwritten so the claim popup
-                        // shows the coin total, and the cast to int drops any fraction.
+                        // shows the coin total.
                         var total = _count * ManagerMediator.ConfigManager.GameConstantsConfig.PHONE_COIN * Singleton<TowerModel>.Instance.ctx;
                         Singleton<TowerSignalManager>.Instance.ViewSignalManager.ChangeCoinSignal.Dispatch(total);
-                        _count = (int)total;
+                        _count = total;
                     }
                     Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new CommandParam
                     {

@@ -86,8 +86,7 @@ namespace com.bribevex.Activity
 
         private bool IsServerGiftOpen()
         {
-            var openLevel = ActivityModel.SERVER_GIFT_OPEN_LEVEL;
-            if (Singleton<ActivityModel>.Instance.gameDetailData.GameLevel < openLevel)
+            if (Singleton<ActivityModel>.Instance.gameDetailData.GameLevel < ActivityModel.SERVER_GIFT_OPEN_LEVEL)
             {
                 return false;
             }

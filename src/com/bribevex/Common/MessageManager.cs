@@ -276,10 +276,9 @@ namespace com.bribevex.Common
                 return;
             }
             
-            string _msgType = msg.Type;
             // Unknown message types fall through silently; the listener for that type, if any,
             // stays registered until an error clears it.
-            switch (_msgType)
+            switch (msg.Type)
             {
                 case "juniorWeixinLogin":
                 {
@@ -936,11 +935,10 @@ namespace com.bribevex.Common
         /// </summary>
         public static string GetMd5Sign(string _str)
         {
-            string cl = _str;
             StringBuilder pwd = new StringBuilder();
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
             //加密Byte[]数组
-            byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(cl));
+            byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(_str));
             //byte类型数组转换为字符串
             for (int i = 0; i < s.Length; i++)
             {

@@ -155,8 +155,7 @@ namespace com.bribevex.Context.Game.RedPacket
  
 				//传值到messageHandle中可以调试，领取日志
 				MessageManager.Instance.SetIsOpenLog(NativeCodeGlobalInterface.IsDebug());
-				string fakePkgName = IdiomSDKManager.GetRedPackageName();
-				MessageManager.Instance.SetFakerPackName(fakePkgName);
+				MessageManager.Instance.SetFakerPackName(IdiomSDKManager.GetRedPackageName());
 				MessageManager.Instance.Init(new RedPacketListenerCustom(), ConfigManager.AppInfoConfig.GetAppRedTime(), 10f);
 			}
 		}

@@ -412,7 +412,7 @@ namespace com.bribevex.Context.Game.Tower
             {
                 // Tab 2 does no tier-order or login checks; only the balance is compared.
                 if (this.Model.tiXianMoney2[this.Model.curSelectIndex - 1] >
-                    (float)this.Model.LingHuaMoney)
+                    this.Model.LingHuaMoney)
                 {
                     GameObjectHelper.SetActiveSilent(MoneyNotEnough, true);
                     // Starts the popup from zero scale so it pops in up to 1.3.
@@ -421,7 +421,7 @@ namespace com.bribevex.Context.Game.Tower
                     // Shows the missing amount. For example, a 1-yuan tier with 0.4 in hand shows
                     // 0.6.
                     MoneyNotEnoughCon.text = string.Format("本次零花钱提现还差<color=#E6501A>{0}元</color>，快去赚零花钱吧！",
-                        this.Model.tiXianMoney2[this.Model.curSelectIndex - 1] - (float)this.Model.LingHuaMoney);
+                        this.Model.tiXianMoney2[this.Model.curSelectIndex - 1] - this.Model.LingHuaMoney);
                     return;
                 }
             }

@@ -315,8 +315,7 @@ namespace com.bribevex.Context.Game.Tower
                 // Only the 132x132 region starting at the bottom-left corner of the downloaded
                 // texture is used, with the pivot at its centre. The texture must be at least that
                 // size, or Sprite.Create will fail.
-                Sprite sp = Sprite.Create(UnityEngine.Networking.DownloadHandlerTexture.GetContent(www), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
-                HeadIcon.sprite = sp;
+                HeadIcon.sprite = Sprite.Create(UnityEngine.Networking.DownloadHandlerTexture.GetContent(www), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
             }
         }
         

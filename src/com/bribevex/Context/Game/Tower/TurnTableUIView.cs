@@ -148,8 +148,7 @@ namespace com.bribevex.Context.Game.Tower
                     if (isOK)
                     {
                         targetObject = resultObject as GameObject;
-                        var tempImg = targetObject.GetComponent<Image>();
-                        drawTimesImgs.Add(tempImg);
+                        drawTimesImgs.Add(targetObject.GetComponent<Image>());
                         if (drawTimesImgs.Count == ActivityModel.TURNTABLE_REWARD_DRAWTIMES)
                         {
                             RefreshDrawTimesReward();
@@ -335,8 +334,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             // Three full turns plus the slice offset. With a 45 degree slice, item 3 gives 1080 -
             // 90 = 990.
-            int angle = 0 + rotateRounds * 360 - Mathf.RoundToInt((itemIndex - 1) * elementAngle);
-            return angle;
+            return rotateRounds * 360 - Mathf.RoundToInt((itemIndex - 1) * elementAngle);
         }
 
         private void ShowRewardPanel()
