@@ -206,8 +206,8 @@ namespace Host
             Component history = Part(Content("ContextView/CanvasUI/ArenaView/_attackHistoryView").gameObject, "RedArena.AttackHistoryView");
             if (home != null)
             {
-                Set(Row(home, "_targetUserList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", 1);
-                Set(Row(home, "_defenseRecordList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", 2);
+                Set(Row(home, "_targetUserList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", RedArena.ArenaConsts.RecordTypeTarget);
+                Set(Row(home, "_defenseRecordList", "_itemPrefab", "RedArena.TargetListItemView"), "_recordType", RedArena.ArenaConsts.RecordTypeDefense);
                 Row(history, "_attackRecordList", "_itemPrefab", "RedArena.TargetListItemView");
                 Set(Part(Content("ContextView/CanvasUI/ArenaView/_guessingGameView").gameObject, "RedArena.GuessingGameView"), "_armSprites",
                     Array.ConvertAll(new[] { "Scissors", "Stone", "Paper" }, Resources.Load<Sprite>));

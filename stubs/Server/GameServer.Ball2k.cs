@@ -1,4 +1,4 @@
-// Stands in for the game's server (DESIGN section 5): the Ball2k messages. A request body is a
+// Stands in for the game's server: the Ball2k messages. A request body is a
 // JSON array of {type, data} envelopes (op codes of MessageTypeEum.cs and
 // RedArena/ArenaConfiguration.cs); the reply is an array of envelopes, one per request, with
 // system_error {code, message} where a request is refused. Money is in yuan.

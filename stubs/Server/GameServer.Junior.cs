@@ -1,4 +1,4 @@
-// Stands in for the game's server (DESIGN section 5): the com.bribevex actions of platform.htm
+// Stands in for the game's server: the com.bribevex actions of platform.htm
 // (WeChat login, cash-out), junior.htm (player state, sign-in, wallet, tasks), commonTool.htm
 // (beginner award, phone-chip activity) and the red-packet SDK's redPack.htm.
 using System;

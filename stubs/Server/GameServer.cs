@@ -1,4 +1,4 @@
-// Stands in for the game's server (DESIGN section 5): a small HTTP server on 127.0.0.1 that keeps
+// Stands in for the game's server: a small HTTP server on 127.0.0.1 that keeps
 // each player's state (in server-state.json under GAME_DATA_DIR, read back on start) and answers
 // every request the client sends, computed from the request and that state: platform.htm /
 // junior.htm / commonTool.htm actions (errorCode 0 or a row of the game's wrong-text table), the

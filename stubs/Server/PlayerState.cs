@@ -1,4 +1,4 @@
-// Stands in for the game's server (DESIGN section 5): the state it keeps per player (saved to its
+// Stands in for the game's server: the state it keeps per player (saved to its
 // state file). Field names that go over the wire are written as the client reads them.
 using System;
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ namespace UnityEngine
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
 
-        static Store S
+        static Store Loaded
         {
             get
             {
@@ -34,17 +34,17 @@ namespace UnityEngine
             }
         }
 
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S)); }
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Loaded)); }
 
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
+        public static bool HasKey(string key) { return Loaded.ints.ContainsKey(key) || Loaded.floats.ContainsKey(key) || Loaded.strings.ContainsKey(key); }
 
-        public static int GetInt(string key, int defaultValue = 0) { return S.ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return S.floats.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return S.strings.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static int GetInt(string key, int defaultValue = 0) { return Loaded.ints.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0f) { return Loaded.floats.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { return Loaded.strings.TryGetValue(key, out var v) ? v : defaultValue; }
 
-        public static void SetInt(string key, int value) { DeleteOthers(key); S.ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { DeleteOthers(key); S.floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { DeleteOthers(key); S.strings[key] = value; Save(); }
-        static void DeleteOthers(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
+        public static void SetInt(string key, int value) { DeleteOthers(key); Loaded.ints[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { DeleteOthers(key); Loaded.floats[key] = value; Save(); }
+        public static void SetString(string key, string value) { DeleteOthers(key); Loaded.strings[key] = value; Save(); }
+        static void DeleteOthers(string key) { Loaded.ints.Remove(key); Loaded.floats.Remove(key); Loaded.strings.Remove(key); }
     }
 }

@@ -98,7 +98,7 @@ namespace strange.extensions.command.impl
                 }
                 else
                 {
-                    dispatcher.AddListener(key, (EmptyCallback)(() => Run(key, Type.EmptyTypes, new object[0])));
+                    dispatcher.AddListener(key, () => Run(key, Type.EmptyTypes, new object[0]));
                 }
             }
             return b;

@@ -14,7 +14,7 @@ namespace Game.Tests
     // The arena ("world robbery") against the stand-in server's redArena_* state.
     public class ArenaTests
     {
-        const string A = "ContextView/CanvasUI/ArenaView/", Home = A + "_homeView/";
+        const string Arena = "ContextView/CanvasUI/ArenaView/", Home = Arena + "_homeView/";
 
         static string Name(JsonNode user)
         {
@@ -40,13 +40,13 @@ namespace Game.Tests
         // The rock-paper-scissors round of an attack (a draw replays it); the server's result.
         static ArenaMemberInfo PlayRound()
         {
-            Assert.True(Booted.Until(() => Find(A + "_guessingGameView").activeSelf));
-            Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+            Assert.True(Booted.Until(() => Find(Arena + "_guessingGameView").activeSelf));
+            Booted.Do("click " + Arena + "_guessingGameView/_bottomBar/Stone");
             Booted.Do("wait 1");
-            while (Find(A + "_guessingGameView/_battleResult/Draw").activeSelf)
+            while (Find(Arena + "_guessingGameView/_battleResult/Draw").activeSelf)
             {
                 Booted.Do("wait 1.5");
-                Booted.Do("click " + A + "_guessingGameView/_bottomBar/Stone");
+                Booted.Do("click " + Arena + "_guessingGameView/_bottomBar/Stone");
                 Booted.Do("wait 1");
             }
             return StrangeIocUtils.GetInstance<ArenaManager>().lastAttackResult;
@@ -77,21 +77,21 @@ namespace Game.Tests
             AttackFirstTarget();
             ArenaMemberInfo result = PlayRound();
             // then the hands show the server's result
-            Assert.Equal(result.source.state == 1 ? "Scissors" : "Paper", Find(A + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
+            Assert.Equal(result.source.state == ArenaConsts.MemberStateWin ? "Scissors" : "Paper", Find(Arena + "_guessingGameView/_targetArmImage").GetComponents<Image>()[0].sprite.name);
             Booted.Do("wait 1.5");
 
-            Assert.Equal(result.source.state == 1, Find(A + "_battleResultView/_winGroup").activeSelf);
-            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
+            Assert.Equal(result.source.state == ArenaConsts.MemberStateWin, Find(Arena + "_battleResultView/_winGroup").activeSelf);
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(Arena + "_battleResultView/_amountText"));
             double balance = (double)Post("redHong_m103001")["wallet"]["balance"];
             Assert.True(Booted.Until(() => StrangeIocUtils.GetInstance<Model>().myEat.wallet.balance == balance));
-            Booted.Do("click " + A + "_battleResultView/_closeButton");
+            Booted.Do("click " + Arena + "_battleResultView/_closeButton");
 
             // the history lists my attacks with the count of the successful ones
             JsonNode arena = Post("redArena_getRedArena")["redArena"];
             Booted.Do("click " + Home + "_historyButton");
-            Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Text(A + "_attackHistoryView/_noticeText"));
-            Assert.Equal(arena["attackRecords"].AsArray().Count, Children(A + "_attackHistoryView/_attackRecordList").Length);
-            Booted.Do("click " + A + "_attackHistoryView/_closeButton");
+            Assert.Equal("抢夺成功总次数:" + arena["totalAttacks"], Text(Arena + "_attackHistoryView/_noticeText"));
+            Assert.Equal(arena["attackRecords"].AsArray().Count, Children(Arena + "_attackHistoryView/_attackRecordList").Length);
+            Booted.Do("click " + Arena + "_attackHistoryView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -154,8 +154,8 @@ namespace Game.Tests
             ArenaMemberInfo result = PlayRound();
             Booted.Do("wait 1.5");
             Assert.Equal((long)rival["userId"], result.source.userId);
-            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(A + "_battleResultView/_amountText"));
-            Booted.Do("click " + A + "_battleResultView/_closeButton");
+            Assert.Equal("+" + result.source.bonus.ToString("F") + "元", Text(Arena + "_battleResultView/_amountText"));
+            Booted.Do("click " + Arena + "_battleResultView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
     }

@@ -22,15 +22,15 @@ namespace Game.Tests
             Click(Main + "MoneyNum");
             Opened(N.TiXian);
             long coins = Coins;
-            int paid = M.GetTiXianFirstCount();
+            int paid = Tower.GetTiXianFirstCount();
 
             // A player with 0.2 yuan is refused before the server is asked.
-            M.playerInfo.longData.redPackCoin = 2000;
+            Tower.playerInfo.longData.redPackCoin = 2000;
             Assert.Equal("余额不足", PromptOf(Cash + "CashBtn"));
-            M.playerInfo.longData.redPackCoin = coins;
+            Tower.playerInfo.longData.redPackCoin = coins;
 
             Click(Cash + "CashBtn");
-            Assert.True(Booted.Until(() => M.GetTiXianFirstCount() == paid + 1));
+            Assert.True(Booted.Until(() => Tower.GetTiXianFirstCount() == paid + 1));
             Assert.Equal("提现成功", Text("UIRoot/Prompt"));
             Assert.Equal((coins - 3000).ToString(), Text(Cash + "TopCon/RedCoin/Num"));
             Assert.Equal((coins - 3000).ToString(), Text(Main + "MoneyNum/Value"));

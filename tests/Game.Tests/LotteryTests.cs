@@ -15,7 +15,7 @@ namespace Game.Tests
     // The red-envelope lottery: the day's rounds of Config/metadata-lottery, progress by collected envelopes.
     public class LotteryTests
     {
-        const string L = "ContextView/CanvasUI/LotteryView/", Home = L + "_homeView/";
+        const string Lottery = "ContextView/CanvasUI/LotteryView/", Home = Lottery + "_homeView/";
 
         static GameObject[] OpenHome()
         {
@@ -96,10 +96,10 @@ namespace Game.Tests
             Booted.Do("click " + Home + "_historyButton");
             Booted.Do("wait 0.1");
 
-            GameObject first = Children(L + "_historyView/_historyList")[0];
+            GameObject first = Children(Lottery + "_historyView/_historyList")[0];
             Assert.Equal((int)round.rewardAmount + "元", Text(first, "_rewardCashText"));
             Assert.Equal(day.AddTimePart(round.endTimePart).ToString("MM月dd日HH时") + " 已开奖", Text(first, "_timeText"));
-            Booted.Do("click " + L + "_historyView/_closeButton");
+            Booted.Do("click " + Lottery + "_historyView/_closeButton");
             Booted.Do("click " + Home + "_closeButton");
         }
 
@@ -126,9 +126,9 @@ namespace Game.Tests
             OpenHome();
             Booted.Do("click " + Home + "_ruleButton");
 
-            Assert.Equal("活动规则", Text(L + "_ruleView/_titleText"));
-            Assert.StartsWith("每场领取足够的红包", Text(L + "_ruleView/_bodyText"));
-            Booted.Do("click " + L + "_ruleView/_closeButton");
+            Assert.Equal("活动规则", Text(Lottery + "_ruleView/_titleText"));
+            Assert.StartsWith("每场领取足够的红包", Text(Lottery + "_ruleView/_bodyText"));
+            Booted.Do("click " + Lottery + "_ruleView/_closeButton");
             Assert.True(Find(Home).activeSelf);
             Booted.Do("click " + Home + "_closeButton");
         }
@@ -145,13 +145,13 @@ namespace Game.Tests
             while (Player.getTimes < 2);
 
             Booted.Do(close);
-            Assert.True(Find(L + "_welcomeView").activeSelf);
-            Assert.False(Find(L + "_welcomeView/_closeButton").activeSelf);
+            Assert.True(Find(Lottery + "_welcomeView").activeSelf);
+            Assert.False(Find(Lottery + "_welcomeView/_closeButton").activeSelf);
             Booted.Do("wait 2.1");
-            Booted.Do("click " + L + "_welcomeView/_closeButton");
+            Booted.Do("click " + Lottery + "_welcomeView/_closeButton");
             CollectRedEnvelope();
             Booted.Do(close);
-            Assert.False(Find(L + "_welcomeView").activeSelf);
+            Assert.False(Find(Lottery + "_welcomeView").activeSelf);
         }
     }
 }

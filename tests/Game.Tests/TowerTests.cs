@@ -22,8 +22,8 @@ namespace Game.Tests
         internal const string Main = "UIRoot/TowerMain/TowerMain/Top/", Act = Main + "Activity/", Red = "UIRoot/GetRedCoin/GetRedCoin/Bg/",
             Reward = "UIRoot/GetCoinReward/GetCoinReward/Bg/", Wallet = "UIRoot/Wallet/Wallet/", Paper = "UIRoot/GetPaperCoin/GetPaperCoin/Bg/",
             Wheel = "UIRoot/TurnTable/TurnTable/ContentPanel/";
-        internal static TowerModel M => Singleton<TowerModel>.Instance;
-        internal static long Coins => M.playerInfo.longData.redPackCoin;
+        internal static TowerModel Tower => Singleton<TowerModel>.Instance;
+        internal static long Coins => Tower.playerInfo.longData.redPackCoin;
         static int Gold => global::Model.instance.GetCoin();
 
         [Fact]
@@ -31,7 +31,7 @@ namespace Game.Tests
         {
             StartOnMain();
             bool music = ManagerMediator.GameRecord.System.IsMusicOn;
-            int shake = M.GetIsShake();
+            int shake = Tower.GetIsShake();
             Click(Main + "SettingBtn");
             Click(Main + "Setting/MusicBtn");
             Click(Main + "Setting/ShakeBtn");
@@ -46,10 +46,10 @@ namespace Game.Tests
             var view = (TowerMainUIView)View(N.TowerMain);
             Assert.True(Booted.Until(() => view.HeadIcon.sprite != null && view.HeadIcon.sprite.rect.width == 132));
             Assert.Equal(Coins.ToString(), Text(Main + "MoneyNum/Value"));
-            Assert.Equal((float)(M.GetCurExp() / global::Model.instance.curLevelMaxExp), view.ExpBarValue.fillAmount);
+            Assert.Equal((float)(Tower.GetCurExp() / global::Model.instance.curLevelMaxExp), view.ExpBarValue.fillAmount);
             // Shown again with a sign-in to do, the sign-in screen comes up by itself.
-            Assert.Equal(M.GetSignRedDotState(), view.SignRedDot.activeSelf);
-            Assert.Equal(M.GetSignRedDotState(), IsOpen(N.SevenDaySign));
+            Assert.Equal(Tower.GetSignRedDotState(), view.SignRedDot.activeSelf);
+            Assert.Equal(Tower.GetSignRedDotState(), IsOpen(N.SevenDaySign));
             Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(N.SevenDaySign);
 
             Click(Main + "ShopBtn/ShopBtnIcon");
@@ -61,7 +61,7 @@ namespace Game.Tests
         public void EveryFifteenSecondsAVideoRedCoinIsOfferedThatTheVideoTriples()
         {
             StartOnMain();
-            int packets = M.GetVideoRecRedNum();
+            int packets = Tower.GetVideoRecRedNum();
             long coins = Coins;
             Booted.Do("wait 15");
             Assert.Equal("x" + (packets + 1), Text(Act + "RedPackBtn/Text"));
@@ -79,7 +79,7 @@ namespace Game.Tests
         public void FreeRedCoinIsOneOfFiveADayAndTheServerRecordsIt()
         {
             StartOnMain();
-            int free = M.GetFreeRecRedNum();
+            int free = Tower.GetFreeRecRedNum();
             long coins = Coins;
             Click(Act + "RecRedBtn");
             int amount = int.Parse(Text(Red + "Reward/Num"));
@@ -87,11 +87,11 @@ namespace Game.Tests
             Click(Red + "RecBtn");
             Assert.Equal((coins + amount).ToString(), Text(Main + "MoneyNum/Value"));
             Assert.Equal("剩余" + (free - 1) + "次", Text(Act + "RecRedBtn/RemainNum/Text"));
-            Assert.True(Booted.Until(() => M.redCoinRecrodArray.Count > 0 && M.redCoinRecrodArray[0].coin == amount));
+            Assert.True(Booted.Until(() => Tower.redCoinRecrodArray.Count > 0 && Tower.redCoinRecrodArray[0].coin == amount));
             Click(Reward + "RecBtn");
-            M.SetFreeRecRedNum(0);
+            Tower.SetFreeRecRedNum(0);
             Assert.Equal("今天次数已用完", PromptOf(Act + "RecRedBtn"));
-            M.SetFreeRecRedNum(free - 1);
+            Tower.SetFreeRecRedNum(free - 1);
         }
 
         [Fact]
@@ -99,12 +99,12 @@ namespace Game.Tests
         {
             StartOnMain();
             const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
-            int day = M.playerInfo.intData.redPackCoinSignDays + 1;
+            int day = Tower.playerInfo.intData.redPackCoinSignDays + 1;
             long coins = Coins;
             Click(Act + "SignBtn");
             Click(Sign + "SignBtn");
             Opened(N.GetCoinReward);
-            int reward = M.playerInfo.intListData.redPackCoinSignReward[day - 1];
+            int reward = Tower.playerInfo.intListData.redPackCoinSignReward[day - 1];
             Assert.Equal(coins + reward, Coins);
             Assert.Equal("获取<color=#FB4445>" + reward + "</color>", Text(Reward + "Text1"));
             Assert.True(Find(Sign + "Day" + day + "/Gou").activeSelf);
@@ -112,7 +112,7 @@ namespace Game.Tests
             Assert.Equal("已签到", PromptOf(Sign + "SignBtn"));
             MessageManager.Instance.SendSevenDaySign();
             Assert.True(Booted.Until(() => Text("UIRoot/Prompt") == "今日次数已用完"));
-            Assert.Equal(day, M.playerInfo.intData.redPackCoinSignDays);
+            Assert.Equal(day, Tower.playerInfo.intData.redPackCoinSignDays);
             Click("UIRoot/SevenDaySign/SevenDaySign/Bg/Content/CloseBtn");
         }
 
@@ -121,7 +121,7 @@ namespace Game.Tests
         {
             StartOnMain();
             const string Sign = "UIRoot/SevenDaySign/SevenDaySign/Bg/Content/SevenSign/";
-            int day = M.playerInfo.intData.redPackCoinSignDays + 1, port = Scene.Server.Port;
+            int day = Tower.playerInfo.intData.redPackCoinSignDays + 1, port = Scene.Server.Port;
             long coins = Coins;
             System.Func<System.DateTime> clock = GameServer.Clock;
             // The game logs in again, as at a new launch, once the server is back and on the next day.
@@ -139,12 +139,12 @@ namespace Game.Tests
                 GameServer.Clock = () => clock().AddDays(1);
                 login();
                 Assert.Equal(coins, Coins);
-                Assert.Equal(day - 1, M.playerInfo.intData.redPackCoinSignDays);
+                Assert.Equal(day - 1, Tower.playerInfo.intData.redPackCoinSignDays);
                 Click(Act + "SignBtn");
                 Click(Sign + "SignBtn");
                 Opened(N.GetCoinReward);
-                Assert.Equal(day, M.playerInfo.intData.redPackCoinSignDays);
-                Assert.Equal(coins + M.playerInfo.intListData.redPackCoinSignReward[day - 1], Coins);
+                Assert.Equal(day, Tower.playerInfo.intData.redPackCoinSignDays);
+                Assert.Equal(coins + Tower.playerInfo.intListData.redPackCoinSignReward[day - 1], Coins);
                 Click(Reward + "RecBtn");
                 Click("UIRoot/SevenDaySign/SevenDaySign/Bg/Content/CloseBtn");
             }
@@ -176,22 +176,22 @@ namespace Game.Tests
         {
             StartOnMain();
             Click(Act + "WalletBtn");
-            int free = M.playerInfo.intData.paperMoneyFreeCount;
-            long money = M.playerInfo.longData.paperMoney;
+            int free = Tower.playerInfo.intData.paperMoneyFreeCount;
+            long money = Tower.playerInfo.longData.paperMoney;
             Click(Wallet + "Bottom/FreeBtn");
             Opened(N.GetPaperCoin);
-            long got = M.playerInfo.longData.paperMoney - money;
+            long got = Tower.playerInfo.longData.paperMoney - money;
             Assert.Equal("领取 " + got * 20, Text(Paper + "RecBtn/Text"));
             Click(Paper + "RecBtn");
             Assert.True(Booted.Until(() => !IsOpen(N.GetPaperCoin)));
-            Assert.Equal(money + 20 * got, M.playerInfo.longData.paperMoney);
+            Assert.Equal(money + 20 * got, Tower.playerInfo.longData.paperMoney);
             Assert.Equal("今日剩余" + (2 - free) + "次", Text(Wallet + "Bottom/FreeBtn/Bg/Num"));
 
-            money = M.playerInfo.longData.paperMoney;
+            money = Tower.playerInfo.longData.paperMoney;
             Click(Wallet + "Bottom/VideoBtn");
-            Assert.True(Booted.Until(() => M.playerInfo.longData.paperMoney > money));
-            var next = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(M.playerInfo.intData.paperMoneyLevel + 1);
-            Assert.Equal("财富：" + M.playerInfo.longData.paperMoney + "/" + next.targetNum, Text(Wallet + "Bg/TopContent/Progress/Money"));
+            Assert.True(Booted.Until(() => Tower.playerInfo.longData.paperMoney > money));
+            var next = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankLevel>(Tower.playerInfo.intData.paperMoneyLevel + 1);
+            Assert.Equal("财富：" + Tower.playerInfo.longData.paperMoney + "/" + next.targetNum, Text(Wallet + "Bg/TopContent/Progress/Money"));
             Click(Wallet + "Bg/CloseBtn");
         }
 
@@ -202,9 +202,9 @@ namespace Game.Tests
             const string Job = "UIRoot/Work/Work/Bg/ScrollRect/Viewport/Content/WorkElement";
             Click(Act + "WalletBtn");
             Click(Wallet + "Bg/TopContent/WorkBtn");
-            long money = M.playerInfo.longData.paperMoney;
+            long money = Tower.playerInfo.longData.paperMoney;
             Click(Job + "0/WorkBtn");
-            Assert.True(Booted.Until(() => M.playerInfo.taskList[4].time != ""));
+            Assert.True(Booted.Until(() => Tower.playerInfo.taskList[4].time != ""));
             Booted.Do("wait 2");
             Assert.Equal("发传单 (00:00:58)", Text(Job + "0/Con"));
             Assert.Equal("正在打工中", PromptOf(Job + "1/WorkBtn"));
@@ -213,8 +213,8 @@ namespace Game.Tests
             Opened(N.GetPaperCoin);
             Booted.Do("wait 3");
             Click(Paper + "CloseBtn");
-            Assert.True(Booted.Until(() => M.playerInfo.taskList[4].time == ""));
-            Assert.Equal(money + 50, M.playerInfo.longData.paperMoney);
+            Assert.True(Booted.Until(() => Tower.playerInfo.taskList[4].time == ""));
+            Assert.Equal(money + 50, Tower.playerInfo.longData.paperMoney);
             Click("UIRoot/Work/Work/Bg/CloseBtn");
             Click(Wallet + "Bg/TopContent/PlanBtn");
             Booted.Do("wait 0.1");
@@ -245,8 +245,8 @@ namespace Game.Tests
             int gold = Gold;
             TableTemplateTurntable prize = Spin(data);
             Assert.NotEqual(2, prize.itemId);
-            Assert.Equal(gold + prize.count * M.ctx, Gold);
-            Assert.Equal("今日剩余" + (10 - data.dailyCount) + "次", Text(Wheel + "BottomPanel/TipText"));
+            Assert.Equal(gold + prize.count * Tower.ctx, Gold);
+            Assert.Equal("今日剩余" + (ActivityModel.TURNTABLE_TIME_LIMIT - data.dailyCount) + "次", Text(Wheel + "BottomPanel/TipText"));
             Click("UIRoot/ClaimItem/ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/HasClaimedBtn");
 
             // Every third spin, while the red-packet server holds one, lands on a red packet; its popup
@@ -264,7 +264,7 @@ namespace Game.Tests
             }
 
             int spins = data.dailyCount;
-            data.dailyCount = 10;
+            data.dailyCount = ActivityModel.TURNTABLE_TIME_LIMIT;
             Assert.Equal("今日次数已达上限", PromptOf(Wheel + "BottomPanel/DrawBtn"));
             data.dailyCount = spins;
             Click(Wheel + "TitlePanel/CloseBtn");
@@ -277,10 +277,10 @@ namespace Game.Tests
             // UIRoot/End is also the End layer's template canvas: the screen is clicked from its view.
             Open(N.End);
             var end = (EndUIView)View(N.End);
-            Assert.Equal(M.GetLevel() + "", end.Num.text);
+            Assert.Equal(Tower.GetLevel() + "", end.Num.text);
             ExecuteEvents.Execute(end.ContinueBtn.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
             Open(N.ReStart);
-            Assert.Equal(M.getMission() + "", Text("UIRoot/ReStart/ReStart/Bg/Level/Num"));
+            Assert.Equal(Tower.getMission() + "", Text("UIRoot/ReStart/ReStart/Bg/Level/Num"));
             Click("UIRoot/ReStart/ReStart/CloseBtn");
             Assert.False(IsOpen(N.End) || IsOpen(N.ReStart));
         }
