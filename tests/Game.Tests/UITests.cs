@@ -46,6 +46,14 @@ namespace Game.Tests
             Click("UIRoot/Plan/Plan/Bg/CloseBtn");
             Click(TowerTests.Wallet + "Bg/CloseBtn");
 
+            // Once its cache time is up (30 s for each showing), the closed view is destroyed; the next
+            // opening makes a new one.
+            Booted.Do("wait 61");
+            Assert.False(UI.CachedUIViewDict.ContainsKey(UIDefine.Name.Wallet));
+            Click(TowerTests.Act + "WalletBtn");
+            Assert.NotSame(view, View(UIDefine.Name.Wallet));
+            Click(TowerTests.Wallet + "Bg/CloseBtn");
+
             // A screen with no config row opens nothing.
             int active = UI.ActiveUIViews.Count;
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.EditorBuilder });

@@ -258,7 +258,7 @@ namespace com.bribevex.Context.UI
             };
             Singleton<UIModel>.Instance.CachedUIViewDict.Add(UIName, cachedUIView);
             //将缓存的UI根据销毁时长排序放入最近一检测的销毁Check队列中
-            if (UIConfig.CacheType.Cache999 == UIData.CacheType && !Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Contains(UIName))
+            if (UIConfig.CacheType.Cache999 != UIData.CacheType && !Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Contains(UIName))
             {
                 Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Add(UIName);
             }
