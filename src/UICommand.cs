@@ -227,8 +227,8 @@ public class UICommand : EventCommand
     {
         ScSystem_VersionController ParamBack = (ScSystem_VersionController)e.data;
         UnityEngine.Debug.LogFormat("[NetMessage] 版本控制返回 {0}", ParamBack);
-        // Only the switches checked before the null test may carry a value; the report, fly-red
-        // and wait-icon switches below are read even when value is null.
+        // The switches checked before the null test need a value; the report and fly-red switches
+        // below check their own, and the wait-icon switch is read even when value is null.
         if(ParamBack.value!=null)
         {
             // Flags are only ever set to true here, never back to false, so a "0" reply leaves an
@@ -274,13 +274,12 @@ public class UICommand : EventCommand
             }
         }
         /// 举报功能开关
-        if (ParamBack.optionId== GameSignalManager.getInstance().RedGiftReportNumber_ID)
+        if (ParamBack.optionId== GameSignalManager.getInstance().RedGiftReportNumber_ID && ParamBack.value != null)
         {
-            // Outside the null guard, so a null value for this switch makes int.Parse throw.
             GameSignalManager.getInstance().RedGiftReportNumber = int.Parse(ParamBack.value);
         }
         /// 飞红包开关
-        if (ParamBack.optionId== GameSignalManager.getInstance().IsOpenFlyRed_ID) 
+        if (ParamBack.optionId== GameSignalManager.getInstance().IsOpenFlyRed_ID && ParamBack.value != null)
         {
             GameSignalManager.getInstance().IsOpenFlyRed = int.Parse(ParamBack.value);
         }
