@@ -108,9 +108,18 @@ public class GameHttpService2 : IGameHttpService
     {
         var request = (HttpWebRequest)asynchronousResult.AsyncState;
         
-		// EndGetResponse throws for non-success HTTP statuses, so the status check below mostly
-		// sees 2xx.
-		var response = (HttpWebResponse)request.EndGetResponse(asynchronousResult);
+		// EndGetResponse throws for non-success HTTP statuses, whose response comes with the
+		// exception for the status check below; a network failure has none.
+		HttpWebResponse response;
+		try {
+			response = (HttpWebResponse)request.EndGetResponse(asynchronousResult);
+		} catch (WebException e) {
+			response = e.Response as HttpWebResponse;
+			if (response == null) {
+				Debug.LogWarningFormat("[HTTP] Response Error. {0}", e.Message);
+				return;
+			}
+		}
 
 		var responseStream = response.GetResponseStream();
         var responseDataStream = new StreamReader(responseStream);
