@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using com.bribevex;
@@ -86,6 +88,21 @@ namespace Game.Tests
                 down = true;
                 MessageManager.Instance.SendLegalMoney();
                 Booted.Do("wait 0.2");
+
+                // A Ball2k request meets the refused connection in its reply callback, which ends in the error branch.
+                TextWriter console = Console.Out;
+                var log = new StringWriter();
+                Console.SetOut(log);
+                try
+                {
+                    Ball2k<Ball2kMessageSender>().CsGetTriangleHistory();
+                    Booted.Do("wait 0.2");
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+                Assert.Contains("[HTTP] Response Error.", log.ToString());
                 Scene.Server.Start(port);
                 down = false;
                 Assert.True(errors >= 1);
@@ -111,6 +128,19 @@ namespace Game.Tests
                     Scene.Server.Start(port);
                 }
             }
+        }
+
+        [Fact]
+        public void Ball2kSwitchReplyWithoutAValueKeepsTheReportAndFlyRedSwitches()
+        {
+            Booted.Start();
+            GameSignalManager switches = GameSignalManager.getInstance();
+            int report = switches.RedGiftReportNumber, flyRed = switches.IsOpenFlyRed;
+            IEventDispatcher replies = Ball2k<IEventDispatcher>(Ball2kContextKeys.MESSAGE_DISPATCHER);
+            replies.Dispatch(MessageTypeEum.system_getGameOptionValue, new ScSystem_VersionController { optionId = switches.RedGiftReportNumber_ID });
+            replies.Dispatch(MessageTypeEum.system_getGameOptionValue, new ScSystem_VersionController { optionId = switches.IsOpenFlyRed_ID });
+            Assert.Equal(report, switches.RedGiftReportNumber);
+            Assert.Equal(flyRed, switches.IsOpenFlyRed);
         }
 
         [Fact]
