@@ -31,6 +31,7 @@ namespace DG.Tweening
         internal abstract void Render(float t);
         internal virtual void LoopRestarted() { }
         internal virtual bool TargetGone { get { return false; } }
+        internal virtual object Target { get { return null; } }
 
         // Moves to time t from the start (delay excluded); true once the last loop has ended.
         internal bool GoTo(float t)
@@ -105,6 +106,7 @@ namespace DG.Tweening
         }
 
         internal override bool TargetGone { get { return target is UnityEngine.Object o && o == null; } }
+        internal override object Target { get { return target; } }
         internal override void Startup() { startValue = getter(); }
         internal override void Render(float t)
         {
@@ -206,6 +208,17 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return new Sequence(); }
 
+        // Kills the running tweens of the target, without their OnComplete; the number killed.
+        internal static int Kill(object target)
+        {
+            int killed = 0;
+            foreach (var t in tweens)
+            {
+                if (!t.killed && t.Target == target) { t.killed = true; killed++; }
+            }
+            return killed;
+        }
+
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return On(null, getter, setter, endValue, duration, LerpF);
@@ -248,6 +261,11 @@ namespace DG.Tweening
     // The DO* shortcuts src calls, on transforms and UI.
     public static class ShortcutExtensions
     {
+        public static int DOKill(this Component target)
+        {
+            return DOTween.Kill(target);
+        }
+
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             return DOTween.On(target, () => target.position, v => target.position = v, endValue, duration, DOTween.LerpV3);

@@ -240,7 +240,8 @@ namespace com.bribevex.Context.Game.Tower
             GameObjectHelper.SetActiveSilent(LingHuaObj, true);
             GameObjectHelper.SetActiveSilent(BottomCon, false);
             RefreshCashList();
-            // Starts the GetMoneyBtn pulse loop.
+            // Starts the GetMoneyBtn pulse loop, in place of one left from an earlier switch.
+            GetMoneyBtn.transform.DOKill();
             Smaller();
         }
 
@@ -457,6 +458,8 @@ namespace com.bribevex.Context.Game.Tower
         protected override void OnHide()
         {
             base.OnHide();
+            // The pulse stops with the screen; showing tab 2 again starts it.
+            GetMoneyBtn.transform.DOKill();
             // Resetting this to 0 means no tab is recorded while the screen is closed.
             this.Model.curTiXianTabType = 0;
             tabType = 0;
