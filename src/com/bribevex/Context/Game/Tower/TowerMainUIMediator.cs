@@ -24,6 +24,8 @@ namespace com.bribevex.Context.Game.Tower
             set;
         }
 
+        private Action<string> _showClaimGold;
+
         /// <summary>
         /// Every AddListener here has a matching RemoveListener in OnRemove. Add new pairs in both
         /// places, or handlers will keep calling a removed view.
@@ -47,7 +49,7 @@ namespace com.bribevex.Context.Game.Tower
             SignalManager.ViewSignalManager.RefreshVideoRecRedSignal.AddListener(View.RefreshVideoRecRedNum);
             // Each claim-gold payload opens a TxtClaimGold effect and passes the payload to its
             // Init.
-            SignalManager.ViewSignalManager.ShowClaimGoldSignal.AddListener( (x)=>
+            SignalManager.ViewSignalManager.ShowClaimGoldSignal.AddListener(_showClaimGold = (x)=>
             {
                 ManagerMediator.UIDynamicEffectManager.Open(UIDynamicEffectName.TxtClaimGold, null)
                     .Play((txt)=> { txt.GetComponent<TxtClaimGold>().Init(x); });
@@ -92,6 +94,7 @@ namespace com.bribevex.Context.Game.Tower
             SignalManager.ViewSignalManager.RefreshVideoRedDotSignal.RemoveListener(View.RefreshVideoRedDot);
             SignalManager.ViewSignalManager.RefreshFreeRecRedSignal.RemoveListener(View.RefreshFreeRecRedNum);
             SignalManager.ViewSignalManager.RefreshVideoRecRedSignal.RemoveListener(View.RefreshVideoRecRedNum);
+            SignalManager.ViewSignalManager.ShowClaimGoldSignal.RemoveListener(_showClaimGold);
             SignalManager.ViewSignalManager.ExpBarValueRefreshSignal.RemoveListener(View.UpdateExpValue);
             SignalManager.ViewSignalManager.LevelRefreshSignal.RemoveListener(View.UpdateLevelShow);
             SignalManager.ViewSignalManager.ChangeCoinSignal.RemoveListener(AddCoin);
