@@ -40,7 +40,7 @@ using GameServerLogKeys = com.bribevex.spec.GameServerLogKeys;
         private void OnPlayerMissionChanged(IEvent e)
         {
             BaseInfo c = e.data as BaseInfo;
-            MessageSender.SendSystemClientReport(GameServerLogKeys.PlayerLevel, c.Mission);
+            MessageSender.SendSystemClientReport(GameServerLogKeys.MissionLevel, c.Mission);
         }
 
         private void OnAdsCommonEvent(IEvent e)

@@ -6,5 +6,6 @@ namespace com.bribevex.spec
     public static class GameServerLogKeys
     {
         public const string PlayerLevel = "playerLevel";
+        public const string MissionLevel = "missionLevel";
     }
 }
