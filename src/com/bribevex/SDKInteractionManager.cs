@@ -84,8 +84,8 @@ namespace com.bribevex
 
         public static void inviteReturn(string userId)
         {
-            string args = "{\"url\":\"" + userId + "\"}";
-            CallSDK("userId", args);
+            string args = "{\"userId\":\"" + userId + "\"}";
+            CallSDK("inviteReturn", args);
         }
 
 
