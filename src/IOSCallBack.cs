@@ -12,7 +12,7 @@ using com.bribevex.Context;
 
 public class IOSCallBack
 {
-    private const string server = "http://login.example:61821/supertank/";
+    private const string server = "https://login.example:61821/supertank/";
     string _loginVerifyURL = server + "/login";
     public void OnSDKCallBack(string result)
     {
