@@ -208,15 +208,13 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return new Sequence(); }
 
-        // Kills the running tweens of the target, without their OnComplete; the number killed.
-        internal static int Kill(object target)
+        // Kills the running tweens of the target, without their OnComplete.
+        internal static void Kill(object target)
         {
-            int killed = 0;
             foreach (var t in tweens)
             {
-                if (!t.killed && t.Target == target) { t.killed = true; killed++; }
+                if (t.Target == target) t.killed = true;
             }
-            return killed;
         }
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
@@ -261,9 +259,9 @@ namespace DG.Tweening
     // The DO* shortcuts src calls, on transforms and UI.
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Component target)
+        public static void DOKill(this Component target)
         {
-            return DOTween.Kill(target);
+            DOTween.Kill(target);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
